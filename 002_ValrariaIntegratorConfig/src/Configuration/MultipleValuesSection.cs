@@ -1,0 +1,17 @@
+using System.Configuration;
+
+namespace Valraria.Integrator.Config.Configuration
+{
+    // <MultiValueSection> <Values>....</Values></MultiValueSection>
+    public class MultipleValuesSection : ConfigurationSection
+    {
+        /// <summary>
+        /// HostedConfiguration loads this section under the name Databases.
+        /// </summary>
+        [ConfigurationProperty("Values")]
+        public ValueElementCollection Values
+        {
+            get { return (ValueElementCollection)base["Values"]; }
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using Newtonsoft.Json;
+
+namespace ObviLix.Fields
+{
+    /// <summary>
+    /// Items uses the Json.KeyValue type; a null array means no categories.
+    /// </summary>
+    public class Category
+    {
+        public Json.KeyValue[] Items { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace ObviLix.Fields.FieldTypes
+{
+    /// <summary>
+    /// Has no members, so deserializing into it keeps no data from the reply.
+    /// </summary>
+    public class AttributeField
+    {
+
+    }
+}

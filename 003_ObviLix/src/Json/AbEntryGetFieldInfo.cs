@@ -1,0 +1,9 @@
+namespace ObviLix.Json
+{
+    /// <summary>
+    /// Field info of an AbEntry.
+    /// </summary>
+    internal class AbEntryGetFieldInfo
+    {
+    }
+}

@@ -1,0 +1,16 @@
+using ObviLix.Json;
+using ObviLix.Json.Request;
+
+namespace ObviLix.Lead.Read
+{
+    /// <summary>
+    /// Response from Lead data
+    /// </summary>
+    public class LeadResponse : Response
+    {
+        /// <summary>
+        /// LeadReadData is an extension of Lead.
+        /// </summary>
+        public LeadReadData Lead { get; set; }
+    }
+}

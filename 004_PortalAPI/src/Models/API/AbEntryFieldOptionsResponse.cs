@@ -1,0 +1,11 @@
+using PortalAPI.Models.API.AbEntry;
+
+namespace PortalAPI.Models.API
+{
+    /// <summary>
+    /// Adds nothing to Response; results travel in Response.Data.
+    /// </summary>
+    public class AbEntryFieldOptionsResponse : Response
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using PortalAPI.Models.API.AbEntry.GetFieldOptions;
+using PortalAPI.Models.API.Lead.GetFieldOptions;
+
+namespace PortalAPI.Models.API
+{
+    /// <summary>
+    /// Has no fields of its own; it only marks a lead read.
+    /// </summary>
+    public class LeadReadRequest : Request
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using PortalAPI.Models.API.Lead.GetFieldOptions;
+
+namespace PortalAPI.Models.API
+{
+    /// <summary>
+    /// Has no fields of its own; it only marks a schema read.
+    /// </summary>
+    public class SchemaReadRequest : Request
+    {
+    }
+}

@@ -1,0 +1,58 @@
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using System;
+using System.Configuration;
+using System.Web;
+
+namespace PortalAPI.Services
+{
+    public class AbEntryGetFieldOptionsService
+    {
+        public JObject Post(JObject request)
+        {
+            dynamic body = JsonConvert.DeserializeObject<dynamic>(request.ToString());
+            string token = body.Token;
+            string customerAlias = body.CustomerAlias;
+            JObject prop = JObject.Parse(JsonConvert.SerializeObject(body.AbEntry));
+
+            PortalAPI.Models.API.Response response = null;
+            ObviLix.MaxWebDataClient client = null;
+            try
+            {
+                string encrypted = PortalAPI.Utilities.EncryptionHelper.Decrypt(token, "passPhrase");
+                dynamic tokenObj = JObject.Parse(encrypted);
+                string portalToken = tokenObj.WebDataToken;
+                string portalUserAbEntryKey = tokenObj.PortalUserAbEntryKey;
+                int portalCategoryKey = tokenObj.PortalCategoryKey;
+
+                if (portalCategoryKey != 11)
+                {
+                    return PortalAPI.Utilities.JsonHelper.ErrorResponse("Access Denied.  This method can only be accessed by Partners");
+                }
+
+                string WebDataURL = ConfigurationManager.AppSettings["WebDataURL"];
+                client = new ObviLix.MaxWebDataClient(WebDataURL);
+                client.token = portalToken;
+
+                JObject resp = client.AbEntryGetFieldOptions(prop, null);
+                if (resp.Value<int>("Code") != 0)
+                {
+                    return PortalAPI.Utilities.JsonHelper.ErrorResponse(resp["Msg"][0].ToString());
+                }
+                response = new PortalAPI.Models.API.Response
+                {
+                    Code = 0,
+                    Data = new PortalAPI.Models.API.Data()
+                    {
+                        AbEntryGetFieldOptions = resp
+                    }
+                };
+            }
+            catch (Exception ex)
+            {
+                return PortalAPI.Utilities.JsonHelper.ErrorResponse(ex.ToString());
+            }
+            return PortalAPI.Utilities.JsonHelper.ResponseJson(response);
+        }
+    }
+}

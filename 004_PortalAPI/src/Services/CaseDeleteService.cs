@@ -1,0 +1,61 @@
+using System;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using PortalAPI.Utilities;
+using PortalAPI.Models.API;
+using static PortalAPI.Utilities.JsonHelper;
+using System.Configuration;
+using ObviLix;
+
+namespace PortalAPI.Services
+{
+  public class CaseDeleteService
+  {
+    public JObject Post(JObject request)
+    {
+      dynamic data = JsonConvert.DeserializeObject(request.ToString());
+      string tokenEncrypted = data.Token;
+      string caseAliasEncrypted = data.CustomerAlias;
+
+      Response res = null;
+      MaxWebDataClient client = null;
+
+      try
+      {
+        string decryptedToken = EncryptionHelper.Decrypt(tokenEncrypted, "passPhrase");
+        dynamic decryptedValues = JObject.Parse(decryptedToken);
+        string webDataToken = decryptedValues.WebDataToken;
+        string portalUserKey = decryptedValues.PortalUserAbEntryKey;
+        int portalCategoryKey = decryptedValues.PortalCategoryKey;
+        if (portalCategoryKey != 11)
+        {
+          return JsonHelper.ErrorResponse("Access Denied.  This method can only be accessed by Partners");
+        }
+
+        string url = ConfigurationManager.AppSettings["WebDataURL"];
+        client = new MaxWebDataClient(url);
+        client.token = webDataToken;
+
+        string caseAlias = data.Case.Data.Key;
+        JObject caseJson = JObject.Parse(JsonConvert.SerializeObject(data.Case));
+        JObject reqJson = new JObject(new JProperty("Case", caseJson));
+
+        // Call the Max API
+        JObject resJson = client.CaseDelete(reqJson, null);
+        if (resJson.Value<int>("Code") != 0)
+        {
+          return JsonHelper.ErrorResponse(resJson["Msg"][0].ToString());
+        }
+
+        // Convert Max JSON response into API Response Envelope
+        string[] resMsg = { "Deletion Successful" };
+        res = new CaseDeleteResponse { Code = 0, Msg = resMsg };
+      }
+      catch (Exception e)
+      {
+        return JsonHelper.ErrorResponse(e.ToString());
+      }
+      return JsonHelper.ResponseJson(res);
+    }
+  }
+}

@@ -1,0 +1,221 @@
+using ObviLix;
+using ObviLix.Case.Read;
+using ObviLix.Json.Request;
+using ObviLix.Json.Response;
+using ObviLix.Schema;
+using Newtonsoft.Json;
+using PortalAPI.Models.API;
+using PortalAPI.Utilities;
+using System;
+using System.Configuration;
+using System.Web.Script.Serialization;
+using System.Collections.Generic;
+using Newtonsoft.Json.Linq;
+
+namespace PortalAPI.Services
+{
+    public class CaseReadService
+    {
+        /// <summary>
+        /// Fetches fields data for a case desired by the partner
+        /// </summary>
+        public JObject Post(JObject request)
+        {
+            JObject response = null;
+
+            dynamic requestFromPartnerPortal = JsonConvert.DeserializeObject<dynamic>(request.ToString());
+            string encryptedToken = requestFromPartnerPortal.Token;
+            string customerAlias = requestFromPartnerPortal.CustomerAlias;
+
+            Response finalResponse = null;
+
+            JObject jsonFromValraria = new JObject();
+            JObject RelatedAbEntryData = new JObject();
+
+            MaxWebDataClient client = null;
+
+            try
+            {
+                string decrypted = EncryptionHelper.Decrypt(encryptedToken, "passPhrase");
+                dynamic jsonDecrypted = Newtonsoft.Json.Linq.JObject.Parse(decrypted);
+
+                string wdToken = jsonDecrypted.WebDataToken;
+
+                string userAbEntryKey = jsonDecrypted.PortalUserAbEntryKey;
+                int portalUserCategory = jsonDecrypted.PortalCategoryKey;
+
+                //---Ensure user logged is a partner---//  
+                if (portalUserCategory != 11)//CONST ENUM FOR PARTNER
+                {
+                    return JsonHelper.ErrorResponse("Access Denied.  This method can only be accessed by Partners");
+
+                }
+
+                var integrationManager = ConfigurationManager.AppSettings["WebDataURL"];
+                client = new MaxWebDataClient(integrationManager);
+                client.token = wdToken;
+
+                if (requestFromPartnerPortal.Case.Scope != null)
+                {
+                    JObject requestScope = requestFromPartnerPortal.Case.Scope.Fields;
+                    //DEFAULT INCREMENT
+                    if (requestScope["Reason"] != null && !requestScope["Reason"].HasValues)
+                    {
+                        JObject increment = new JObject(
+                            new JProperty("Key", 1),
+                            new JProperty("DisplayValue", 1)
+                        );
+                        requestScope.Remove("Reason");
+                        requestScope.Add("Reason", increment);
+                    }
+                    JObject caseFields = JObject.Parse(JsonConvert.SerializeObject(requestScope).ToString());
+                    JToken fields = JObject.Parse(caseFields.ToString());
+                    RelatedAbEntryData = new JObject(
+                            new JProperty("Fields", fields)
+                    );
+                }
+                else
+                {
+                    var defaultFields = JObject.Parse(JsonConvert.SerializeObject(CaseScopeFields.DefaultFields()));
+                    RelatedAbEntryData = new JObject();
+                    RelatedAbEntryData.Add("Fields", defaultFields);
+                }
+
+                //PRIMARY TICKET BASED ON THE SEARCH CRITERIA WHICH MUST BE A RECORD LINKED TO THIS PARTNER
+                SearchQuery searchQuery1 = new SearchQuery(requestFromPartnerPortal.Case.Criteria.SearchQuery);
+
+                //DEFAULT ORDER
+                JObject contactPerson = new JObject(
+                        new JProperty("Fields", new JArray {
+                        new JObject(
+                            new JProperty("LastModifyDate", "DESC")
+                        )
+                    })
+                );
+
+                //QUERY 3 - REQUEST: HAS THIS TICKET BEEN SENT TO THIS PARTNER BY LINK
+                JObject hasThisTicketBeenSentToThePortalUserByLink = new JObject(
+                     new JProperty(
+                           "$HASLINK", new JObject(
+                                 new JProperty("Type", 23),
+                                 new JProperty("AbEntryKey",
+                                       new JObject(
+                                             new JProperty("$EQ",
+                                                   new JObject(
+                                                         new JProperty("Body", userAbEntryKey),
+                                                         new JProperty("OrRelated", true)
+                                                   ))
+                                       )),
+                                 new JProperty("OrRelated", true)
+                           )
+                     ));
+                //QUERY 4 - REQUEST: HAS THIS TICKET BEEN SENT TO SOMEONE FROM THE PARTNERS ACCOUNT
+                JObject hasThisTicketBeenSentToThePartnerByLink = new JObject(
+                     new JProperty(
+                           "$HASLINK", new JObject(
+                                 new JProperty("Type", 23),
+                                 new JProperty("ContactKey",
+                                       new JObject(
+                                             new JProperty("$EQ",
+                                                   new JObject(
+                                                         new JProperty("Body", userAbEntryKey),
+                                                         new JProperty("OrRelated", true)
+                                                   ))
+                                       )),
+                                 new JProperty("OrRelated", true)
+                           )
+                     ));
+
+                SearchQuery queryThisTicketSentToThePortalUserByLink = new SearchQuery(hasThisTicketBeenSentToThePortalUserByLink);
+                SearchQuery queryThisTicketSentToThePartnerByLink = new SearchQuery(hasThisTicketBeenSentToThePartnerByLink);
+                SearchQuery linkedToPartner = new SearchQuery("$OR", new[] { queryThisTicketSentToThePortalUserByLink, queryThisTicketSentToThePartnerByLink });
+
+                //1. SEARCH BY KEY
+                if (requestFromPartnerPortal.Case.Criteria.SearchQuery["Key"] != null
+                    && ((JContainer)requestFromPartnerPortal.Case.Criteria.SearchQuery["Key"]).HasValues
+                    && requestFromPartnerPortal.Case.Criteria.SearchQuery["Key"]["$EQ"] != null)
+                {
+                    string customerString = requestFromPartnerPortal.Case.Criteria.SearchQuery["Key"]["$EQ"].Value;
+                    SearchQuery customerKeyQuery = new SearchQuery(new JObject(
+                        new JProperty("$EQ", new JObject(
+                            new JProperty("Key", customerString)
+                        ))
+                    ));
+                    JObject customerCaseReadJson = new JObject(
+                        new JProperty("Case", new JObject(
+                            new JProperty("Criteria", JObject.FromObject(new Criteria(new SearchQuery("$AND", new[] { customerKeyQuery, linkedToPartner })))),
+                            new JProperty("Scope", RelatedAbEntryData)))
+                    );
+                    jsonFromValraria = client.CaseReadPartner(customerCaseReadJson, null);
+                    if ((int)jsonFromValraria["Code"] != 0)
+                    {
+                        return JsonHelper.ErrorResponse("CaseReadService : client.CaseReadPartner " + jsonFromValraria["Msg"][0].ToString());
+                    }
+                }
+                else
+                {
+                    //2. SEARCH BY KEY OF THE FIRST $OR CONDITION
+                    if (requestFromPartnerPortal.Case.Criteria.SearchQuery["$OR"] != null
+                        && ((JContainer)requestFromPartnerPortal.Case.Criteria.SearchQuery["$OR"]).HasValues
+                        && requestFromPartnerPortal.Case.Criteria.SearchQuery["$OR"][0] != null
+                        && ((JContainer)requestFromPartnerPortal.Case.Criteria.SearchQuery["$OR"][0]).HasValues
+                        && requestFromPartnerPortal.Case.Criteria.SearchQuery["$OR"][0]["Key"] != null
+                        && ((JContainer)requestFromPartnerPortal.Case.Criteria.SearchQuery["$OR"][0]["Key"]).HasValues)
+                    {
+                        string caseKey = requestFromPartnerPortal.Case.Criteria.SearchQuery["$OR"][0]["Key"]["$EQ"].Value;
+                        SearchQuery caseKeyQuery = new SearchQuery(new JObject(
+                            new JProperty("$EQ", new JObject(
+                                new JProperty("Key", caseKey)
+                            ))
+                        ));
+                        JObject keyCaseReadJson = new JObject(
+                            new JProperty("Case", new JObject(
+                                new JProperty("Criteria", JObject.FromObject(new Criteria(new SearchQuery("$AND", new[] { caseKeyQuery, linkedToPartner })))),
+                                new JProperty("Scope", RelatedAbEntryData)))
+                        );
+                        jsonFromValraria = client.CaseReadPartner(keyCaseReadJson, null);
+                        if ((int)jsonFromValraria["Code"] != 0)
+                        {
+                            return JsonHelper.ErrorResponse("CaseReadService : client.CaseReadPartner " + jsonFromValraria["Msg"][0].ToString());
+                        }
+                    }
+                    //3. TICKETS LINKED TO THE PARTNER
+                    else
+                    {
+                        var criteria = new SearchQuery("$AND", new[] { searchQuery1, linkedToPartner });
+
+                        JObject criteriaSearchQueries = JObject.FromObject(new Criteria(criteria));
+                        if (requestFromPartnerPortal.Case.Criteria.Top != null)
+                        {
+                            criteriaSearchQueries.Add("Top", requestFromPartnerPortal.Case.Criteria.Top);
+                        }
+
+                        JObject caseReadJson = new JObject(
+                            new JProperty("Case", new JObject(
+                                new JProperty("Criteria", criteriaSearchQueries),
+                                new JProperty("Scope", RelatedAbEntryData),
+                                new JProperty("Order", contactPerson))));
+
+                        jsonFromValraria = client.CaseReadPartner(caseReadJson, null);
+                        if ((int)jsonFromValraria["Code"] != 0)
+                        {
+                            return JsonHelper.ErrorResponse(jsonFromValraria["Msg"][0].ToString());
+                        }
+                    }
+                }
+                finalResponse = new CaseReadResponse()
+                {
+                    Code = 0,
+                    Data = new Data { CaseRead = jsonFromValraria }
+                };
+            }
+            catch (Exception ex)
+            {
+                string exception = ex.ToString();
+                return JsonHelper.ErrorResponse(exception + response);
+            }
+
+            return JsonHelper.ResponseJson(finalResponse);
+        }
+    }
+}

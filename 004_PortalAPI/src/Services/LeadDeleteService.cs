@@ -1,0 +1,81 @@
+using System;
+using System.Configuration;
+using System.Web;
+using PortalAPI.Utilities;
+using PortalAPI.Models;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using ObviLix;
+using ObviLix.Models;
+
+
+namespace PortalAPI.Services
+{
+    public class LeadDeleteService
+    {
+        public JObject Post(JObject request)
+        {
+            dynamic requestObj = JsonConvert.DeserializeObject<dynamic>(request.ToString());
+            string token = requestObj.Token;
+            string leadAlias = requestObj.CustomerAlias;
+            PortalAPI.Models.API.Response response = null;
+            MaxWebDataClient maxClient = null;
+
+            try
+            {
+                string decryptedToken = EncryptionHelper.Decrypt(token, "passPhrase");
+                dynamic decryptedObj = JObject.Parse(decryptedToken);
+                string webDataToken = decryptedObj.WebDataToken;
+                string portalUserAbEntryKey = decryptedObj.PortalUserAbEntryKey;
+                int portalCategoryKey = decryptedObj.PortalCategoryKey;
+                
+                if (portalCategoryKey != 11)
+                {
+                    return JsonHelper.ErrorResponse("Access Denied.  This method can only be accessed by Partners");
+                }
+
+                string maxWebDataURL = ConfigurationManager.AppSettings["WebDataURL"];
+                maxClient = new MaxWebDataClient(maxWebDataURL);
+                maxClient.token = webDataToken;
+
+                string leadKey = requestObj.Lead.Data.Key;
+                dynamic leadToDelete = requestObj.Lead;
+                var innerLeadJson = JsonConvert.SerializeObject(leadToDelete);
+                JObject innerLeadObj = JObject.Parse(innerLeadJson);
+
+                JObject outerLeadObj = new JObject
+                {
+                    { "Lead",  innerLeadObj }
+                };
+
+                if (!VisibilityRulesHelper.IsAbEntryAccessible(portalUserAbEntryKey, leadKey, maxClient))
+                {
+                    return JsonHelper.ErrorResponse("Visibility Rules for AbEntry Delete violated");
+                }
+
+                JObject leadDeleteResult = maxClient.AbEntryDelete(outerLeadObj, null);
+                int leadDeleteResultCode = leadDeleteResult.Value<int>("Code");
+                
+                if (leadDeleteResultCode != 0)
+                {
+                    string errorMsg = leadDeleteResult["Msg"][0].ToString();
+                    return JsonHelper.ErrorResponse(errorMsg);
+                }
+
+                response = new PortalAPI.Models.API.Response
+                {
+                    Code = 0,
+                    Msg = new[] { "Deletion Successful" }
+                };
+            }
+            catch (Exception e)
+            {
+                return JsonHelper.ErrorResponse(e.Message);
+            }
+            
+
+            return JsonHelper.ResponseJson(response);
+        }
+
+    }
+}

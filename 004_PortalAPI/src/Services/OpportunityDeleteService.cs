@@ -1,0 +1,74 @@
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using PortalAPI.Utilities;
+using System;
+using System.Configuration;
+using PortalAPI.Models.API;
+using ObviLix;
+
+namespace PortalAPI.Services
+{
+    public class OpportunityDeleteService
+    {
+
+        public JObject Post(JObject request)
+        {
+            dynamic data = JsonConvert.DeserializeObject(request.ToString());
+
+            string token = data.Token;
+            string token_abEntryKey = data.CustomerAlias;
+
+            Response response = null;
+
+            MaxWebDataClient client = null;
+
+            try
+            {
+                string decrypted_token = EncryptionHelper.Decrypt(token, "passPhrase");
+
+                dynamic decryptedToken = JObject.Parse(decrypted_token);
+
+                string t = decryptedToken.WebDataToken;
+                string t_key = decryptedToken.PortalUserAbEntryKey;
+                int partnerType = decryptedToken.PortalCategoryKey;
+
+                if (partnerType != 11) //if not Partner Portal
+                {
+                    return JsonHelper.ErrorResponse("Access Denied.  This method can only be accessed by Partners");
+                }
+
+
+                string webdataurl = ConfigurationManager.AppSettings["WebDataURL"];
+
+                client = new MaxWebDataClient(webdataurl);
+
+                client.token = t;
+
+
+
+                string opportunityKey = data.Opportunity.Data.Key;
+
+
+                JObject details = JObject.Parse(JsonConvert.SerializeObject(data.Opportunity));
+                JObject obj = new JObject(new JProperty("Opportunity",details)) ;
+
+                JObject result = client.OpportunityDelete(obj, null);
+
+                if (result.Value<int>("Code") != 0) return JsonHelper.ErrorResponse(result["Msg"][0].ToString());
+
+                response = new OpportunityDeleteResponse
+                {
+                    Code = 0,
+                    Msg = new string[] { "Deletion Successful" }
+                };
+            }
+            catch (Exception e)
+            {
+                return JsonHelper.ErrorResponse(e.ToString());
+            }
+
+            return JsonHelper.ResponseJson(response);
+
+        }
+    }
+}

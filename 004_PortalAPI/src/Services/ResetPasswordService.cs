@@ -1,0 +1,57 @@
+using System;
+using PortalAPI.Models.API;
+using Newtonsoft.Json;
+using ObviLix;
+using System.Configuration;
+using PortalConfig;
+using Data = PortalAPI.Models.API.Data;
+using PortalAPI.Utilities;
+using Newtonsoft.Json.Linq;
+
+namespace PortalAPI.Services
+{
+    public class ResetPasswordService
+    {
+        public JObject Post(JObject request)
+        {
+            string token = request["Token"].ToString();
+            string customerAlias = request["customerAlias"].ToString();
+            Response r = null;
+            MaxWebDataClient maxWebDataClient = null;
+            try
+            {
+                var decryptToken = EncryptionHelper.Decrypt(token, "passPhrase");
+
+                dynamic decryptTokenObject = JObject.Parse(decryptToken);
+                string webDataToken = decryptTokenObject.WebDataToken;
+                string abEntryKey = decryptTokenObject.PortalUserAbEntryKey;
+                int portalCategoryKey = decryptTokenObject.PortalCategoryKey;
+                if (portalCategoryKey != 11)
+                {
+                    return JsonHelper.ErrorResponse("Access Denied.  This method can only be accessed by Partners");
+                }
+
+                string baseUrl = ConfigurationManager.AppSettings["WebDataURL"];
+                maxWebDataClient = new MaxWebDataClient(baseUrl);
+                JObject defaultRepsponse = maxWebDataClient.TokenValid(token, null);
+                if (defaultRepsponse.Value<int>("Code") != 0)
+                {
+                    return JsonHelper.ErrorResponse(defaultRepsponse["Msg"][0].ToString());
+                }
+                string[] Message = { "Token Valid" };
+                r = new Response()
+                {
+                    Data = new Data()
+                    {
+                        TokenValid = defaultRepsponse,
+                    }
+                };
+            }
+            catch (Exception ex)
+            {
+                return JsonHelper.ErrorResponse(ex.ToString());
+            }
+            return JsonHelper.ResponseJson(r);
+        }
+    }
+}

@@ -1,0 +1,30 @@
+using System.Web;
+using ObviLix;
+using ObviLix.Json;
+using ObviLix.Address;
+using ObviLix.UDF;
+using ObviLix.DataObjects;
+using Newtonsoft.Json.Linq;
+
+using PortalConfig;
+using PortalAPI.Models.API;
+using ObviLix.Json.Create;
+using Newtonsoft.Json;
+using ObviLix.Json.Read;
+using ObviLix.Json.Update;
+using ObviLix.Json.Delete;
+
+namespace PortalAPI.Services.UDFDefinitions
+{
+    /// <summary>
+    /// Placeholder service for creating custom field definitions; Post ignores the request and
+    /// always returns null, so callers must handle a null result.
+    /// </summary>
+    public class UDFDefinitionsCreateService
+    {
+        public JObject Post(JObject request)
+        {
+            return null;
+        }
+    }
+}
