@@ -30,7 +30,21 @@ namespace Valraria.Integrator.Config
 
         public void DeleteConfigurationValue(string section, string subSection)
         {
-            return;
+            var sections = this.GetSectionList();
+
+            var sect = sections.FirstOrDefault(x => x.Name == section);
+
+            if (sect != null)
+            {
+                sect.SubSections = sect.SubSections.Where(a => a.Name != subSection).ToList();
+            }
+
+            // Overwrites the whole file with every configured section, less the deleted subsection.
+            using (TextWriter sw = new StreamWriter(sectionsFile))
+            {
+                XmlSerializer xmlWriter = new XmlSerializer(typeof(List<Section>));
+                xmlWriter.Serialize(sw, sections);
+            }
         }
 
         public Dictionary<string, string> ReadConfigurationSection(string section)

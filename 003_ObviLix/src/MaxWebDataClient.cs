@@ -1966,7 +1966,7 @@ namespace ObviLix
         {
             try
             {
-                return JObject.Parse(CRUDResponseText(customCreateRequest, "Document", "Create"));
+                return JObject.Parse(CRUDResponseText(customCreateRequest, "Custom", "Create"));
 
             }
             catch (Exception e)
@@ -1979,7 +1979,7 @@ namespace ObviLix
         {
             try
             {
-                return JObject.Parse(CRUDResponseText(customReadRequest, "Document", "Read"));
+                return JObject.Parse(CRUDResponseText(customReadRequest, "Custom", "Read"));
 
             }
             catch (Exception e)
@@ -1992,7 +1992,7 @@ namespace ObviLix
         {
             try
             {
-                return JObject.Parse(CRUDResponseText(customUpdateRequest, "Document", "Update"));
+                return JObject.Parse(CRUDResponseText(customUpdateRequest, "Custom", "Update"));
 
             }
             catch (Exception e)
@@ -2005,7 +2005,7 @@ namespace ObviLix
         {
             try
             {
-                return JObject.Parse(CRUDResponseText(customDeleteRequest, "Document", "Delete"));
+                return JObject.Parse(CRUDResponseText(customDeleteRequest, "Custom", "Delete"));
 
             }
             catch (Exception e)
@@ -2387,7 +2387,7 @@ namespace ObviLix
                     string requestText = requestData.ToString();
 
                     Stream responseStream = null;
-                    responseStream = client.OpportunityCreate(new MemoryStream(Encoding.UTF8.GetBytes(requestText)));
+                    responseStream = client.CaseCreate(new MemoryStream(Encoding.UTF8.GetBytes(requestText)));
 
                     String response = new StreamReader(responseStream).ReadToEnd();
                     return JObject.Parse(response);
@@ -2557,7 +2557,7 @@ namespace ObviLix
                     string requestText = requestData.ToString();
 
                     Stream responseStream = null;
-                    responseStream = client.OpportunityUpdate(new MemoryStream(Encoding.UTF8.GetBytes(requestText)));
+                    responseStream = client.CaseUpdate(new MemoryStream(Encoding.UTF8.GetBytes(requestText)));
 
                     String response = new StreamReader(responseStream).ReadToEnd();
                     return JObject.Parse(response);

@@ -9,6 +9,7 @@ namespace Valraria.Integrator.Config.Configuration
         /// HostedConfiguration loads this section under the name Databases.
         /// </summary>
         [ConfigurationProperty("Values")]
+        [ConfigurationCollection(typeof(ValueElement), AddItemName = "Value")]
         public ValueElementCollection Values
         {
             get { return (ValueElementCollection)base["Values"]; }
