@@ -22,7 +22,7 @@ namespace PortalAPI.Services
             JObject partnerAbEntryData = null;
             string partnerAbEntryKey = null;
             string partnerAbEntryKeyValue = null;
-            string portalDatabase = null;
+            string portalDatabase = request["Database"]?.ToString();
 
             try
             {

@@ -1,8 +1,6 @@
 using ObviLix;
 using ObviLix.Case.Read;
 using ObviLix.Json.Request;
-using ObviLix.Json.Response;
-using ObviLix.Schema;
 using Newtonsoft.Json;
 using PortalAPI.Models.API;
 using PortalAPI.Utilities;

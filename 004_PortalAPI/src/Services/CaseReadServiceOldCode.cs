@@ -57,12 +57,12 @@ namespace PortalAPI.Services
                 }
                 else
                 {
-                    var caseFields = JObject.Parse(JsonConvert.SerializeObject(Case.Read.CaseScopeFields.DefaultFields()).ToString());
+                    var caseFields = JObject.Parse(JsonConvert.SerializeObject(ObviLix.Case.Read.CaseScopeFields.DefaultFields()).ToString());
                     Fields = new JObject();
                     Fields.Add("Fields", caseFields);
                 }
 
-                        var abFields = JObject.Parse(JsonConvert.SerializeObject(AbEntry.Read.AbEntryScopeFields.DefaultFields()).ToString());
+                        var abFields = JObject.Parse(JsonConvert.SerializeObject(ObviLix.AbEntry.Read.AbEntryScopeFields.DefaultFields()).ToString());
                         var abScope = new JObject();
                         abScope.Add("Fields", abFields);
 
@@ -82,7 +82,7 @@ namespace PortalAPI.Services
                             )
                           )
                         );
-                        var abCriteriaObject = new Json.Request.Criteria(new Json.Request.SearchQuery(abCriteria));
+                        var abCriteriaObject = new ObviLix.Json.Request.Criteria(new ObviLix.Json.Request.SearchQuery(abCriteria));
                         var abread = new JObject(
                            new JProperty("AbEntry",
                            new JObject(
@@ -129,18 +129,18 @@ namespace PortalAPI.Services
                             )
                           ));
 
-                        var relatedRecordsKeys = new Json.Request.SearchQuery("ParentKey", "$IN", partnerKeys);
-                        var relatedRecordsKeys1 = new Json.Request.SearchQuery("Contactkey", "$IN", partnerKeys);
+                        var relatedRecordsKeys = new ObviLix.Json.Request.SearchQuery("ParentKey", "$IN", partnerKeys);
+                        var relatedRecordsKeys1 = new ObviLix.Json.Request.SearchQuery("Contactkey", "$IN", partnerKeys);
                          // The caller's own SearchQuery is ANDed with the ownership OR, so a
                          // filter can narrow the result but can never reach cases outside the
                          // partner's own, its linked entries' ParentKey, or its linked entries'
                          // Contactkey.
-                         var filter = new Json.Request.SearchQuery(r.Case.Criteria.SearchQuery);
-                          var filterQuery = new Json.Request.Criteria(
-                                new Json.Request.SearchQuery("$AND", new[] { 
+                         var filter = new ObviLix.Json.Request.SearchQuery(r.Case.Criteria.SearchQuery);
+                          var filterQuery = new ObviLix.Json.Request.Criteria(
+                                new ObviLix.Json.Request.SearchQuery("$AND", new[] { 
                                     filter,
-                                    new Json.Request.SearchQuery("$OR", new[] {
-                                        new Json.Request.SearchQuery(searchPartner),
+                                    new ObviLix.Json.Request.SearchQuery("$OR", new[] {
+                                        new ObviLix.Json.Request.SearchQuery(searchPartner),
                                         relatedRecordsKeys,
                                         relatedRecordsKeys1
                                     })

@@ -11,6 +11,7 @@ using PortalAPI.Utilities;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using ObviLix;
+using ValrariaWebDataClient = ObviLix.MaxWebDataClient;
 
 
 

@@ -20,7 +20,7 @@ namespace PortalAPI.Services
             string token = data.Token;
             string customerAlias = data.CustomerAlias;
 
-            Response r = null;
+            PortalAPI.Models.API.Response r = null;
             MaxWebDataClient maxWebDataClient = null;
 
             try
@@ -61,7 +61,7 @@ namespace PortalAPI.Services
                 String AbentryData = response["AbEntry"]["Data"][0]["FullName"].ToString();
                 String PortCategory = response["AbEntry"]["Data"][0]["Category"][0]["Value"].ToString();
 
-                r = new Response()
+                r = new PortalAPI.Models.API.Response()
                 {
                     Code = 0,
                     Data = new Data()

@@ -27,7 +27,7 @@ namespace PortalAPI.Services
             {
 
                 //Decrypt token
-                string decryptGatewayToken = Decrypt(Token, "PASSPHRASE_PLACEHOLDER");
+                string decryptGatewayToken = Decrypt(Token, "passPhrase");
                 dynamic gatewayToken = JObject.Parse(decryptGatewayToken);
                 // The gateway token comes from inside the decrypted portal token, so a token that
                 // fails to decrypt or parse ends up in the catch below with Code -1.

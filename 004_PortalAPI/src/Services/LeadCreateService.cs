@@ -104,7 +104,7 @@ namespace PortalAPI.Services
 							new JObject(
 								new JProperty("Search", isSearch)
 								)));
-					leadCreateResult = max_client.LeadGetFieldOptions(jsonProfileOptions, headerParams: null);
+					leadCreateResult = max_client.LeadGetFieldOptions(jsonProfileOptions, globalization: null);
 					int leadCreateResultCode = ((JToken)leadCreateResult).Value<int>("Code");
 					if (leadCreateResultCode != 0)
 					{
@@ -118,7 +118,7 @@ namespace PortalAPI.Services
 					leadCreateData.Add("PartnerKey", partnerKey);
 					var jsonLeadCreate = new JObject(new JProperty("Data", leadCreateData));
 
-					leadCreateResult = max_client.LeadCreate(jsonLeadCreate, headerParams: null);
+					leadCreateResult = max_client.LeadCreate(jsonLeadCreate, globalization: null);
 					int leadCreateResultCode = ((JToken)leadCreateResult).Value<int>("Code");
 					if (leadCreateResultCode != 0)
 					{

@@ -6,7 +6,6 @@ using PortalAPI.Models;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using ObviLix;
-using ObviLix.Models;
 
 
 namespace PortalAPI.Services
@@ -48,12 +47,12 @@ namespace PortalAPI.Services
                     { "Lead",  innerLeadObj }
                 };
 
-                if (!VisibilityRulesHelper.IsAbEntryAccessible(portalUserAbEntryKey, leadKey, maxClient))
+                if (!new LeadUpdateService().IsLeadAccessible(token, leadAlias, leadKey, portalUserAbEntryKey))
                 {
-                    return JsonHelper.ErrorResponse("Visibility Rules for AbEntry Delete violated");
+                    return JsonHelper.ErrorResponse("Visibility Rules for Lead Delete violated");
                 }
 
-                JObject leadDeleteResult = maxClient.AbEntryDelete(outerLeadObj, null);
+                JObject leadDeleteResult = JObject.Parse(maxClient.CRUDResponseText(outerLeadObj, "Lead", "Delete"));
                 int leadDeleteResultCode = leadDeleteResult.Value<int>("Code");
                 
                 if (leadDeleteResultCode != 0)

@@ -1,6 +1,5 @@
 using ObviLix;
-using ObviLix.Models;
-using PortalAPI.Models;
+using API = PortalAPI.Models.API;
 using PortalAPI.Utilities;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

@@ -1,7 +1,6 @@
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using PortalAPI.Models.API;
-using PortalAPI.Models.Common;
 using PortalAPI.Utilities;
 using System;
 using System.Collections.Generic;

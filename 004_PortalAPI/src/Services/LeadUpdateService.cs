@@ -95,9 +95,6 @@ namespace PortalAPI.Services
                 // Status Value is forced to an integer before sending; a non-numeric Value throws
                 // and comes back as an error response.
                 if (request2["Data"]["Status"] != null) {
-                    // The lead is also reachable through Criteria, so the second condition can be
-                    // true on a failed read and the third can then throw on a missing LeadRead;
-                    // any such exception reaches the caller as the error text.
                     request2["Data"]["Status"]["Value"] = int.Parse(request2["Data"]["Status"]["Value"].ToString()); ;
                 }
 
@@ -129,7 +126,7 @@ namespace PortalAPI.Services
         /// Returns true only when a lead read, filtered on both this lead key and the caller's
         /// partner key, returns at least one row; a failed read throws instead of returning false.
         /// </summary>
-        private bool IsLeadAccessible(string tokenFromAuthenticate, string alias, string requestingLeadKey, string loggedInAbEntryKey)
+        internal bool IsLeadAccessible(string tokenFromAuthenticate, string alias, string requestingLeadKey, string loggedInAbEntryKey)
         {
             bool accessible = false;
 
@@ -183,7 +180,7 @@ namespace PortalAPI.Services
 
             // The lead is visible to this partner only if the filtered read returns at least one
             // row.
-            if ((int)result["Code"] == 0 || result["Data"]["LeadRead"] != null || (int)result["Data"]["LeadRead"]["Code"] == 0)
+            if ((int)result["Code"] == 0 && result["Data"]["LeadRead"] != null && (int)result["Data"]["LeadRead"]["Code"] == 0)
             {
                 if (result["Data"]["LeadRead"]["Lead"]["Data"].Count() > 0)
                 {

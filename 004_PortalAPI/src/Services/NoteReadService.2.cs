@@ -4,7 +4,6 @@ using System;
 using PortalAPI.Utilities;
 using System.Linq;
 using System.Web;
-using ObviLix.History;
 using PortalConfig;
 
 namespace PortalAPI.Services

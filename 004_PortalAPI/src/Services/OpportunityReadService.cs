@@ -7,7 +7,6 @@ using ObviLix.Json.Request;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using PortalAPI.Models.API;
-using PortalAPI.Models.DataModel;
 using PortalAPI.Utilities;
 
 namespace PortalAPI.Services

@@ -6,12 +6,8 @@ using System;
 using System.Configuration;
 using System.Collections.Generic;
 using ObviLix.AbEntry.Read;
-using ObviLix.AbEntry.Support;
-using ObviLix.Json.Response;
 using PortalAPI.Models.API;
 using PortalAPI.Utilities;
-using ObviLix.PortalUser.Support;
-using ObviLix.Opportunity.Support;
 using ObviLix.Opportunity.Read;
 using ObviLix.Json.Request;
 

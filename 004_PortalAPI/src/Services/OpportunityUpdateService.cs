@@ -23,7 +23,7 @@ namespace PortalAPI.Services {
             try
             {
 
-                var currentUserString = EncryptionHelper.Decrypt(_CustomerAlias, "passPhrase");
+                var currentUserString = EncryptionHelper.Decrypt(_Token, "passPhrase");
                 dynamic currentUser = JObject.Parse(currentUserString);
                 string currentUserWebDataToken = currentUser.WebDataToken;
                 string currentUserPortalUserAbEntryKey = currentUser.PortalUserAbEntryKey;

@@ -15,7 +15,7 @@ namespace PortalAPI.Services
         public JObject Post(JObject request)
         {
             string token = request["Token"].ToString();
-            string customerAlias = request["customerAlias"].ToString();
+            string customerAlias = request["CustomerAlias"]?.ToString();
             Response r = null;
             MaxWebDataClient maxWebDataClient = null;
             try
@@ -33,7 +33,8 @@ namespace PortalAPI.Services
 
                 string baseUrl = ConfigurationManager.AppSettings["WebDataURL"];
                 maxWebDataClient = new MaxWebDataClient(baseUrl);
-                JObject defaultRepsponse = maxWebDataClient.TokenValid(token, null);
+                maxWebDataClient.token = webDataToken;
+                JObject defaultRepsponse = maxWebDataClient.TokenValid(new JObject(new JProperty("Token", webDataToken)).ToString(), null);
                 if (defaultRepsponse.Value<int>("Code") != 0)
                 {
                     return JsonHelper.ErrorResponse(defaultRepsponse["Msg"][0].ToString());

@@ -40,7 +40,7 @@ namespace PortalAPI.Services
                 MaxClient = new MaxWebDataClient(WebDataURL);
                 MaxClient.token = MaxToken;
                 
-                var validToken = MaxClient.TokenValid(Token, null);
+                var validToken = MaxClient.TokenValid(new JObject(new JProperty("Token", MaxToken)).ToString(), null);
                 
                 if (validToken.Value<int>("Code") != 0)
                 {

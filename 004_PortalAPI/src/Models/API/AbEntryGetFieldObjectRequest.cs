@@ -1,4 +1,3 @@
-using ObviLix.Json.UDF;
 using PortalAPI.Models.API.AbEntry.GetFieldOptions;
 
 

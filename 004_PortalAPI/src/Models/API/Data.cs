@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ObviLix.AbEntry.Read;
-using ObviLix.DataObjects;
 using ObviLix.Json;
-using ObviLix.Json.UDF;
 using Newtonsoft.Json.Linq;
 using PortalAPI.Models.API.AbEntry;
 

@@ -1,6 +1,5 @@
 using ObviLix;
 using ObviLix.Json;
-using ObviLix.Json.Read;
 using PortalConfig;
 using System.Web;
 using PortalAPI.Models.API;

@@ -1,18 +1,11 @@
 using System.Web;
 using ObviLix;
 using ObviLix.Json;
-using ObviLix.Address;
-using ObviLix.UDF;
-using ObviLix.DataObjects;
 using Newtonsoft.Json.Linq;
 
 using PortalConfig;
 using PortalAPI.Models.API;
-using ObviLix.Json.Create;
 using Newtonsoft.Json;
-using ObviLix.Json.Read;
-using ObviLix.Json.Update;
-using ObviLix.Json.Delete;
 
 namespace PortalAPI.Services.UDFDefinitions
 {
