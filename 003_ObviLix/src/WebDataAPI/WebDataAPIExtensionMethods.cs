@@ -41,17 +41,5 @@ namespace ObviLix.WebDataAPI
         {
             return client.CRUDResponseText(JSONRequest.RequestData(entryType, request), entryType, "GetFieldOptions");
         }
-
-        /// <summary>
-        /// Reads the user signed in with the client's token.
-        /// </summary>
-        public static User.Read.User[] GetCurrentUser(this MaxWebDataClient client)
-        {
-            JObject request = new JObject(new JProperty("User", new JObject(new JProperty("Criteria", null),
-                new JProperty("Scope", new JObject(new JProperty("Fields", new JObject(
-                    new JProperty("Key", new JObject(new JProperty("UID", 1), new JProperty("Value", 1))),
-                    new JProperty("DisplayName", 1))))))));
-            return client.CRUD(request, "User", "Read")["Data"].ToObject<User.Read.User[]>();
-        }
     }
 }
