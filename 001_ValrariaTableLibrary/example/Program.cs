@@ -19,6 +19,7 @@ namespace Example
                 ApplicationId = "MaxExternalPortals",
                 Name = table,
                 Description = "Leads of the example",
+                User = "PortalService",
                 Columns = new[]
                 {
                     new ColumnInfo { Header = "Name", Content = "[FirstName] [LastName]", Alignment = "left", Width = 120 },
