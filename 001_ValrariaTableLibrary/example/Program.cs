@@ -22,8 +22,8 @@ namespace Example
                 User = "PortalService",
                 Columns = new[]
                 {
-                    new ColumnInfo { Header = "Name", Content = "[FirstName] [LastName]", Alignment = "left", Width = 120 },
-                    new ColumnInfo { Header = "Company", Content = "[CompanyName]", Alignment = "right", Width = 80 }
+                    new ColumnInfo { Header = "Name", Content = "[FirstName] [LastName]", Alignment = "Left", Width = 120 },
+                    new ColumnInfo { Header = "Company", Content = "[CompanyName]", Alignment = "Right", Width = 80 }
                 }
             });
 
