@@ -176,8 +176,12 @@ namespace PortalAPI.Utilities
                     JToken note = existingNote?["Note"]?["Data"]?[0];
                     string creator = note?["Creator"]?["DisplayName"]?.ToString();
                     string readAccess = note?["SecAccess"]?["Read"]?["DisplayValue"]?.ToString();
+                    // The service user: the UID / ServiceUser settings, or the portal config's
+                    // entry for the token's database (the user the Web Data session logs in as).
+                    var configured = new PortalConfig.PortalConfigHelper().Read(portalToken.Value<string>("PortalDatabase"));
                     bool ownNote = !string.IsNullOrEmpty(creator)
-                        && (creator.Equals(ConfigurationManager.AppSettings["UID"]) || creator.Equals(ConfigurationManager.AppSettings["ServiceUser"]));
+                        && (creator.Equals(ConfigurationManager.AppSettings["UID"]) || creator.Equals(ConfigurationManager.AppSettings["ServiceUser"])
+                            || (configured != null && configured.Count > 0 && creator.Equals(configured.First().Key)));
                     if (!ownNote && !"Public".Equals(readAccess))
                     {
                         return JsonHelper.ErrorResponse("Update Access Denied");
