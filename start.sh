@@ -15,6 +15,10 @@ if [ ! -f "$root/004_PortalAPI/bin/PortalAPI.dll" ] || [ ! -f "$root/stubs/WebDa
   dotnet build "$root/Backend.sln"
 fi
 
+# The blank image that DocumentUpload sends; written here since git keeps no binary files.
+img="$root/004_PortalAPI/App_Data/Uploads/warning.jpg"
+[ -f "$img" ] || echo "/9j/4AAQSkZJRgABAQAAAQABAAD/2wBDAAgICAgICAgICAgICAgICAgICAgICAgICAgICAgICAgICAgICAgICAgICAgICAgICAgICAgICAgICAgICAgICAj/wAALCAAIAAgBAREA/8QAFAABAAAAAAAAAAAAAAAAAAAAB//EABQQAQAAAAAAAAAAAAAAAAAAAAD/2gAIAQEAAD8Af3//2Q==" | base64 -d > "$img"
+
 mono "$root/stubs/WebData/bin/Debug/net48/WebData.exe" 8091 > "$run/webdata.log" 2>&1 &
 echo $! > "$run/webdata.pid"
 (cd "$run" && exec fastcgi-mono-server4 /applications=/:"$root/004_PortalAPI" /socket=tcp:127.0.0.1:9090 > "$run/fastcgi.log" 2>&1) &
