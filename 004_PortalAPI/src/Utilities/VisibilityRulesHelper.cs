@@ -10,9 +10,9 @@ namespace PortalAPI.Utilities
     /// <summary>
     /// What a partner may see and change. A partner (the token's PortalUserAbEntryKey, a contact)
     /// sees itself, its company (its ParentKey) and its co-workers (the entries whose ParentKey is
-    /// that company), and every entry whose partner (PartnerKey, or a type-23 link) is one of
-    /// those. Notes hang on a parent that must be visible; only Public notes or the service
-    /// user's own may be changed.
+    /// that company), and every entry whose partner (PartnerKey, or a type-23 link of the entry
+    /// or of its company) is one of those. Notes hang on a parent that must be visible; only
+    /// Public notes or the service user's own may be changed.
     /// </summary>
     public static class VisibilityRulesHelper
     {
@@ -37,13 +37,15 @@ namespace PortalAPI.Utilities
                 return true;
             }
 
-            // Otherwise the target's partner must be one of the related entries.
+            // Otherwise the target's partner (or, as in AbEntryRead's list query, its company's
+            // partner) must be one of the related entries.
             JObject partnerOfTarget = new JObject(
                 new JProperty("$OR", new JArray(
                     new JObject(new JProperty("PartnerKey", new JObject(new JProperty("$IN", related)))),
                     new JObject(new JProperty("$HASLINK", new JObject(
                         new JProperty("Type", 23),
-                        new JProperty("Key", new JObject(new JProperty("$IN", related)))))))));
+                        new JProperty("Key", new JObject(new JProperty("$IN", related))),
+                        new JProperty("OrRelated", true)))))));
             return Read("AbEntry", target, partnerOfTarget, new JObject(new JProperty("Key", 1)), client) != null;
         }
 
