@@ -21,14 +21,16 @@ namespace PortalAPI.Utilities
         /// </summary>
         public static bool IsAbEntryAccessible(string userKey, string targetKey, MaxWebDataClient client)
         {
-            string target = AbEntryKeysEqualityChecker.KeyText(targetKey);
-            if (string.IsNullOrEmpty(target))
-            {
-                return false;
-            }
+            return IsAbEntryAccessible(GetRelatedAndValidatedAbEntriesKey(userKey, null, client), targetKey, client);
+        }
 
-            JArray related = GetRelatedAndValidatedAbEntriesKey(userKey, null, client);
-            if (related.Count == 0)
+        /// <summary>
+        /// Whether the entry targetKey is visible to the partner whose related keys are given.
+        /// </summary>
+        private static bool IsAbEntryAccessible(JArray related, string targetKey, MaxWebDataClient client)
+        {
+            string target = AbEntryKeysEqualityChecker.KeyText(targetKey);
+            if (string.IsNullOrEmpty(target) || related.Count == 0)
             {
                 return false;
             }
@@ -146,7 +148,8 @@ namespace PortalAPI.Utilities
             {
                 parents.Add(newParentKey);
             }
-            if (parents.Count == 0 || !parents.All(p => IsParentAccessible(userKey, p, client)))
+            JArray related = GetRelatedAndValidatedAbEntriesKey(userKey, null, client);
+            if (parents.Count == 0 || !parents.All(p => IsParentAccessible(related, p, client)))
             {
                 return JsonHelper.ErrorResponse("Access for Note " + action + " denied");
             }
@@ -207,7 +210,7 @@ namespace PortalAPI.Utilities
         /// AbEntry or ContactKey is visible (or, for an opportunity, whose PartnerKeys hold a
         /// related entry); or a lead whose PartnerKey is a related entry.
         /// </summary>
-        private static bool IsParentAccessible(string userKey, string parentKey, MaxWebDataClient client)
+        private static bool IsParentAccessible(JArray related, string parentKey, MaxWebDataClient client)
         {
             string type;
             try
@@ -225,7 +228,7 @@ namespace PortalAPI.Utilities
                 case "Company":
                 case "Contact":
                 case "Individual":
-                    return IsAbEntryAccessible(userKey, parentKey, client);
+                    return IsAbEntryAccessible(related, parentKey, client);
 
                 case "Opportunity":
                 case "Case":
@@ -235,8 +238,8 @@ namespace PortalAPI.Utilities
                         return false;
                     }
                     JToken data = record[type]["Data"][0];
-                    if (IsAbEntryAccessible(userKey, AbEntryKeysEqualityChecker.KeyText(data["AbEntry"]), client)
-                        || IsAbEntryAccessible(userKey, AbEntryKeysEqualityChecker.KeyText(data["ContactKey"]), client))
+                    if (IsAbEntryAccessible(related, AbEntryKeysEqualityChecker.KeyText(data["AbEntry"]), client)
+                        || IsAbEntryAccessible(related, AbEntryKeysEqualityChecker.KeyText(data["ContactKey"]), client))
                     {
                         return true;
                     }
@@ -245,13 +248,11 @@ namespace PortalAPI.Utilities
                     {
                         return false;
                     }
-                    JArray related = GetRelatedAndValidatedAbEntriesKey(userKey, null, client);
                     return partnerKeys.Any(p => related.Any(r => AbEntryKeysEqualityChecker.EqualAbEntryKeys(p, r)));
 
                 case "Lead":
-                    JArray partners = GetRelatedAndValidatedAbEntriesKey(userKey, null, client);
-                    return partners.Count > 0 && Read("Lead", parentKey,
-                        new JObject(new JProperty("PartnerKey", new JObject(new JProperty("$IN", partners)))),
+                    return related.Count > 0 && Read("Lead", parentKey,
+                        new JObject(new JProperty("PartnerKey", new JObject(new JProperty("$IN", related)))),
                         new JObject(new JProperty("Key", 1)), client) != null;
 
                 default:
