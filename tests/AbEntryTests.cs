@@ -82,6 +82,13 @@ namespace Tests
 
             Assert.Equal("Fabrikam Foods", (string)Entries(ReadByKey(token, Fabrikam)).Single()["FullName"]);
             AssertError(ReadByKey(token, Tailspin), Denied);
+
+            // Without a Scope the default fields are read, and a contact without CompanyName takes its company's name.
+            string contact = Create(token, "{'Type':'Contact','FirstName':'Lena','LastName':'Noscope','ParentKey':'" + Fabrikam + "','Lead':false}");
+            string criteria = "'Criteria':{'SearchQuery':{'Type':{'$IN':['Company','Contact']}}}";
+            JObject plain = Call("AbEntryRead", token, "{'AbEntry':{" + criteria + "}}");
+            Assert.Equal(Keys(Call("AbEntryRead", token, "{'AbEntry':{" + criteria + ",'Scope':{'Fields':{'Key':1}}}}")), Keys(plain));
+            Assert.Equal("Fabrikam Foods", (string)Entries(plain).Single(e => (string)e["Key"]["Value"] == contact)["CompanyName"]);
         }
 
         [Fact]
@@ -93,6 +100,9 @@ namespace Tests
             Assert.Contains(Northwind, keys);
             Assert.Contains("Q29udGFjdAkyMDA2", keys);
             Assert.DoesNotContain(Fabrikam, keys);
+
+            JObject plain = Call("PartnerRead", portal.Login(), "{'AbEntry':{'Criteria':{'SearchQuery':{'Email':{'$LIKE':'%@northwind.example'}}}}}");
+            Assert.Equal(new[] { Northwind, "Q29udGFjdAkyMDAx", "Q29udGFjdAkyMDAy", "Q29udGFjdAkyMDAz" }, Keys(plain).OrderBy(k => k));
         }
 
         [Fact]

@@ -41,7 +41,7 @@ namespace PortalAPI.Services
                 client.token = webDataTokenKey;
 
                 JObject scopeObject = JObject.Parse(JsonConvert.SerializeObject(AbEntryScopeFields.DefaultFields()));
-                string entryType = "";
+                string entryType = "AbEntry";
 
                 if (requestObject.AbEntry != null && requestObject.AbEntry.Scope != null && requestObject.AbEntry.Scope.Fields != null)
                 {

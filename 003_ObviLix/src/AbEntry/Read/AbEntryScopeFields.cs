@@ -1,4 +1,5 @@
 using ObviLix.Json.Request;
+using ObviLix.Lead.Read;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Collections.Generic;
@@ -19,6 +20,7 @@ namespace ObviLix.AbEntry.Read
         public int Phone { get; set; }
         public int Address { get; set; }
         public RequestKeyValue Category { get; set; }
+        public Parent Parent { get; set; }
 
         /// <summary>
         /// User-defined field flags such as "Udf/$TAG(NAME)", written beside the fields above.
@@ -40,7 +42,8 @@ namespace ObviLix.AbEntry.Read
                 Email = 1,
                 Phone = 1,
                 Address = 1,
-                Category = RequestKeyValue.DefaultRequestKeyValue()
+                Category = RequestKeyValue.DefaultRequestKeyValue(),
+                Parent = new Parent { Key = new ScopeKey { Value = 1 }, Type = 1, FirstName = 1, LastName = 1, CompanyName = 1, FullName = 1 }
             };
         }
     }
