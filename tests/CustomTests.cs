@@ -175,9 +175,9 @@ namespace Tests
         [Fact]
         public void EveryCustomServiceIsForPartnersOnly()
         {
-            JObject inner = JObject.Parse(EncryptionHelper.Decrypt(portal.Login(), "passPhrase"));
+            JObject inner = JObject.Parse(EncryptionHelper.Decrypt(portal.Login(), EncryptionHelper.PassPhrase));
             inner["PortalCategoryKey"] = 12;
-            string token = EncryptionHelper.Encrypt(inner.ToString(), "passPhrase");
+            string token = EncryptionHelper.Encrypt(inner.ToString(), EncryptionHelper.PassPhrase);
             JObject read = new JObject { { "Token", token }, { "Custom", JObject.Parse("{'Criteria':{'SearchQuery':{'Key':'" + Dashboard + "'}},'Scope':{'Fields':{'Key':1}}}") } };
             foreach (JObject reply in new[]
             {

@@ -233,7 +233,7 @@ namespace Tests
         public void EveryLeadServiceRefusesANonPartnerToken()
         {
             string customer = EncryptionHelper.Encrypt(new JObject { { "PortalCategoryKey", 12 }, { "PortalUserAbEntryKey", "Q29udGFjdAkyMDA0" },
-                { "WebDataToken", "none" } }.ToString(), "passPhrase");
+                { "WebDataToken", "none" } }.ToString(), EncryptionHelper.PassPhrase);
             var lead = new JObject { { "Data", new JObject { { "Key", AnnaLead } } } };
             foreach (string name in new[] { "LeadRead", "LeadCreate", "LeadUpdate", "LeadDelete", "LeadConvert", "LeadGetFieldInfo", "LeadGetFieldOptions" })
             {

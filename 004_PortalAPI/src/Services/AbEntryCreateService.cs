@@ -19,7 +19,7 @@ namespace PortalAPI.Services
             MaxWebDataClient client = null;
             try
             {
-                string encTokenDecrypted = EncryptionHelper.Decrypt(encryptedToken, "passPhrase");
+                string encTokenDecrypted = EncryptionHelper.Decrypt(encryptedToken, EncryptionHelper.PassPhrase);
                 dynamic encrytionData = JObject.Parse(encTokenDecrypted);
                 string webdatatoken = encrytionData.WebDataToken;
                 string partnerUserAbKey = encrytionData.PortalUserAbEntryKey;
@@ -80,7 +80,7 @@ namespace PortalAPI.Services
             }
             catch (Exception ex)
             {
-                return JsonHelper.ErrorResponse(ex.ToString());
+                return JsonHelper.ErrorResponse(ex.Message);
             }
             return JsonHelper.ResponseJson(response);
         }

@@ -25,7 +25,7 @@ namespace PortalAPI.Services
 
             try
             {
-                string decryptedToken = EncryptionHelper.Decrypt(token, "passPhrase");
+                string decryptedToken = EncryptionHelper.Decrypt(token, EncryptionHelper.PassPhrase);
 
                 dynamic jsonDecoded = JObject.Parse(decryptedToken);
                 string webDataToken = jsonDecoded.WebDataToken;

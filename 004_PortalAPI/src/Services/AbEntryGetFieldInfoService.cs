@@ -26,7 +26,7 @@ namespace PortalAPI.Services
             {
                 // A token that fails to decrypt or parse as JSON throws and is returned as an
                 // error response through the catch.
-                string decryptedToken = EncryptionHelper.Decrypt(token, "passPhrase");
+                string decryptedToken = EncryptionHelper.Decrypt(token, EncryptionHelper.PassPhrase);
 
                 dynamic jsonDecoded = JObject.Parse(decryptedToken);
                 string webDataToken = jsonDecoded.WebDataToken;

@@ -19,7 +19,7 @@ namespace PortalAPI.Services
             ObviLix.MaxWebDataClient client = null;
             try
             {
-                string encrypted = PortalAPI.Utilities.EncryptionHelper.Decrypt(token, "passPhrase");
+                string encrypted = PortalAPI.Utilities.EncryptionHelper.Decrypt(token, PortalAPI.Utilities.EncryptionHelper.PassPhrase);
                 dynamic tokenObj = JObject.Parse(encrypted);
                 string portalToken = tokenObj.WebDataToken;
                 string portalUserAbEntryKey = tokenObj.PortalUserAbEntryKey;
@@ -50,7 +50,7 @@ namespace PortalAPI.Services
             }
             catch (Exception ex)
             {
-                return PortalAPI.Utilities.JsonHelper.ErrorResponse(ex.ToString());
+                return PortalAPI.Utilities.JsonHelper.ErrorResponse(ex.Message);
             }
             return PortalAPI.Utilities.JsonHelper.ResponseJson(response);
         }

@@ -26,7 +26,7 @@ namespace PortalAPI.Services
             try
             {
                 // Decrypt token
-                string serializedToken = EncryptionHelper.Decrypt(encryptedToken, "passPhrase");
+                string serializedToken = EncryptionHelper.Decrypt(encryptedToken, EncryptionHelper.PassPhrase);
                 dynamic tokenJson = JObject.Parse(serializedToken);
                 string token = tokenJson.WebDataToken;
                 string abEntryKey = tokenJson.PortalUserAbEntryKey;
@@ -301,7 +301,7 @@ namespace PortalAPI.Services
             }
             catch (Exception e)
             {
-                return JsonHelper.ErrorResponse(e.ToString());
+                return JsonHelper.ErrorResponse(e.Message);
 
             }
             return JsonHelper.ResponseJson(response);

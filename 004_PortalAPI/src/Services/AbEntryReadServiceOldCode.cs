@@ -30,7 +30,7 @@ namespace PortalAPI.Services
             try
             {
 
-                string decrtoken = EncryptionHelper.Decrypt(rek, "passPhrase");
+                string decrtoken = EncryptionHelper.Decrypt(rek, EncryptionHelper.PassPhrase);
 
                 dynamic dynamicToken = JObject.Parse(decrtoken);
                 string token = dynamicToken.WebDataToken;
@@ -169,7 +169,7 @@ namespace PortalAPI.Services
         }
             catch (Exception e)
             {
-                return JsonHelper.ErrorResponse(e.ToString());
+                return JsonHelper.ErrorResponse(e.Message);
             }
 
             return JsonHelper.ResponseJson(response);

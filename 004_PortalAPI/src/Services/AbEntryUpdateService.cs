@@ -29,7 +29,7 @@ namespace PortalAPI.Services
             {
                 // A token that fails to decrypt or parse throws, and the caller gets only the
                 // generic error message.
-                string decryptedToken = EncryptionHelper.Decrypt(token, "passPhrase");
+                string decryptedToken = EncryptionHelper.Decrypt(token, EncryptionHelper.PassPhrase);
                 dynamic parsedDecryptedToken = JObject.Parse(decryptedToken);
                 string webDataToken = parsedDecryptedToken.WebDataToken;
                 string userAbEntryKey = parsedDecryptedToken.PortalUserAbEntryKey;

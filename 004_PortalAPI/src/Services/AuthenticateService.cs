@@ -159,7 +159,7 @@ namespace PortalAPI.Services
                 string tokenData = JsonConvert.SerializeObject(tokenInfo);
 
 
-                string portalTokenTemp = EncryptionHelper.Encrypt(tokenData, "passPhrase");
+                string portalTokenTemp = EncryptionHelper.Encrypt(tokenData, EncryptionHelper.PassPhrase);
                 m = new Models.API.Response
                 {
                     Code = 0,
@@ -172,7 +172,7 @@ namespace PortalAPI.Services
             }
             catch (Exception e)
             {
-                return JsonHelper.ErrorResponse(e.ToString());
+                return JsonHelper.ErrorResponse(e.Message);
             }
             return JsonHelper.ResponseJson(m);
         }

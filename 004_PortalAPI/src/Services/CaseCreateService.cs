@@ -26,7 +26,7 @@ namespace PortalAPI.Services
             try
             {
                 // Decrypt token which holds webDataToken, PortalUserAbEntryKey and PortalCategoryKey
-                string decryptedToken = EncryptionHelper.Decrypt(token, "passPhrase");
+                string decryptedToken = EncryptionHelper.Decrypt(token, EncryptionHelper.PassPhrase);
                 dynamic decryptedTokenObject = JObject.Parse(decryptedToken);
                 string webDataToken = decryptedTokenObject.WebDataToken;
                 string PortalUserAbEntryKey = decryptedTokenObject.PortalUserAbEntryKey;
@@ -85,7 +85,7 @@ namespace PortalAPI.Services
             }
             catch (Exception e)
             {
-                return (JsonHelper.ErrorResponse(e.ToString()));
+                return (JsonHelper.ErrorResponse(e.Message));
             }
             return JsonHelper.ResponseJson(response);
         }

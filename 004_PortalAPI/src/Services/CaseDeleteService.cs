@@ -22,7 +22,7 @@ namespace PortalAPI.Services
 
       try
       {
-        string decryptedToken = EncryptionHelper.Decrypt(tokenEncrypted, "passPhrase");
+        string decryptedToken = EncryptionHelper.Decrypt(tokenEncrypted, EncryptionHelper.PassPhrase);
         dynamic decryptedValues = JObject.Parse(decryptedToken);
         string webDataToken = decryptedValues.WebDataToken;
         string portalUserKey = decryptedValues.PortalUserAbEntryKey;
@@ -53,7 +53,7 @@ namespace PortalAPI.Services
       }
       catch (Exception e)
       {
-        return JsonHelper.ErrorResponse(e.ToString());
+        return JsonHelper.ErrorResponse(e.Message);
       }
       return JsonHelper.ResponseJson(res);
     }

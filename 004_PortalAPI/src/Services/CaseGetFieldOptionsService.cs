@@ -24,7 +24,7 @@ namespace PortalAPI.Services
 
             try
             {
-                var decryptedMaxToken = EncryptionHelper.Decrypt(encryptedMaxToken, "passPhrase");
+                var decryptedMaxToken = EncryptionHelper.Decrypt(encryptedMaxToken, EncryptionHelper.PassPhrase);
                 dynamic tokenData = JObject.Parse(decryptedMaxToken);
 
                 var maxToken = (string)tokenData.WebDataToken;
@@ -86,8 +86,8 @@ namespace PortalAPI.Services
             catch (Exception ex)
             {
                 // Any failure, including a bad token or missing key, becomes an error reply
-                // carrying the full exception text.
-                return JsonHelper.ErrorResponse(ex.ToString());
+                // carrying the exception's message.
+                return JsonHelper.ErrorResponse(ex.Message);
             }
             return JsonHelper.ResponseJson(response);
         }

@@ -34,7 +34,7 @@ namespace PortalAPI.Services
 
             try
             {
-                string decrypted = EncryptionHelper.Decrypt(encryptedToken, "passPhrase");
+                string decrypted = EncryptionHelper.Decrypt(encryptedToken, EncryptionHelper.PassPhrase);
                 dynamic jsonDecrypted = Newtonsoft.Json.Linq.JObject.Parse(decrypted);
 
                 string wdToken = jsonDecrypted.WebDataToken;
@@ -209,7 +209,7 @@ namespace PortalAPI.Services
             }
             catch (Exception ex)
             {
-                string exception = ex.ToString();
+                string exception = ex.Message;
                 return JsonHelper.ErrorResponse(exception + response);
             }
 

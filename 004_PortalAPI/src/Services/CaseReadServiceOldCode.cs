@@ -26,7 +26,7 @@ namespace PortalAPI.Services
                 // The Token is an encrypted JSON session carrying the web-data token, the portal
                 // user's address-book key and the portal category; a decrypt or parse failure
                 // falls through to the catch and comes back as an error response.
-                string maxToken = EncryptionHelper.Decrypt(obToken, "passPhrase");
+                string maxToken = EncryptionHelper.Decrypt(obToken, EncryptionHelper.PassPhrase);
                 dynamic token = JObject.Parse(maxToken);
                 string webToken = token.WebDataToken;
                 string userKey = token.PortalUserAbEntryKey;
@@ -176,8 +176,8 @@ namespace PortalAPI.Services
             catch (Exception ex)
             {
                 // Any exception, including a missing Case or Criteria in the request, is returned
-                // as an error response with the full exception text.
-                return JsonHelper.ErrorResponse(ex.ToString());
+                // as an error response with the exception's message.
+                return JsonHelper.ErrorResponse(ex.Message);
             }
             return JsonHelper.ResponseJson(response);
     }

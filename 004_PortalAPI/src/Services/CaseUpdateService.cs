@@ -30,7 +30,7 @@ namespace PortalAPI.Services
             try
             {
                 //Step 1 Decrypt the Token
-                var key = "passPhrase";
+                var key = EncryptionHelper.PassPhrase;
                 var decryptedToken = EncryptionHelper.Decrypt(encryptedToken, key);
                 dynamic tokenDetails = JObject.Parse(decryptedToken);
                 string webdataToken = tokenDetails.WebDataToken;
@@ -121,7 +121,7 @@ namespace PortalAPI.Services
             {
                 // Any exception, including a token that fails to decrypt or parse, or a missing
                 // request field, is returned as an error response instead of being thrown.
-                return PortalAPI.Utilities.JsonHelper.ErrorResponse(ex.ToString());
+                return PortalAPI.Utilities.JsonHelper.ErrorResponse(ex.Message);
             }
             return PortalAPI.Utilities.JsonHelper.ResponseJson(responseModel);
         }

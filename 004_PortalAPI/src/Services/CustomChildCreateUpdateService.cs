@@ -25,7 +25,7 @@ namespace PortalAPI.Services
 
             try
             {
-                string decryptedToken = EncryptionHelper.Decrypt(token, "passPhrase");
+                string decryptedToken = EncryptionHelper.Decrypt(token, EncryptionHelper.PassPhrase);
                 dynamic webDataObject = JObject.Parse(decryptedToken);
                 string authenticationToken = webDataObject.WebDataToken;
                 string partnerKey = webDataObject.PortalUserAbEntryKey;
@@ -115,7 +115,7 @@ namespace PortalAPI.Services
             }
             catch (Exception ex)
             {
-                return JsonHelper.ErrorResponse(ex.ToString());
+                return JsonHelper.ErrorResponse(ex.Message);
             }
         }
     }

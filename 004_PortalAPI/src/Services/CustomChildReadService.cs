@@ -20,7 +20,7 @@ namespace PortalAPI.Services
             try
             {
                 //Decrypt
-                string decryptedToken = EncryptionHelper.Decrypt(token, "passPhrase");
+                string decryptedToken = EncryptionHelper.Decrypt(token, EncryptionHelper.PassPhrase);
                 //Convert String to JToken
                 dynamic jToken = JObject.Parse(decryptedToken);
 
@@ -82,7 +82,7 @@ namespace PortalAPI.Services
             }
             catch (Exception ex)
             {
-                return JsonHelper.ErrorResponse(ex.ToString());
+                return JsonHelper.ErrorResponse(ex.Message);
             }
         }
     }

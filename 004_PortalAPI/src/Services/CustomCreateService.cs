@@ -21,7 +21,7 @@ namespace PortalAPI.Services
 
             try
             {
-                string decryptString = EncryptionHelper.Decrypt(AccessToken, "passPhrase");
+                string decryptString = EncryptionHelper.Decrypt(AccessToken, EncryptionHelper.PassPhrase);
                 dynamic decryptObj = JObject.Parse(decryptString);
                 string webdataToken = decryptObj.WebDataToken;
                 string entryKey = decryptObj.PortalUserAbEntryKey;
@@ -71,7 +71,7 @@ namespace PortalAPI.Services
             }
             catch (Exception e)
             {
-                return JsonHelper.ErrorResponse(e.ToString());
+                return JsonHelper.ErrorResponse(e.Message);
             }
         }
     }

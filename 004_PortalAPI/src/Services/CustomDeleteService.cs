@@ -21,7 +21,7 @@ namespace PortalAPI.Services
 
             try
             {
-                string sToken = EncryptionHelper.Decrypt(encryptedToken, "passPhrase");
+                string sToken = EncryptionHelper.Decrypt(encryptedToken, EncryptionHelper.PassPhrase);
                 dynamic jsToken = JObject.Parse(sToken);
 
                 string webDataToken = jsToken.WebDataToken;
@@ -85,7 +85,7 @@ namespace PortalAPI.Services
             }
             catch (Exception ex)
             {
-                return JsonHelper.ErrorResponse(ex.ToString());
+                return JsonHelper.ErrorResponse(ex.Message);
             }
         }
     }

@@ -20,7 +20,7 @@ namespace PortalAPI.Services
             MaxWebDataClient maxClient = null;
             try
             {
-                string token = EncryptionHelper.Decrypt(encryptedToken, "passPhrase");
+                string token = EncryptionHelper.Decrypt(encryptedToken, EncryptionHelper.PassPhrase);
                 dynamic j = JObject.Parse(token);
                 string webDataToken = j.WebDataToken;
                 string entryKey = j.PortalUserAbEntryKey;
@@ -56,7 +56,7 @@ namespace PortalAPI.Services
             }
             catch (Exception ex)
             {
-                return JsonHelper.ErrorResponse(ex.ToString());
+                return JsonHelper.ErrorResponse(ex.Message);
             }
 
         }

@@ -38,7 +38,7 @@ namespace PortalAPI.Services
             int y;
             try
             {
-                string decryptedToken = EncryptionHelper.Decrypt(tweentityToken, "passPhrase");
+                string decryptedToken = EncryptionHelper.Decrypt(tweentityToken, EncryptionHelper.PassPhrase);
                 dynamic decrytpedObject = JObject.Parse(decryptedToken);
                 string MaxToken = decrytpedObject.WebDataToken;
                 string PortalUserAbEntryKeyClearCache = decrytpedObject.PortalUserAbEntryKey;
@@ -107,7 +107,7 @@ namespace PortalAPI.Services
             {
                 // Any failure inside the try, including a token that will not decrypt or parse,
                 // becomes an error response.
-                return JsonHelper.ErrorResponse(e.ToString());
+                return JsonHelper.ErrorResponse(e.Message);
             }
         }
     }

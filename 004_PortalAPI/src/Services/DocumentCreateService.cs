@@ -27,7 +27,7 @@ namespace PortalAPI.Services
 
             try
             {   
-                string decrypted = EncryptionHelper.Decrypt(Token, "passPhrase");
+                string decrypted = EncryptionHelper.Decrypt(Token, EncryptionHelper.PassPhrase);
                 dynamic decrypted_req = JObject.Parse(decrypted);
                 string MaxToken = decrypted_req.WebDataToken;
                 string myUserId = decrypted_req.PortalUserAbEntryKey;
@@ -97,7 +97,7 @@ namespace PortalAPI.Services
             }
             catch (Exception e)
             {
-                return JsonHelper.ErrorResponse(e.ToString());
+                return JsonHelper.ErrorResponse(e.Message);
             }
         }
     }

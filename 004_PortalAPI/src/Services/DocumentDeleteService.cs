@@ -32,7 +32,7 @@ namespace PortalAPI.Services
             try
             {
                 // decrypt the encyrpted message with encryption key as passphrase, convert into JObject type (which can be used to directly make Webdata requests), and convert into dynamic type 
-                string credentialsJson = EncryptionHelper.Decrypt(encryptedMessage, "passPhrase");
+                string credentialsJson = EncryptionHelper.Decrypt(encryptedMessage, EncryptionHelper.PassPhrase);
                 dynamic credentials = JObject.Parse(credentialsJson);
 
                 // get Webdata token, PortalUser key and PortalCategory key from client credentials
@@ -132,7 +132,7 @@ namespace PortalAPI.Services
             }
             catch (Exception e)
             {
-                return JsonHelper.ErrorResponse(e.ToString());
+                return JsonHelper.ErrorResponse(e.Message);
 
             }
 

@@ -23,7 +23,7 @@ namespace PortalAPI.Services
             MaxWebDataClient webDataClient = null;
             try
             {
-                string decryptedAccessToken = EncryptionHelper.Decrypt(accessToken, "passPhrase");
+                string decryptedAccessToken = EncryptionHelper.Decrypt(accessToken, EncryptionHelper.PassPhrase);
                 dynamic decryptedAccessTokenObj = JObject.Parse(decryptedAccessToken);
                 string webDataToken = decryptedAccessTokenObj.WebDataToken;
                 string abEntryKey = decryptedAccessTokenObj.PortalUserAbEntryKey;
@@ -296,7 +296,7 @@ namespace PortalAPI.Services
             }
             catch (Exception e)
             {
-                return JsonHelper.ErrorResponse(e.ToString());
+                return JsonHelper.ErrorResponse(e.Message);
             }
             return JsonHelper.ResponseJson(res);
         }

@@ -23,7 +23,7 @@ namespace PortalAPI.Services
             MaxWebDataClient dlib = null;
             try
             {
-                string decryptedToken = EncryptionHelper.Decrypt(authenticationToken, "passPhrase");
+                string decryptedToken = EncryptionHelper.Decrypt(authenticationToken, EncryptionHelper.PassPhrase);
                 dynamic authenticationTokenData = JObject.Parse(decryptedToken);
                 string webDataToken = authenticationTokenData.WebDataToken;
                 string portalUserAbEntryKey = authenticationTokenData.PortalUserAbEntryKey;
@@ -122,8 +122,8 @@ namespace PortalAPI.Services
             catch (Exception ex)
             {
                 // Any failure, including a bad token or a missing JSON path, returns the
-                // exception's full text as an error response.
-                return JsonHelper.ErrorResponse(ex.ToString());
+                // exception's message as an error response.
+                return JsonHelper.ErrorResponse(ex.Message);
             }
         }
     }

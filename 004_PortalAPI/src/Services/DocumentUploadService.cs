@@ -27,7 +27,7 @@ namespace PortalAPI.Services
                 // The token must decrypt to JSON holding WebDataToken, PortalUserAbEntryKey and
                 // PortalCategoryKey; a bad token or a missing or non-numeric category throws and
                 // comes back as an error response.
-                string decrypted = EncryptionHelper.Decrypt(token, "passPhrase");
+                string decrypted = EncryptionHelper.Decrypt(token, EncryptionHelper.PassPhrase);
                 dynamic jsonDecrypted = JObject.Parse(decrypted);
                 string webDataToken = jsonDecrypted.WebDataToken;
                 string abEntryKey = jsonDecrypted.PortalUserAbEntryKey;
@@ -65,8 +65,8 @@ namespace PortalAPI.Services
             }
             catch (Exception ex)
             {
-                // The full exception text, stack trace included, is returned to the caller.
-                return JsonHelper.ErrorResponse(ex.ToString());
+                // The exception's message is returned to the caller.
+                return JsonHelper.ErrorResponse(ex.Message);
             }
 
             return JsonHelper.ResponseJson(response);
@@ -81,7 +81,7 @@ namespace PortalAPI.Services
             MaxWebDataClient wc = null;
 
 
-            string decrypted = EncryptionHelper.Decrypt(token, "passPhrase");
+            string decrypted = EncryptionHelper.Decrypt(token, EncryptionHelper.PassPhrase);
             dynamic jsonDecrypted = JObject.Parse(decrypted);
             string webDataToken = jsonDecrypted.WebDataToken;
             string abEntryKey = jsonDecrypted.PortalUserAbEntryKey;
@@ -117,7 +117,7 @@ namespace PortalAPI.Services
             try
             {
                 string rtoken = _token;
-                string decrypted = EncryptionHelper.Decrypt(rtoken, "passPhrase");
+                string decrypted = EncryptionHelper.Decrypt(rtoken, EncryptionHelper.PassPhrase);
                 dynamic jsonDecrypted = JObject.Parse(decrypted);
                 string webDataToken = jsonDecrypted.WebDataToken;
                 string abEntryKey = jsonDecrypted.PortalUserAbEntryKey;
@@ -149,7 +149,7 @@ namespace PortalAPI.Services
             }
             catch (Exception ex)
             {
-                return JsonHelper.ErrorResponse(ex.ToString());
+                return JsonHelper.ErrorResponse(ex.Message);
             }
 
             return JsonHelper.ResponseJson(response);

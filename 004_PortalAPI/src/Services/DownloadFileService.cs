@@ -24,7 +24,7 @@ namespace PortalAPI.Services
 
             try
             {
-                string parameters = EncryptionHelper.Decrypt(sPparameters, "passPhrase");
+                string parameters = EncryptionHelper.Decrypt(sPparameters, EncryptionHelper.PassPhrase);
 
                 dynamic jsonParameters = JObject.Parse(parameters);
                 string token = jsonParameters.WebDataToken;
@@ -58,7 +58,7 @@ namespace PortalAPI.Services
             }
             catch (Exception ex)
             {
-                return JsonHelper.ErrorResponse(ex.ToString());
+                return JsonHelper.ErrorResponse(ex.Message);
             }
 
             return JsonHelper.ResponseJson(response);

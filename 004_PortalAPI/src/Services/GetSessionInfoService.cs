@@ -25,7 +25,7 @@ namespace PortalAPI.Services
 
             try
             {
-                var decryptToken = EncryptionHelper.Decrypt(token, "passPhrase");
+                var decryptToken = EncryptionHelper.Decrypt(token, EncryptionHelper.PassPhrase);
 
                 dynamic decryptTokenObject = JObject.Parse(decryptToken);
 
@@ -87,7 +87,7 @@ namespace PortalAPI.Services
             }
             catch (Exception ex)
             {
-                return JsonHelper.ErrorResponse(ex.ToString());
+                return JsonHelper.ErrorResponse(ex.Message);
             }
             return JsonHelper.ResponseJson(r);
         }

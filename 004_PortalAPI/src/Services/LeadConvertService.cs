@@ -27,7 +27,7 @@ namespace PortalAPI.Services
             {
 
                 //Decrypt token
-                string decryptGatewayToken = Decrypt(Token, "passPhrase");
+                string decryptGatewayToken = Decrypt(Token, PassPhrase);
                 dynamic gatewayToken = JObject.Parse(decryptGatewayToken);
                 // The gateway token comes from inside the decrypted portal token, so a token that
                 // fails to decrypt or parse ends up in the catch below with Code -1.
@@ -193,7 +193,7 @@ namespace PortalAPI.Services
             catch (Exception ex)
             {
                 retResp.Add("Code", -1);
-                retResp.Add("Msg", ex.ToString());
+                retResp.Add("Msg", ex.Message);
             }
 
 

@@ -50,7 +50,7 @@ namespace PortalAPI.Services
 			MaxWebDataClient max_client = null;
 			try
 			{
-				string jsonString = EncryptionHelper.Decrypt(fromEncryptedData, "passPhrase");
+				string jsonString = EncryptionHelper.Decrypt(fromEncryptedData, EncryptionHelper.PassPhrase);
 				dynamic decryptedData = JObject.Parse(jsonString);
 				string max_Token = decryptedData.WebDataToken;
 				string partnerKey = decryptedData.PortalUserAbEntryKey;

@@ -22,7 +22,7 @@ namespace PortalAPI.Services
 
             try
             {
-                string decryptedToken = EncryptionHelper.Decrypt(token, "passPhrase");
+                string decryptedToken = EncryptionHelper.Decrypt(token, EncryptionHelper.PassPhrase);
                 dynamic decryptedObj = JObject.Parse(decryptedToken);
                 string webDataToken = decryptedObj.WebDataToken;
                 string portalUserAbEntryKey = decryptedObj.PortalUserAbEntryKey;

@@ -23,7 +23,7 @@ namespace PortalAPI.Services
 
             try
             {
-                string decrypted = EncryptionHelper.Decrypt(token, "passPhrase");
+                string decrypted = EncryptionHelper.Decrypt(token, EncryptionHelper.PassPhrase);
                 dynamic json = JObject.Parse(decrypted);
 
                 string webDataToken = json.WebDataToken;

@@ -45,7 +45,7 @@ namespace PortalAPI.Services
             {
                 // The session token decrypts to JSON carrying the CRM token, the partner's entry
                 // key and the portal category.
-                string wds = EncryptionHelper.Decrypt(partnerWebSession, "passPhrase");
+                string wds = EncryptionHelper.Decrypt(partnerWebSession, EncryptionHelper.PassPhrase);
                 dynamic wd = JObject.Parse(wds);
                 webDatatoken = wd.WebDataToken;
                 string lApiFK = wd.PortalUserAbEntryKey;
@@ -167,8 +167,8 @@ namespace PortalAPI.Services
             catch (Exception ex)
             {
                 // Any failure, including a bad token or malformed request, comes back as an error
-                // response holding the exception text.
-                return JsonHelper.ErrorResponse(ex.ToString());
+                // response holding the exception's message.
+                return JsonHelper.ErrorResponse(ex.Message);
             }
 
             LeadReadResponse info = new LeadReadResponse()

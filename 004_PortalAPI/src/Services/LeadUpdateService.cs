@@ -64,7 +64,7 @@ namespace PortalAPI.Services
             MaxWebDataClient MWDClient = null;
             try
             {
-                String jsonResult = EncryptionHelper.Decrypt(tokenFromAuthenticate, "passPhrase");
+                String jsonResult = EncryptionHelper.Decrypt(tokenFromAuthenticate, EncryptionHelper.PassPhrase);
                 dynamic result = JObject.Parse(jsonResult);
                 string token = result.WebDataToken;
                 string loggedInAbEntryKey = result.PortalUserAbEntryKey;
@@ -116,7 +116,7 @@ namespace PortalAPI.Services
             }
             catch (Exception ex)
             {
-                return JsonHelper.ErrorResponse(ex.ToString());
+                return JsonHelper.ErrorResponse(ex.Message);
             }
             return JsonHelper.ResponseJson(response);
 

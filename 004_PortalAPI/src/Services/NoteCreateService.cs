@@ -25,7 +25,7 @@ namespace PortalAPI.Services
             try
             {
                 //Decrypt the token to get the portalUserAb, PortalCategoryKey and WebDataToken
-                string decryptedToken = EncryptionHelper.Decrypt(encryptedToken, "passPhrase");
+                string decryptedToken = EncryptionHelper.Decrypt(encryptedToken, EncryptionHelper.PassPhrase);
                 dynamic token = JObject.Parse(decryptedToken);
                 string webDataToken = token.WebDataToken;
                 string portalUserAbEntryKey = token.PortalUserAbEntryKey;
@@ -55,8 +55,8 @@ namespace PortalAPI.Services
             catch (Exception e)
             {
                 // Every failure, including a bad token or a missing field, becomes an error
-                // response carrying the exception text.
-                return JsonHelper.ErrorResponse(e.ToString());
+                // response carrying the exception's message.
+                return JsonHelper.ErrorResponse(e.Message);
             }
 
         }

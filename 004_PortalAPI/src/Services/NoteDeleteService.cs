@@ -20,7 +20,7 @@ namespace PortalAPI.Services
             ObviLix.MaxWebDataClient maxClient = null;
             try
             {
-                string decryptedToken = EncryptionHelper.Decrypt(encryptedToken, "passPhrase");
+                string decryptedToken = EncryptionHelper.Decrypt(encryptedToken, EncryptionHelper.PassPhrase);
                 dynamic decryptedTokenObj = JObject.Parse(decryptedToken);
                 string webDataToken = decryptedTokenObj.WebDataToken;
                 string entryKey = decryptedTokenObj.PortalUserAbEntryKey;
@@ -116,7 +116,7 @@ namespace PortalAPI.Services
             }
             catch (Exception ex)
             {
-                return JsonHelper.ErrorResponse(ex.ToString());
+                return JsonHelper.ErrorResponse(ex.Message);
             }
         }
     }

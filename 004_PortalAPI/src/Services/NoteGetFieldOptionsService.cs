@@ -31,7 +31,7 @@ namespace PortalAPI.Services
             try
             {
                 //get decrypted token
-                string unencryptedToken = EncryptionHelper.Decrypt(token, "passPhrase");
+                string unencryptedToken = EncryptionHelper.Decrypt(token, EncryptionHelper.PassPhrase);
 
                 //parse token to see if it's legitimate
                 dynamic tokenObject = JObject.Parse(unencryptedToken);
@@ -77,7 +77,7 @@ namespace PortalAPI.Services
             }
             catch (Exception ex)
             {
-                return JsonHelper.ErrorResponse(ex.ToString());
+                return JsonHelper.ErrorResponse(ex.Message);
             }
 
             // Reached only after a successful call, so response is set here.

@@ -27,7 +27,7 @@ namespace PortalAPI.Services
             
             try
             {
-                string iToken = EncryptionHelper.Decrypt(Token, "passPhrase");
+                string iToken = EncryptionHelper.Decrypt(Token, EncryptionHelper.PassPhrase);
                 dynamic jt = JObject.Parse(iToken);
                 string iWebDataToken = jt.WebDataToken;
                 string iPortalUserAbEntryKey = jt.PortalUserAbEntryKey;
@@ -221,8 +221,8 @@ namespace PortalAPI.Services
             catch (Exception ex)
             {
                 // Any failure, including token decryption or parsing, is returned as an error
-                // response holding the full exception text.
-                return JsonHelper.ErrorResponse(ex.ToString());
+                // response holding the exception's message.
+                return JsonHelper.ErrorResponse(ex.Message);
             }
 
 

@@ -20,7 +20,7 @@ namespace PortalAPI.Services
             try
             {
                 //decrypt token and load it into json to parse the values
-                string decryptToken = EncryptionHelper.Decrypt(encryptedToken, "passPhrase");
+                string decryptToken = EncryptionHelper.Decrypt(encryptedToken, EncryptionHelper.PassPhrase);
                 dynamic tokenPackage = JObject.Parse(decryptToken);
                 string webDataToken = tokenPackage.WebDataToken;
                 string portalUserAbEntryKey = tokenPackage.PortalUserAbEntryKey;
@@ -63,9 +63,9 @@ namespace PortalAPI.Services
             }
             catch (Exception e)
             {
-                // Any failure, including a bad token or a missing Note.Data.Key, returns the full
-                // exception text as the error.
-                return JsonHelper.ErrorResponse(e.ToString());
+                // Any failure, including a bad token or a missing Note.Data.Key, returns the
+                // exception's message as the error.
+                return JsonHelper.ErrorResponse(e.Message);
             }
         }
     }

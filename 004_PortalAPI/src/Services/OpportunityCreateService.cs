@@ -27,7 +27,7 @@ namespace PortalAPI.Services
             try
             {
 
-                string token = Utilities.EncryptionHelper.Decrypt(encryptedToken, "passPhrase");
+                string token = Utilities.EncryptionHelper.Decrypt(encryptedToken, Utilities.EncryptionHelper.PassPhrase);
 
                 dynamic tokenObj = JObject.Parse(token);
                 string webDataToken = tokenObj.WebDataToken;
@@ -112,7 +112,7 @@ namespace PortalAPI.Services
             }
             catch (Exception e)
             {
-                return Utilities.JsonHelper.ErrorResponse(e.ToString());
+                return Utilities.JsonHelper.ErrorResponse(e.Message);
             }
 
             return Utilities.JsonHelper.ResponseJson(response);

@@ -24,7 +24,7 @@ namespace PortalAPI.Services
 
             try
             {
-                string decrypted_token = EncryptionHelper.Decrypt(token, "passPhrase");
+                string decrypted_token = EncryptionHelper.Decrypt(token, EncryptionHelper.PassPhrase);
 
                 dynamic decryptedToken = JObject.Parse(decrypted_token);
 
@@ -64,7 +64,7 @@ namespace PortalAPI.Services
             }
             catch (Exception e)
             {
-                return JsonHelper.ErrorResponse(e.ToString());
+                return JsonHelper.ErrorResponse(e.Message);
             }
 
             return JsonHelper.ResponseJson(response);

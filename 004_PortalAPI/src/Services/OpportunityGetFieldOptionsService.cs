@@ -26,7 +26,7 @@ namespace PortalAPI.Services
 
             try
             {
-                var decryptedToken = EncryptionHelper.Decrypt(token, "passPhrase");
+                var decryptedToken = EncryptionHelper.Decrypt(token, EncryptionHelper.PassPhrase);
                 dynamic decryptedTokenJSON = JObject.Parse(decryptedToken);
                 string webDataToken = decryptedTokenJSON.WebDataToken;
                 string accessKey = decryptedTokenJSON.PortalUserAbEntryKey;
@@ -75,7 +75,7 @@ namespace PortalAPI.Services
             }
             catch (Exception ex)
             {
-                return JsonHelper.ErrorResponse(ex.ToString());
+                return JsonHelper.ErrorResponse(ex.Message);
             }
 
             return JsonHelper.ResponseJson(jsonResponse);

@@ -26,7 +26,7 @@ namespace PortalAPI.Services
             ObviLix.MaxWebDataClient client = null;
             try
             {
-                string JsonInfo = EncryptionHelper.Decrypt(token, "passPhrase");
+                string JsonInfo = EncryptionHelper.Decrypt(token, EncryptionHelper.PassPhrase);
                 dynamic tokenInfo = JObject.Parse(JsonInfo);
                 string webDataToken = tokenInfo.WebDataToken;
                 string AbEntryKey = tokenInfo.PortalUserAbEntryKey;
@@ -198,7 +198,7 @@ namespace PortalAPI.Services
             }
             catch (Exception ex)
             {
-                return JsonHelper.ErrorResponse(ex.ToString() + rOut?.ToString());
+                return JsonHelper.ErrorResponse(ex.Message + rOut?.ToString());
             }
 
             return JsonHelper.ResponseJson(response);

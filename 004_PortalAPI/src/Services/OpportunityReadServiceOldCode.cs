@@ -25,7 +25,7 @@ namespace PortalAPI.Services
 
             try
             {
-                string decryptedToken = EncryptionHelper.Decrypt(encryptedToken, "passPhrase");
+                string decryptedToken = EncryptionHelper.Decrypt(encryptedToken, EncryptionHelper.PassPhrase);
                 dynamic tokenElements = JObject.Parse(decryptedToken);
     
                 string webDataToken = tokenElements.WebDataToken;

@@ -23,7 +23,7 @@ namespace PortalAPI.Services {
             try
             {
 
-                var currentUserString = EncryptionHelper.Decrypt(_Token, "passPhrase");
+                var currentUserString = EncryptionHelper.Decrypt(_Token, EncryptionHelper.PassPhrase);
                 dynamic currentUser = JObject.Parse(currentUserString);
                 string currentUserWebDataToken = currentUser.WebDataToken;
                 string currentUserPortalUserAbEntryKey = currentUser.PortalUserAbEntryKey;
@@ -146,7 +146,7 @@ namespace PortalAPI.Services {
             }
             catch (Exception ex) {
                 // Any exception, including missing request fields, becomes an error response.
-                return JsonHelper.ErrorResponse(ex.ToString());
+                return JsonHelper.ErrorResponse(ex.Message);
             }
 
             return JsonHelper.ResponseJson(res);

@@ -26,7 +26,7 @@ namespace PortalAPI.Services
 
             try
             {
-                string decryptedToken = EncryptionHelper.Decrypt(token, "passPhrase");
+                string decryptedToken = EncryptionHelper.Decrypt(token, EncryptionHelper.PassPhrase);
                 dynamic tokenObject = JObject.Parse(decryptedToken);
                 string webDataTokenKey = tokenObject.WebDataToken; // this is the webdata Token
                 string customerAliasKey = tokenObject.PortalUserAbEntryKey;
@@ -80,7 +80,7 @@ namespace PortalAPI.Services
             }
             catch (Exception ex)
             {
-                return JsonHelper.ErrorResponse(ex.ToString());
+                return JsonHelper.ErrorResponse(ex.Message);
             }
 
             return JsonHelper.ResponseJson(returnModel);

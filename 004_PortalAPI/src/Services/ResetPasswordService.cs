@@ -20,7 +20,7 @@ namespace PortalAPI.Services
             MaxWebDataClient maxWebDataClient = null;
             try
             {
-                var decryptToken = EncryptionHelper.Decrypt(token, "passPhrase");
+                var decryptToken = EncryptionHelper.Decrypt(token, EncryptionHelper.PassPhrase);
 
                 dynamic decryptTokenObject = JObject.Parse(decryptToken);
                 string webDataToken = decryptTokenObject.WebDataToken;
@@ -50,7 +50,7 @@ namespace PortalAPI.Services
             }
             catch (Exception ex)
             {
-                return JsonHelper.ErrorResponse(ex.ToString());
+                return JsonHelper.ErrorResponse(ex.Message);
             }
             return JsonHelper.ResponseJson(r);
         }

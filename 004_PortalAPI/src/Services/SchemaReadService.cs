@@ -36,7 +36,7 @@ namespace PortalAPI.Services
             try
             {
                 // Check to make sure maxmizer user is a valid user
-                string decryptedMaxUserToken = EncryptionHelper.Decrypt(encryptedMaxUserToken, "passPhrase");
+                string decryptedMaxUserToken = EncryptionHelper.Decrypt(encryptedMaxUserToken, EncryptionHelper.PassPhrase);
                 dynamic maxmizerUserToken = JObject.Parse(decryptedMaxUserToken);
                 string webDataToken = maxmizerUserToken.WebDataToken;   // This will not null.  If this is null, parent api (dispatcher) will throw the error.
                 // **_PortalUserAbEntryKey is used for validating whether Valraria user has the permission to use Partner API Site_**
@@ -74,7 +74,7 @@ namespace PortalAPI.Services
             }
             catch (Exception e)
             {
-                return JsonHelper.ErrorResponse(e.ToString());
+                return JsonHelper.ErrorResponse(e.Message);
             }
 
             return JsonHelper.ResponseJson(returnResponse);

@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.IO;
 using System.Security.Cryptography;
 using System.Text;
@@ -16,6 +17,14 @@ namespace PortalAPI.Utilities
         private const int IvSize = 16;
         private const int KeySize = 32;
         private const int Iterations = 10000;
+
+        /// <summary>
+        /// The pass phrase of the portal token, from the TokenPassPhrase app setting.
+        /// </summary>
+        public static string PassPhrase
+        {
+            get { return ConfigurationManager.AppSettings["TokenPassPhrase"]; }
+        }
 
         public static string Encrypt(string text, string passPhrase)
         {

@@ -137,7 +137,7 @@ namespace PortalAPI.Utilities
         /// </summary>
         public static JObject NoteServices(JObject request, MaxWebDataClient client, JObject query, string parentKey, string action, JObject existingNote)
         {
-            JObject portalToken = JObject.Parse(EncryptionHelper.Decrypt(request["Token"].ToString(), "passPhrase"));
+            JObject portalToken = JObject.Parse(EncryptionHelper.Decrypt(request["Token"].ToString(), EncryptionHelper.PassPhrase));
             string userKey = portalToken.Value<string>("PortalUserAbEntryKey");
 
             string parentText = (parentKey ?? "").Trim();
