@@ -61,6 +61,9 @@ namespace Tests
             Assert.Equal("Anna Berg", (string)data["User"]["DisplayName"]);
             Assert.Equal(11, (int)data["PortalCategory"]["Key"]);
             Assert.Equal("Partner", (string)data["PortalCategory"]["DisplayName"]);
+
+            JObject reply = Call("GetSessionInfo", portal.Login(), "{'GetSessionInfo':{'Category':'Partner'}}");
+            Assert.True((int)reply["Code"] == 0, reply.ToString());
         }
 
         [Fact]

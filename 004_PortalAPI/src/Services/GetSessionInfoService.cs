@@ -40,7 +40,7 @@ namespace PortalAPI.Services
                 String Server = ConfigurationManager.AppSettings["WebDataURL"];
                 maxWebDataClient = new MaxWebDataClient(Server);
                 maxWebDataClient.token = webDataToken;
-                JObject getSessionInfoRequest = JObject.Parse(JsonConvert.SerializeObject(data.GetSessionInfo).ToString().Replace("\"", string.Empty));
+                JObject getSessionInfoRequest = JObject.Parse(JsonConvert.SerializeObject(data.GetSessionInfo).ToString());
                 JObject sessionInfoResponse = maxWebDataClient.GetSessionInfo(getSessionInfoRequest, null);
 
                 if (sessionInfoResponse.Value<int>("Code") != 0)
