@@ -48,6 +48,10 @@ namespace Tests
         {
             AssertError(Login(PortalFixture.Database, "carl@northwind.example", "Partner#1", "Partner"), "Login failed");
             AssertError(Login(PortalFixture.Database, PortalFixture.Anna, PortalFixture.AnnaPassword, "Customer"), "Login failed");
+
+            JObject reply = portal.Post("Authenticate", new JObject { { "Database", PortalFixture.Database }, { "UID", PortalFixture.Anna }, { "Category", "Partner" } });
+            AssertError(reply, "Object reference");
+            Assert.DoesNotContain("PortalAPI.Services", (string)reply["Msg"][0]);
         }
 
         [Fact]
