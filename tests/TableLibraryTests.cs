@@ -42,7 +42,7 @@ namespace Tests
                 Columns = columns.Length > 0 ? columns : new[]
                 {
                     new ColumnInfo { Header = "Name", Content = "[FirstName] [LastName]", Alignment = "Left", Width = 120 },
-                    new ColumnInfo { Header = "Company", Content = "[CompanyName]", Alignment = "Right", Width = 80 }
+                    new ColumnInfo { Header = "Société", Content = "[CompanyName]", Alignment = "Right", Width = 80 }
                 }
             };
             return new CSURepository(client).createColumnSetUp(setUp);
@@ -71,6 +71,10 @@ namespace Tests
             MaxWebDataClient client = Client();
             ColumnSetUp created = Create(client);
             Assert.False(string.IsNullOrEmpty(created.Key));
+            // Another user's set-up of the same table, saved later, reads back for that user only.
+            ColumnSetUp other = new CSURepository(client).createColumnSetUp(new ColumnSetUp { ApplicationId = "MaxExternalPortals",
+                Name = created.Name, User = "OtherUser", Columns = new[] { new ColumnInfo { Header = "Email", Content = "[Email]" } } });
+            Assert.Equal(other.Key, new CSURepository(client).getColumnSetUp(created.Name, "OtherUser").Key);
 
             ColumnSetUp read = new CSURepository(client).getColumnSetUp(created.Name, "");
             Assert.Equal(created.Key, read.Key);
@@ -87,7 +91,7 @@ namespace Tests
             MaxWebDataClient client = Client();
             CSURepository setUps = new CSURepository(client);
             ColumnSetUp setUp = Create(client);
-            setUp.Columns = new[] { new ColumnInfo { Header = "Email", Content = "[Email]", Alignment = "Center", Width = 200 } };
+            setUp.Columns = new[] { new ColumnInfo { Header = "Adresse électronique", Content = "[Email]", Alignment = "Center", Width = 200 } };
             setUp.Description = "Changed";
             Assert.True(setUps.updateColumnSetUp(setUp));
 

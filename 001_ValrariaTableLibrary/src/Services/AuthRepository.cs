@@ -21,6 +21,7 @@ namespace ValrariaTableLibrary.Services
             catch (Exception e)
             {
                 string message = e.Message;
+                throw e;
             }
 
             return resMaxWebDataClient;

@@ -49,7 +49,8 @@ namespace ValrariaTableLibrary.Services
                 Criteria cri = new Criteria(
                             new SearchQuery(
                                 "$AND",
-                                new SearchQuery("$EQ", "Name", table)));
+                                new SearchQuery("$EQ", "Name", table),
+                                new SearchQuery("$EQ", "Text4", user)));
                 ReadingCustom[] customs = client.CustomRead(cri);
                 if (customs.Length > 0)
                 {
@@ -61,7 +62,7 @@ namespace ValrariaTableLibrary.Services
                     if (rd != null)
                     {
                         byte[] contents = client.GetFile(((ObviLix.Json.MaxEntity)rd).Key.Value);
-                        string jsonData = System.Text.Encoding.ASCII.GetString(contents);
+                        string jsonData = System.Text.Encoding.UTF8.GetString(contents);
                         ReadingCustom cus = customs[0];
                         if (cus != null && !string.IsNullOrEmpty(jsonData))
                         {
@@ -82,7 +83,7 @@ namespace ValrariaTableLibrary.Services
             }
             catch (Exception ex)
             {
-                columnSetUp.User = "Exception Message : " + ex.StackTrace;
+                throw ex;
             }
             return columnSetUp;
         }
@@ -106,7 +107,7 @@ namespace ValrariaTableLibrary.Services
                         ParentKey = resultCustom.Key.Value
                     }
                 });
-                successmessage = client.UploadFile(resultDocument.Key.Value, resultDocument.Name + ".txt", new System.IO.MemoryStream(Encoding.ASCII.GetBytes(JsonConvert.SerializeObject(columnSetUp.Columns))));
+                successmessage = client.UploadFile(resultDocument.Key.Value, resultDocument.Name + ".txt", new System.IO.MemoryStream(Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(columnSetUp.Columns))));
                 columnSetUp.Key = resultCustom.Key.Value;
             }
             catch (Exception e)
@@ -148,7 +149,7 @@ namespace ValrariaTableLibrary.Services
                         ParentKey = resultCustom.Key.Value
                     }
                 });
-                successmessage = client.UploadFile(resultDocument["Key"]["Value"].ToString(), resultDocument["Name"]?.ToString() + ".txt", new System.IO.MemoryStream(Encoding.ASCII.GetBytes(JsonConvert.SerializeObject(columnSetUp.Columns))));
+                successmessage = client.UploadFile(resultDocument["Key"]["Value"].ToString(), resultDocument["Name"]?.ToString() + ".txt", new System.IO.MemoryStream(Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(columnSetUp.Columns))));
             }
             catch (Exception e)
             {
@@ -255,7 +256,7 @@ namespace ValrariaTableLibrary.Services
                         DownloadFileService downService = new DownloadFileService();
                         JObject jsonDownloadObj = downService.Post(param_customRead);
 
-                        string decodedString = System.Text.Encoding.Default.GetString((byte[])jsonDownloadObj["Data"]["DownloadFile"]);
+                        string decodedString = System.Text.Encoding.UTF8.GetString((byte[])jsonDownloadObj["Data"]["DownloadFile"]);
                         columnSetUp = columnSetUp.parseColumnSetUp((JObject)jsonCustomObj["Data"][0], decodedString, jsonDocumentObj["Data"][0]["DateTime"].ToString());
                     }
                 }
