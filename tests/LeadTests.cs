@@ -177,6 +177,7 @@ namespace Tests
 
             query = new JObject { { "SearchQuery", new JObject() }, { "Top", 1 } };
             Assert.Single(Post("LeadRead", Lead(query, fields))["Data"]["LeadRead"]["Lead"]["Data"]);
+            Assert.Single(Post("LeadRead", Lead(new JObject { { "Top", 1 } }, fields))["Data"]["LeadRead"]["Lead"]["Data"]);
         }
 
         [Fact]
@@ -190,12 +191,24 @@ namespace Tests
         }
 
         [Fact]
-        public void LeadReadWithAnUnknownTimeZoneGivesTheErrorInsideTheReply()
+        public void LeadReadKeepsAKeyScopeOfIdAloneAndTakesAScopeWithoutKey()
+        {
+            JToken lead = ReadLead(AnnaLead, new JObject { { "Key", new JObject { { "ID", 1 } } }, { "LastName", 1 } });
+            Assert.Equal("5001", (string)lead["Key"]["ID"]);
+            Assert.Null(lead["Key"]["Value"]);
+            Assert.Equal("Park", (string)ReadLead(AnnaLead, new JObject { { "LastName", 1 } })["LastName"]);
+        }
+
+        [Fact]
+        public void LeadReadWithAnUnknownTimeZoneGivesAnErrorAndWithDaylightSavingReads()
         {
             JObject reply = Post("LeadRead", Lead(null, new JObject { { "Key", 1 } }), "timeZoneOffset=1.3&isDaylightSaving=false");
-            Assert.Equal(0, (int)reply["Code"]);
-            Assert.Equal(-1, (int)reply["Data"]["LeadRead"]["Code"]);
-            Assert.Null(reply["Data"]["LeadRead"]["Lead"]);
+            Assert.Equal(-1, (int)reply["Code"]);
+            Assert.StartsWith("Invalid combination", (string)reply["Msg"][0]);
+            Assert.Null(reply["Data"]);
+
+            reply = Post("LeadRead", Lead(null, new JObject { { "Key", 1 } }), "timeZoneOffset=1&isDaylightSaving=true");
+            Assert.Contains(AnnaLead, reply["Data"]["LeadRead"]["Lead"]["Data"].Select(l => (string)l["Key"]));
         }
 
         [Fact]
@@ -212,9 +225,9 @@ namespace Tests
         }
 
         [Fact]
-        public void LeadConvertIntoAnExistingCompanyAddsAContactAndAnOpportunityAndNeedsAVersion()
+        public void LeadConvertIntoAnExistingCompanyAddsAContactAndAnOpportunityAndWithoutAVersionOnlyTheFixedFields()
         {
-            string key = CreateLead(new JObject { { "FirstName", "Ola" }, { "LastName", "Dahl" }, { "Position", "Buyer" } });
+            string key = CreateLead(new JObject { { "FirstName", "Ola" }, { "LastName", "Dahl" }, { "Position", "Buyer" }, { "Udf/$TAG(LEAD_BUDGET)", "9000" } });
             JObject reply = Convert(key, "ExistingCompany", new JObject { { "TargetKey", Fabrikam }, { "CreateNewContact", true }, { "CreateOpp", true }, { "Version", "17.4" } });
             Assert.True((int)reply["Code"] == 0, reply.ToString());
             Assert.Equal(Fabrikam, (string)reply["Payload"]["Data"]["Company"]["Key"]);
@@ -225,8 +238,14 @@ namespace Tests
             Assert.Equal(Fabrikam, (string)contact["ParentKey"]["Value"]);
 
             reply = Convert(key, "ExistingCompany", new JObject { { "TargetKey", Fabrikam }, { "CreateNewContact", true } });
-            Assert.Equal(-1, (int)reply["Code"]);
-            Assert.Contains("FormatException", (string)reply["Msg"]);
+            Assert.True((int)reply["Code"] == 0, reply.ToString());
+            contact = ReadAbEntry((string)reply["Payload"]["Data"]["Contact"]["Key"], "Position", "Udf/$TAG(CUSTOMER_BUDGET)");
+            Assert.Equal("Buyer", (string)contact["Position"]);
+            Assert.Equal(JTokenType.Null, contact["Udf/$TAG(CUSTOMER_BUDGET)"].Type); // below 17.4: no custom fields
+
+            reply = Convert(key, "NewCompanyAndContact", new JObject { { "TargetParentKey", Fabrikam }, { "CreateNewContact", true }, { "Version", "17.4" } });
+            Assert.True((int)reply["Code"] == 0, reply.ToString());
+            Assert.Equal(Fabrikam, (string)reply["Payload"]["Data"]["Company"]["Key"]);
         }
 
         [Fact]

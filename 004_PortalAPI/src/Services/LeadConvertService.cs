@@ -51,6 +51,7 @@ namespace PortalAPI.Services
                 options2.Add("CopyDocuments", true);
                 // Payload->Data->Target
                 JObject target = getTarget(Target, CreateNewContact, TargetParentKey, TargetKey, PartnerKey);
+                if (target["Code"] != null) return JsonHelper.ErrorResponse((string)target["Msg"]);
                 if (CreateOpp)
                 {
                     // The new opportunity has a null key so that it is created, and it is tagged
@@ -68,13 +69,12 @@ namespace PortalAPI.Services
                 JArray indidvidualRule = new JArray();
                 JArray contactRule = new JArray();
 
-                // Version is parsed with double.Parse, so the default empty string, or any text
-                // that is not a number, throws here and the catch returns Code -1 without calling
-                // LeadConvert. Parsing follows the current culture, so "17.4" only reads as 17.4
-                // where the decimal separator is a period. At 17.4 or above the rules include the
-                // custom fields read from the field mapping; below it only the fixed standard
-                // fields are sent.
-                if (double.Parse(Version) >= 17.4)
+                // An omitted Version counts as one below 17.4; any other text that is not a number
+                // throws here and the catch returns Code -1 without calling LeadConvert. Version is
+                // read with a period as the decimal separator, whatever the server's culture. At
+                // 17.4 or above the rules include the custom fields read from the field mapping;
+                // below it only the fixed standard fields are sent.
+                if (!String.IsNullOrEmpty(Version) && double.Parse(Version, System.Globalization.CultureInfo.InvariantCulture) >= 17.4)
                 {
 
                     JObject fieldMappingRequest = getFieldMappingRequest();
@@ -214,7 +214,8 @@ namespace PortalAPI.Services
 
             // The parent key is placed under Company or Individual according to its decoded type.
             // A later Add of the same property name throws, so a parent and a target of the same
-            // type, or a mode that also adds that name, cannot be combined.
+            // type, or a mode that also adds that name, cannot be combined; NewCompanyAndContact
+            // replaces the Company entry instead.
             if (!String.IsNullOrEmpty(parentKey))
             {
                 if (tmpParentType.Contains("Company"))
@@ -335,7 +336,7 @@ namespace PortalAPI.Services
                         companyParam.Add("Key", parentKey);
                     }
                     companyParam.Add("PartnerKey", partnerKey);
-                    value.Add("Company", companyParam);
+                    value["Company"] = companyParam;
                     // In this mode a contact is always created, whatever CreateNewContact says.
                     // The Rules side adds contact rules only when CreateNewContact is true,
                     // however.
@@ -683,8 +684,7 @@ namespace PortalAPI.Services
         }
 
         /// <summary>
-        /// Unlike the individual rules, the last and first name here are read from an /AbEntry/
-        /// source path, and the website source is spelt /Lead/Website.
+        /// Unlike the individual rules, the website source here is spelt /Lead/Website.
         /// </summary>
         private JArray getContactRules(JArray mapping = null, JArray contactUDF = null)
         {
@@ -699,14 +699,14 @@ namespace PortalAPI.Services
             JObject converAbEntryLastNameRules = new JObject
             {
                  new JProperty("Destination", "/AbEntry/LastName"),
-                 new JProperty("Source", "/AbEntry/LastName")
+                 new JProperty("Source", "/Lead/LastName")
             };
             contactRules.Add(converAbEntryLastNameRules);
 
             JObject converAbEntryFirstNameRules = new JObject
             {
                  new JProperty("Destination", "/AbEntry/FirstName"),
-                 new JProperty("Source", "/AbEntry/FirstName")
+                 new JProperty("Source", "/Lead/FirstName")
             };
             contactRules.Add(converAbEntryFirstNameRules);
 

@@ -23,7 +23,7 @@ namespace PortalAPI.Services
 			{
 				isLeadProfileOptions = true;
 			}
-			else if (leadSetFromPost["Lead"]["Data"]["Status"] != null && leadSetFromPost["Lead"]["Data"]["Status"].HasValues)
+			else if (leadSetFromPost["Lead"]?["Data"]?["Status"] != null && leadSetFromPost["Lead"]["Data"]["Status"].HasValues)
 			{
 				JArray statusArray = leadSetFromPost["Lead"]["Data"]["Status"] as JArray;
 				JObject newStatus = new JObject();
@@ -35,14 +35,14 @@ namespace PortalAPI.Services
 			}
 			else
 			{
-				if (leadSetFromPost["Lead"]["Data"]["ProcessStageSetupKey"] != null)
+				if (leadSetFromPost["Lead"]?["Data"]?["ProcessStageSetupKey"] != null)
 				{
 					leadSetFromPost["Lead"]["Data"].Remove("Status");
 					leadSetFromPost["Lead"]["Data"].Add("Status", 1);
 				}
 				else
 				{
-					leadSetFromPost["Lead"]["Data"].Remove("Status");
+					leadSetFromPost["Lead"]?["Data"]?.Remove("Status");
 				}
 			}
 			

@@ -33,8 +33,9 @@ namespace PortalAPI.Services
                 jsonObj.Lead.Criteria = new JObject(new JProperty("SearchQuery", searchQuery));
             }
 
-            // Braces are stripped so that "{}" counts as no query and jSearchQuery stays empty.
-            if (!string.IsNullOrEmpty(jsonObj.Lead.Criteria.SearchQuery.ToString().Replace("{", "").Replace("}", "")))
+            // Braces are stripped so that "{}" counts as no query and jSearchQuery stays empty, as
+            // it does when Criteria has no SearchQuery.
+            if (jsonObj.Lead.Criteria.SearchQuery != null && !string.IsNullOrEmpty(jsonObj.Lead.Criteria.SearchQuery.ToString().Replace("{", "").Replace("}", "")))
             {
                 jSearchQuery = (JObject)jsonObj.Lead.Criteria.SearchQuery;
             }
@@ -67,17 +68,17 @@ namespace PortalAPI.Services
                     JObject js;
                     try
                     {
-                        // set default envelope
-                        if ((int)scope["Key"] == 1)
+                        // set default envelope; a scope without Key is left as it is
+                        if (scope["Key"] == null || (int)scope["Key"] == 1)
                         {
 
                         }
                     }
                     catch
                     {
-                        // When neither ID nor Number is requested, Key is widened to Value, ID and
-                        // Number.
-                        if ((scope["Key"]["ID"] == null && scope["Key"]["Number"] == null) || (!scope["Key"]["ID"].HasValues && !scope["Key"]["Number"].HasValues))
+                        // When neither ID nor Number is requested (both absent or both 0), Key is
+                        // widened to Value, ID and Number.
+                        if ((scope["Key"]["ID"] == null && scope["Key"]["Number"] == null) || ((int?)scope["Key"]["ID"] == 0 && (int?)scope["Key"]["Number"] == 0))
                         {
                             JObject keyEnvelope = new JObject(new JProperty("Value", 1), new JProperty("ID", 1), new JProperty("Number", 1));
                             scope.Remove("Key");
@@ -153,9 +154,8 @@ namespace PortalAPI.Services
                 if ((timeZoneOffset != null) && (isDaylightSaving != null))
                 {
                     JObject o_globalization = OffsetGlobalization((double)(timeZoneOffset), (bool)(isDaylightSaving));
-                    // A Code -1 result skips the CRM call and is passed back as the LeadRead
-                    // payload inside a Code 0 response.
-                    if ((o_globalization["Code"] != null) && ((int)o_globalization["Code"] == -1)) returnJson = o_globalization;
+                    // A Code -1 result skips the CRM call and is returned as the error response.
+                    if ((o_globalization["Code"] != null) && ((int)o_globalization["Code"] == -1)) return o_globalization;
                     else
                         returnJson = client.LeadRead(js2, o_globalization);
                 }
@@ -192,7 +192,7 @@ namespace PortalAPI.Services
         {
             string time_zone = "";
             DateTime time;
-            time = new DateTime();
+            time = new DateTime(DateTime.UtcNow.Year, 1, 1);
 
             ReadOnlyCollection<TimeZoneInfo> timeZones = TimeZoneInfo.GetSystemTimeZones();
 
@@ -201,9 +201,9 @@ namespace PortalAPI.Services
                 // The comparison is on exact hours, so a half-hour zone needs 5.5 rather than 5.
                 if (info.BaseUtcOffset.TotalHours == timeZoneOffSet)
                 {
-                    // Daylight state is tested at the default DateTime value, not at the current
-                    // time.
-                    if (info.IsDaylightSavingTime(time) == isDaylightSaving)
+                    // A zone keeps daylight saving this year if it is in it on 1 January or on
+                    // 1 July, so zones of either hemisphere match.
+                    if ((info.IsDaylightSavingTime(time) || info.IsDaylightSavingTime(time.AddMonths(6))) == isDaylightSaving)
                     {
                         time_zone = info.Id;
                         // With daylight saving the daylight display name is sent instead of the

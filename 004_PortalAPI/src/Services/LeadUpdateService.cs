@@ -19,11 +19,11 @@ namespace PortalAPI.Services
             if (requestDynamic["Lead"]["Data"]["Status"] != null)
             {
                 JArray statusArray = requestDynamic["Lead"]["Data"]["Status"] as JArray;
-                if (statusArray != null)
+                if (statusArray != null && statusArray.Count > 0)
                 {
                     dynamic requestStatusReduced = new JObject();
                     // Only the first element of a Status array is kept as the key; an empty array
-                    // throws here and the whole call fails before the token is checked.
+                    // is left as it is and comes back as an error response below.
                     requestStatusReduced.Add("Key", statusArray[0].ToString());
                     requestStatusReduced.Add("Value", 1);
 
