@@ -207,7 +207,7 @@ namespace Tests
             Assert.StartsWith("Invalid combination", (string)reply["Msg"][0]);
             Assert.Null(reply["Data"]);
 
-            reply = Post("LeadRead", Lead(null, new JObject { { "Key", 1 } }), "timeZoneOffset=1&isDaylightSaving=true");
+            reply = Post("LeadRead", Lead(null, new JObject { { "Key", 1 } }), "timeZoneOffset=-4&isDaylightSaving=true"); // Halifax or, in its summer, Santiago
             Assert.Contains(AnnaLead, reply["Data"]["LeadRead"]["Lead"]["Data"].Select(l => (string)l["Key"]));
         }
 

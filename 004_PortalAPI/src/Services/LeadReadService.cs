@@ -192,7 +192,7 @@ namespace PortalAPI.Services
         {
             string time_zone = "";
             DateTime time;
-            time = new DateTime(DateTime.UtcNow.Year, 1, 1);
+            time = DateTime.UtcNow;
 
             ReadOnlyCollection<TimeZoneInfo> timeZones = TimeZoneInfo.GetSystemTimeZones();
 
@@ -201,9 +201,8 @@ namespace PortalAPI.Services
                 // The comparison is on exact hours, so a half-hour zone needs 5.5 rather than 5.
                 if (info.BaseUtcOffset.TotalHours == timeZoneOffSet)
                 {
-                    // A zone keeps daylight saving this year if it is in it on 1 January or on
-                    // 1 July, so zones of either hemisphere match.
-                    if ((info.IsDaylightSavingTime(time) || info.IsDaylightSavingTime(time.AddMonths(6))) == isDaylightSaving)
+                    // Daylight state is tested at the current time.
+                    if (info.IsDaylightSavingTime(time) == isDaylightSaving)
                     {
                         time_zone = info.Id;
                         // With daylight saving the daylight display name is sent instead of the
