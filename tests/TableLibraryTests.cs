@@ -167,5 +167,12 @@ namespace Tests
             string html = new TableRepository(client).generateTable(created.Name, "", "{\"Data\":[{\"FirstName\":\"Ada\"}]}");
             Assert.EndsWith("'><thead><tr><th><div>Note</div></th></tr></thead><tbody><tr><td>!</td></tr></tbody></table>", html);
         }
+
+        [Fact]
+        public void DeletingAMissingSetUpRaisesTheServersMessage()
+        {
+            MaxWebDataException e = Assert.Throws<MaxWebDataException>(() => new CSURepository(Client()).deleteColumnSetUp("Q3VzdG9tCTk5OTk="));
+            Assert.Contains("does not exist", e.Message);
+        }
     }
 }

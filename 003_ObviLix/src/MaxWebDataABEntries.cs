@@ -168,7 +168,11 @@ namespace ObviLix
                     string reqStr = request.ToString();
                     System.IO.Stream response = null;
                     response = client.AbEntryGetFieldOptions(new System.IO.MemoryStream(UTF8Encoding.UTF8.GetBytes(reqStr)));
-                    JToken jsonResp = JToken.Parse(new StreamReader(response).ReadToEnd());
+                    JToken jsonResp;
+                    using (StreamReader reader = new StreamReader(response))
+                    {
+                        jsonResp = JToken.Parse(reader.ReadToEnd());
+                    }
                     // A Code other than 0 means the service rejected the call; its Msg becomes the
                     // exception text.
                     if (jsonResp.Value<int>("Code") == 0)

@@ -289,9 +289,9 @@ namespace ObviLix
             }
             else
             {
-                // A non-zero Code is raised as MaxWebDataException, with the Msg token as its
-                // text.
-                throw new MaxWebDataException(((JValue)crudTokenResult["Msg"]).ToString());
+                // A non-zero Code is raised as MaxWebDataException, with the first element of the
+                // Msg array as its text.
+                throw new MaxWebDataException(String.Format("{0}", crudTokenResult["Msg"][0]));
             }
 
             return crudObjectResult;
@@ -444,14 +444,16 @@ namespace ObviLix
 
 
                 // Retrieve information from Web.Data
-                System.Net.HttpWebResponse response = request.GetResponse() as System.Net.HttpWebResponse;
+                using (System.Net.HttpWebResponse response = request.GetResponse() as System.Net.HttpWebResponse)
+                using (StreamReader reader = new StreamReader(response.GetResponseStream()))
+                {
+                    // GetResponse throws WebException on a non-success HTTP status, so only
+                    // successful bodies reach this parse.
+                    var responseStream = reader.ReadToEnd();
 
-                // GetResponse throws WebException on a non-success HTTP status, so only successful
-                // bodies reach this parse.
-                var responseStream = new StreamReader(response.GetResponseStream()).ReadToEnd();
-
-                JObject jrsz = JObject.Parse(responseStream);
-                return jrsz;
+                    JObject jrsz = JObject.Parse(responseStream);
+                    return jrsz;
+                }
 
             }
             catch (Exception ex)
@@ -2476,7 +2478,7 @@ namespace ObviLix
                     string requestText = requestData.ToString();
 
                     Stream responseStream = null;
-                    responseStream = client.OpportunityRead(new MemoryStream(Encoding.UTF8.GetBytes(requestText)));
+                    responseStream = client.CaseRead(new MemoryStream(Encoding.UTF8.GetBytes(requestText)));
 
                     String response = new StreamReader(responseStream).ReadToEnd();
                     return JObject.Parse(response);
@@ -2516,7 +2518,7 @@ namespace ObviLix
                     string requestText = requestData.ToString();
 
                     Stream responseStream = null;
-                    responseStream = client.OpportunityRead(new MemoryStream(Encoding.UTF8.GetBytes(requestText)));
+                    responseStream = client.CaseRead(new MemoryStream(Encoding.UTF8.GetBytes(requestText)));
 
                     String response = new StreamReader(responseStream).ReadToEnd();
                     return JObject.Parse(response);
@@ -2547,7 +2549,7 @@ namespace ObviLix
                     if (globalization == null)
                     {
                         requestData.Add("Globalization", UTCTimeGlobalization());
-                        requestData.Add("Configuration", OpportunityReadPartnerConfiguration());
+                        requestData.Add("Configuration", CaseReadPartnerConfiguration());
                     }
                     else
                     {

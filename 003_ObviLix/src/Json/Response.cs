@@ -37,9 +37,9 @@ namespace ObviLix.Json
             // Code 0 means success; any other value is treated as failure.
             if (response.Code != 0)
             {
-                // Only the first message goes into the exception; a null or empty Msg array throws
-                // an exception from the indexing instead.
-                throw new MaxWebDataException(response.Msg[0]);
+                // Only the first message goes into the exception; with a null or empty Msg array
+                // the code is given instead.
+                throw new MaxWebDataException(response.Msg != null && response.Msg.Length > 0 ? response.Msg[0] : "Code " + response.Code);
             }
 
             return response;

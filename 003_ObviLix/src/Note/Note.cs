@@ -32,8 +32,8 @@ namespace ObviLix.Note
             {
                 Key = new Key { Value = string.Format("{0}", jobj["Key"]) },
                 Text = string.Format("{0}", jobj["Text"]),
-                RichText = string.Format("{0}", jobj["Name"]),
-                Category = string.Format("{0}", jobj["Description"]),
+                RichText = string.Format("{0}", jobj["RichText"]),
+                Category = string.Format("{0}", jobj["Category"]),
                 Important = Convert.ToBoolean(jobj["Important"]),
                 Type = Convert.ToInt32(jobj["Type"]),
                 DateTimeField = string.Format("{0}", jobj["DateTimeField"]),
