@@ -124,14 +124,19 @@ namespace Tests
             JObject read = (JObject)Read("Case", anna, ByKey(key), new JObject { { "Subject", 1 }, { "Priority", 1 } }).Single();
             Assert.Equal("Scanner fixed", (string)read["Subject"]);
             Assert.Equal("High", (string)read["Priority"]["Value"]);
+
+            // Without a Contact the stored contact stays.
+            AssertOk(UpdateCase(anna, new JObject { { "Key", key }, { "Subject", "Scanner checked" } }));
+            Assert.Equal(Erik, (string)Read("Case", anna, ByKey(key), new JObject { { "ContactKey", 1 } }).Single()["ContactKey"]);
         }
 
         [Fact]
-        public void CaseDeleteRemovesTheCase()
+        public void CaseDeleteRemovesTheCaseAndRefusesAnotherPartnersCase()
         {
             string key = CreateCase("Short-lived");
             AssertOk(Post("CaseDelete", anna, "Case", new JObject { { "Data", new JObject { { "Key", key } } } }));
             Assert.Empty(Read("Case", anna, ByKey(key)));
+            AssertDenied(Post("CaseDelete", anna, "Case", new JObject { { "Data", new JObject { { "Key", BrunoCase } } } }));
         }
 
         [Fact]
@@ -166,15 +171,20 @@ namespace Tests
             Assert.Equal("Competition", (string)read["Reason"]["DisplayValue"]);
             Assert.Equal(JTokenType.Null, read["ContactKey"].Type);
 
+            // A plain Reason key is kept; an update may leave out Contact.
+            AssertOk(UpdateOpportunity(anna, new JObject { { "Key", key }, { "Reason", "1" } }));
+            Assert.Equal("Price", (string)Read("Opportunity", anna, ByKey(key), new JObject { { "Reason", 1 } }).Single()["Reason"]["DisplayValue"]);
+
             AssertDenied(UpdateOpportunity(anna, new JObject { { "Key", BrunoOpportunity }, { "Reason", new JObject { { "Key", "1" } } }, { "Contact", "" } }));
         }
 
         [Fact]
-        public void OpportunityDeleteRemovesTheOpportunity()
+        public void OpportunityDeleteRemovesTheOpportunityAndRefusesAnotherPartnersOpportunity()
         {
             string key = CreateOpportunity("Short-lived");
             AssertOk(Post("OpportunityDelete", anna, "Opportunity", new JObject { { "Data", new JObject { { "Key", key } } } }));
             Assert.Empty(Read("Opportunity", anna, ByKey(key)));
+            AssertDenied(Post("OpportunityDelete", anna, "Opportunity", new JObject { { "Data", new JObject { { "Key", BrunoOpportunity } } } }));
         }
 
         [Fact]
@@ -206,6 +216,8 @@ namespace Tests
             Assert.Equal(new[] { "T3Bwb3J0dW5pdHkJNjAwMg==" }, Keys(Read("Opportunity", anna, orKey("T3Bwb3J0dW5pdHkJNjAwMg=="))));
             Assert.Empty(Read("Opportunity", anna, ByKey(BrunoOpportunity)));
             Assert.Empty(Read("Opportunity", anna, orKey(BrunoOpportunity)));
+            JObject orKeys = new JObject { { "$OR", new JArray(ByKey("T3Bwb3J0dW5pdHkJNjAwMQ=="), ByKey("T3Bwb3J0dW5pdHkJNjAwMg=="), ByKey(BrunoOpportunity)) } };
+            Assert.Equal(new[] { "T3Bwb3J0dW5pdHkJNjAwMQ==", "T3Bwb3J0dW5pdHkJNjAwMg==" }, Keys(Read("Opportunity", anna, orKeys)).OrderBy(k => k, System.StringComparer.Ordinal));
         }
 
         [Fact]

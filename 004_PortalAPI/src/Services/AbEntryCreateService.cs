@@ -106,7 +106,7 @@ namespace PortalAPI.Services
             if ((int)ABreadResponse["Code"] == 0)
             {
                 JObject response = new JObject();
-                if (null != ABreadResponse["AbEntry"] && null != ABreadResponse["AbEntry"]["Data"] && null != ABreadResponse["AbEntry"]["Data"][0] && null != ABreadResponse["AbEntry"]["Data"][0]["Address"])
+                if (null != ABreadResponse["AbEntry"] && null != ABreadResponse["AbEntry"]["Data"] && ABreadResponse["AbEntry"]["Data"].HasValues && null != ABreadResponse["AbEntry"]["Data"][0] && null != ABreadResponse["AbEntry"]["Data"][0]["Address"])
                 {
                     response.Add("Code", 0);
                     response.Add("Address", (JObject)ABreadResponse["AbEntry"]["Data"][0]["Address"]);

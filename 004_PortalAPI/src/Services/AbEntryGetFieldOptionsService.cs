@@ -13,7 +13,7 @@ namespace PortalAPI.Services
             dynamic body = JsonConvert.DeserializeObject<dynamic>(request.ToString());
             string token = body.Token;
             string customerAlias = body.CustomerAlias;
-            JObject prop = JObject.Parse(JsonConvert.SerializeObject(body.AbEntry));
+            JObject prop = JToken.Parse(JsonConvert.SerializeObject(body.AbEntry)) as JObject;
 
             PortalAPI.Models.API.Response response = null;
             ObviLix.MaxWebDataClient client = null;

@@ -37,6 +37,18 @@ namespace PortalAPI.Services
         client.token = webDataToken;
 
         string caseAlias = data.Case.Data.Key;
+        // As for an update, only a case whose account or contact the partner may see can be deleted.
+        JObject existingCase = VisibilityRulesHelper.GetCase(caseAlias, client);
+        if (existingCase != null && (int)existingCase["Code"] < 0)
+        {
+          return JsonHelper.ErrorResponse(existingCase["Msg"][0]["Message"].ToString());
+        }
+        if (existingCase == null
+          || (!VisibilityRulesHelper.IsAbEntryAccessible(portalUserKey, AbEntryKeysEqualityChecker.KeyText(existingCase["Case"]["Data"][0]["AbEntry"]), client)
+            && !VisibilityRulesHelper.IsAbEntryAccessible(portalUserKey, AbEntryKeysEqualityChecker.KeyText(existingCase["Case"]["Data"][0]["ContactKey"]), client)))
+        {
+          return JsonHelper.ErrorResponse("Access denied");
+        }
         JObject caseJson = JObject.Parse(JsonConvert.SerializeObject(data.Case));
         JObject reqJson = new JObject(new JProperty("Case", caseJson));
 

@@ -17,7 +17,7 @@ namespace PortalAPI.Services
             var encryptedMaxToken = (string)portalUser.Token;
             var customerAlias = (string)portalUser.CustomerAlias;
             // Not used below; the request is sent on as rebuilt from its own "Case" token.
-            var caseInfo = (JObject)JObject.Parse(JsonConvert.SerializeObject(portalUser.Case));
+            var caseInfo = JToken.Parse(JsonConvert.SerializeObject(portalUser.Case)) as JObject;
 
             Response response = null;
             MaxWebDataClient webDataClient = null;

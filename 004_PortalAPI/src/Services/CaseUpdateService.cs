@@ -95,10 +95,10 @@ namespace PortalAPI.Services
                         return PortalAPI.Utilities.JsonHelper.ErrorResponse("Access denied");
                     }
                     // An empty contact string is sent as null so the update clears or omits the
-                    // contact instead of passing an empty key.
-                    if (updateCaseData["Data"]["Contact"].ToString() == "")
+                    // contact instead of passing an empty key. An absent Contact is left out.
+                    if (updateCaseData["Data"]["Contact"]?.ToString() == "")
                     {
-                        updateCaseData["Data"]["Contact"] = null;    //if a contact was not included, then set it to null in the data.
+                        updateCaseData["Data"]["Contact"] = null;    //if the contact was left empty, then set it to null in the data.
                     }
                     // The update call expects the case data wrapped in a "Case" property.
                     var createCaseData = new JObject(new JProperty("Case", updateCaseData));

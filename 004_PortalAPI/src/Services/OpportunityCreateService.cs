@@ -68,8 +68,8 @@ namespace PortalAPI.Services
 
                     JObject request_opportunity = JObject.Parse(JsonConvert.SerializeObject(requestObj.Data.Opportunity));
 
-                    //add the portal user's key as the partner key
-                    request_opportunity.Add("PartnerKeys", abEntryKey);
+                    //set the portal user's key as the partner key (in place of any the caller sent)
+                    request_opportunity["PartnerKeys"] = abEntryKey;
 
                     //set a reason of 0 if value passed in is empty
                     if (request_opportunity["Reason"] != null && !request_opportunity["Reason"].HasValues && String.IsNullOrEmpty(Convert.ToString(((JValue)request_opportunity["Reason"]).Value)))

@@ -3,6 +3,7 @@ using Newtonsoft.Json.Linq;
 using PortalAPI.Utilities;
 using System;
 using System.Configuration;
+using System.Linq;
 using PortalAPI.Models.API;
 using ObviLix;
 
@@ -47,6 +48,18 @@ namespace PortalAPI.Services
 
 
                 string opportunityKey = data.Opportunity.Data.Key;
+
+                // As for an update, only an opportunity the partner may see (through its account,
+                // its contact or a PartnerKeys entry related to the partner) can be deleted.
+                JObject opportunity = VisibilityRulesHelper.GetOpportunity(opportunityKey, client);
+                if (opportunity != null && (int)opportunity["Code"] < 0) return JsonHelper.ErrorResponse(opportunity["Msg"][0]["Message"].ToString());
+                JToken stored = opportunity?["Opportunity"]["Data"][0];
+                if (stored == null
+                    || !(VisibilityRulesHelper.IsAbEntryAccessible(t_key, AbEntryKeysEqualityChecker.KeyText(stored["AbEntry"]), client)
+                        || VisibilityRulesHelper.IsAbEntryAccessible(t_key, AbEntryKeysEqualityChecker.KeyText(stored["ContactKey"]), client)
+                        || VisibilityRulesHelper.GetRelatedAndValidatedAbEntriesKey(t_key, null, client)
+                            .Any(r => (stored["PartnerKeys"] as JArray ?? new JArray()).Any(p => AbEntryKeysEqualityChecker.EqualAbEntryKeys(p, r)))))
+                    return JsonHelper.ErrorResponse("Access denied");
 
 
                 JObject details = JObject.Parse(JsonConvert.SerializeObject(data.Opportunity));

@@ -130,11 +130,12 @@ namespace PortalAPI.Services
                     }
                 }
                 else if (incomingData.Opportunity.Criteria.SearchQuery["$OR"] != null
-                    && ((JContainer)incomingData.Opportunity.Criteria.SearchQuery["$OR"]).HasValues
+                    && ((JContainer)incomingData.Opportunity.Criteria.SearchQuery["$OR"]).Count == 1
                     && incomingData.Opportunity.Criteria.SearchQuery["$OR"][0] != null
-                    && ((JContainer)incomingData.Opportunity.Criteria.SearchQuery["$OR"][0]).HasValues
+                    && ((JContainer)incomingData.Opportunity.Criteria.SearchQuery["$OR"][0]).Count == 1
                     && incomingData.Opportunity.Criteria.SearchQuery["$OR"][0]["Key"] != null
-                    && ((JContainer)incomingData.Opportunity.Criteria.SearchQuery["$OR"][0]["Key"]).HasValues)
+                    && ((JContainer)incomingData.Opportunity.Criteria.SearchQuery["$OR"][0]["Key"]).HasValues
+                    && incomingData.Opportunity.Criteria.SearchQuery["$OR"][0]["Key"]["$EQ"] != null)
                 {
                     string OpportunityKey = incomingData.Opportunity.Criteria.SearchQuery["$OR"][0]["Key"]["$EQ"].Value;
                     SearchQuery SqKey = new SearchQuery(new JObject(

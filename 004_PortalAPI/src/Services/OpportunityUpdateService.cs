@@ -107,15 +107,15 @@ namespace PortalAPI.Services {
                    // Round-tripping the dynamic through JSON text yields a JObject, so the field
                    // edits below work through the JToken indexers.
                    JObject newOpportunityObject = JObject.Parse(JsonConvert.SerializeObject(data.Opportunity));
-                    // HasValues is false for any scalar or empty container, so any Reason without
-                    // child tokens, including a real scalar, is replaced by "0". A missing Reason
-                    // is left alone.
-                    if (newOpportunityObject["Data"]["Reason"] != null && !newOpportunityObject["Data"]["Reason"].HasValues) {
+                    // An empty Reason (null, an empty string or an empty container) is sent as "0";
+                    // a scalar value or a Reason with child tokens is kept as given. A missing
+                    // Reason is left alone.
+                    if (newOpportunityObject["Data"]["Reason"] != null && !newOpportunityObject["Data"]["Reason"].HasValues && String.IsNullOrEmpty(Convert.ToString((newOpportunityObject["Data"]["Reason"] as JValue)?.Value))) {
                         newOpportunityObject["Data"]["Reason"] = "0";
                     }
-                    // An empty Contact string is sent as null. If Contact is absent, ToString
-                    // throws and the catch below returns the error.
-                    if (newOpportunityObject["Data"]["Contact"].ToString() == "") {
+                    // An empty Contact string is sent as null. An absent Contact is left out, so the
+                    // stored contact stays.
+                    if (newOpportunityObject["Data"]["Contact"]?.ToString() == "") {
                         newOpportunityObject["Data"]["Contact"] = null;
                     }
 
