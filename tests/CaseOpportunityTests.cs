@@ -213,6 +213,8 @@ namespace Tests
             Assert.Equal(new[] { "Q2FzZQk3MDAy" }, Keys(Read("Case", anna, orKey("Q2FzZQk3MDAy"))));
             Assert.Empty(Read("Case", anna, ByKey(BrunoCase)));
             Assert.Empty(Read("Case", anna, orKey(BrunoCase)));
+            JObject orCases = new JObject { { "$OR", new JArray(ByKey("Q2FzZQk3MDAx"), ByKey("Q2FzZQk3MDAy"), ByKey(BrunoCase)) } };
+            Assert.Equal(new[] { "Q2FzZQk3MDAx", "Q2FzZQk3MDAy" }, Keys(Read("Case", anna, orCases)).OrderBy(k => k, System.StringComparer.Ordinal));
             Assert.Equal(new[] { "T3Bwb3J0dW5pdHkJNjAwMg==" }, Keys(Read("Opportunity", anna, orKey("T3Bwb3J0dW5pdHkJNjAwMg=="))));
             Assert.Empty(Read("Opportunity", anna, ByKey(BrunoOpportunity)));
             Assert.Empty(Read("Opportunity", anna, orKey(BrunoOpportunity)));

@@ -152,13 +152,14 @@ namespace PortalAPI.Services
                 }
                 else
                 {
-                    //2. SEARCH BY KEY OF THE FIRST $OR CONDITION
+                    //2. SEARCH BY KEY OF A ONE-CONDITION $OR
                     if (requestFromPartnerPortal.Case.Criteria.SearchQuery["$OR"] != null
-                        && ((JContainer)requestFromPartnerPortal.Case.Criteria.SearchQuery["$OR"]).HasValues
+                        && ((JContainer)requestFromPartnerPortal.Case.Criteria.SearchQuery["$OR"]).Count == 1
                         && requestFromPartnerPortal.Case.Criteria.SearchQuery["$OR"][0] != null
-                        && ((JContainer)requestFromPartnerPortal.Case.Criteria.SearchQuery["$OR"][0]).HasValues
+                        && ((JContainer)requestFromPartnerPortal.Case.Criteria.SearchQuery["$OR"][0]).Count == 1
                         && requestFromPartnerPortal.Case.Criteria.SearchQuery["$OR"][0]["Key"] != null
-                        && ((JContainer)requestFromPartnerPortal.Case.Criteria.SearchQuery["$OR"][0]["Key"]).HasValues)
+                        && ((JContainer)requestFromPartnerPortal.Case.Criteria.SearchQuery["$OR"][0]["Key"]).HasValues
+                        && requestFromPartnerPortal.Case.Criteria.SearchQuery["$OR"][0]["Key"]["$EQ"] != null)
                     {
                         string caseKey = requestFromPartnerPortal.Case.Criteria.SearchQuery["$OR"][0]["Key"]["$EQ"].Value;
                         SearchQuery caseKeyQuery = new SearchQuery(new JObject(
