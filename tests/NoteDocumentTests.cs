@@ -74,9 +74,11 @@ namespace Tests
 
         static JObject Private() => new JObject { { "Read", new JObject { { "Key", "2" }, { "DisplayValue", "Private" } } } };
 
-        JObject ReadDocuments(string parent, string token = null) =>
-            Call("DocumentRead", new JObject { { "Document", new JObject { { "Criteria", new JObject { { "SearchQuery",
-                new JObject { { "$OR", new JArray(new JObject { { "ParentKey", new JObject { { "$EQ", parent } } } }) } } } } } } } }, token);
+        JObject ReadDocuments(params string[] parents) =>
+            DocumentQuery(new JObject { { "$OR", new JArray(parents.Select(p => new JObject { { "ParentKey", new JObject { { "$EQ", p } } } })) } });
+
+        JObject DocumentQuery(JToken searchQuery) => Call("DocumentRead", new JObject { { "Document", new JObject {
+            { "Criteria", new JObject { { "SearchQuery", searchQuery } } }, { "Scope", new JObject { { "Fields", new JObject { { "Name", 1 } } } } } } } });
 
         JArray Documents(string parent)
         {
@@ -85,16 +87,16 @@ namespace Tests
             return (JArray)reply["Data"]["DocumentRead"]["Document"]["Data"];
         }
 
-        JObject CreateDocument(string parent, string name, JObject secAccess = null)
+        JObject CreateDocument(string parent, string name, JObject secAccess = null, string filePath = "Today Task.txt")
         {
             var data = new JObject { { "ParentKey", parent }, { "Name", name }, { "Ext", "txt" } };
             if (secAccess != null) data["SecAccess"] = secAccess;
-            return Call("DocumentCreate", new JObject { { "Document", new JObject { { "Data", data }, { "FilePath", "Today Task.txt" } } } });
+            return Call("DocumentCreate", new JObject { { "Document", new JObject { { "Data", data }, { "FilePath", filePath } } } });
         }
 
-        string NewDocument(string parent, string name, JObject secAccess = null)
+        string NewDocument(string parent, string name, JObject secAccess = null, string filePath = "Today Task.txt")
         {
-            JObject reply = CreateDocument(parent, name, secAccess);
+            JObject reply = CreateDocument(parent, name, secAccess, filePath);
             Ok(reply);
             return Key(reply["Data"]["DocumentCreate"]["Document"]["Data"]["Key"]);
         }
@@ -178,6 +180,12 @@ namespace Tests
             string key = NewDocument(AdventureWorks, "Task list");
             Assert.Contains(Documents(AdventureWorks), d => Key(d["Key"]) == key && (string)d["Name"] == "Task list");
             Assert.Equal(Resource(Path.Combine("Document", "Today Task.txt")), Download(key));
+
+            // FilePath names the file in the uploads folder that becomes the content.
+            string other = Path.Combine(portal.Root, "004_PortalAPI", "App_Data", "Uploads", "Document", "Other task.txt");
+            File.WriteAllText(other, "Call the supplier.");
+            try { Assert.Equal(File.ReadAllBytes(other), Download(NewDocument(AdventureWorks, "Other task", null, "Other task.txt"))); }
+            finally { File.Delete(other); }
         }
 
         [Fact]
@@ -219,6 +227,8 @@ namespace Tests
             JObject withOther = ParentQuery(new JObject { { "$AND", new JArray(new JObject { { "Parent", new JObject { { "$IN", new JArray(Fabrikam, Tailspin) } } } }) } });
             Refused(Call("NoteRead", withOther), "Access for Note Read denied");
             Refused(Call("NoteRead", ParentQuery(new JObject { { "Text", "x" } })), "Fail to get the parent key.");
+            JObject byParentKey = ParentQuery(new JObject { { "$AND", new JArray(new JObject { { "ParentKey", new JObject { { "$EQ", Greta } } } }) } });
+            Assert.Contains("Tm90ZQk4MDA0", Call("NoteRead", byParentKey)["Data"]["NoteRead"].Select(n => Key(n["Key"])));
         }
 
         [Fact]
@@ -252,12 +262,18 @@ namespace Tests
         {
             string bruno = portal.Login(PortalFixture.Bruno, PortalFixture.BrunoPassword);
             Refused(ReadDocuments(Tailspin), "Access for Document Read denied");
+            Refused(ReadDocuments(Fabrikam, Tailspin), "Access for Document Read denied");
+            JObject byName = DocumentQuery(new JObject { { "$AND", new JArray(new JObject { { "Name", new JObject { { "$EQ", "Tailspin contract" } } } }) } });
+            Ok(byName);
+            Assert.Empty(byName["Data"]["DocumentRead"]["Document"]["Data"]);
             Refused(CreateDocument(Tailspin, "x"), "Access for Note Create denied");
             Refused(UpdateDocument(JanesPrivateDocument, "x"), "Update Access Denied");
             Refused(DeleteDocument(JanesPrivateDocument), "Delete Access Denied");
             Refused(DeleteDocument(PublicDocument, bruno), "Delete Access Denied");
 
             string own = NewDocument(AdventureWorks, "Own private", Private());
+            Refused(Call("DocumentUpdate", new JObject { { "Document", new JObject { { "Data", new JObject { { "Key", own }, { "ParentKey", Tailspin } } } } } }),
+                "Update Access Denied");
             Ok(UpdateDocument(own, "Own private, renamed"));
             Ok(DeleteDocument(own));
         }

@@ -71,7 +71,9 @@ namespace PortalAPI.Services
                         string token = MaxToken;
                         string documentKey = documentCreateResponse["Document"]["Data"]["Key"].ToString();
                         string sourceFilePath = request["Document"]["FilePath"].ToString();
-                        string destinationFilePath = System.Web.Hosting.HostingEnvironment.MapPath("~/App_Data/Uploads/Document/Today Task.txt");
+                        // FilePath names a file in the uploads folder; only its file name is used, so the
+                        // file read stays inside that folder.
+                        string destinationFilePath = System.IO.Path.Combine(System.Web.Hosting.HostingEnvironment.MapPath("~/App_Data/Uploads/Document"), System.IO.Path.GetFileName(sourceFilePath));
                         byte[] fileByteArray = System.IO.File.ReadAllBytes(destinationFilePath);
                         bool fileUpload = DocumentExtensionMethods.UploadFile(MaxClient, token, documentKey, destinationFilePath, fileByteArray);
 

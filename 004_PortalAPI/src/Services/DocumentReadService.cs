@@ -78,6 +78,12 @@ namespace PortalAPI.Services
 
                 if (filterAbEntryKeys != null && filterAbEntryKeys.Count() > 0)
                 {
+                    // Every filter line must name a parent the partner may see, not only the first.
+                    JArray relatedAbEntryKeys = VisibilityRulesHelper.GetRelatedAndValidatedAbEntriesKey(abEntryKey, null, webDataClient);
+                    if (!filterAbEntryKeys.All(key => key != null && VisibilityRulesHelper.IsParentAccessible(relatedAbEntryKeys, key.ToString(), webDataClient)))
+                    {
+                        return JsonHelper.ErrorResponse("Access for Document Read denied");
+                    }
                     string firstParentKey = filterAbEntryKeys[0].ToString();
                     string firstParentKeyDecoded = EncryptionHelper.Base64Decode(firstParentKey);
                     if (firstParentKeyDecoded.Contains("Opportunity") || firstParentKeyDecoded.Contains("Case"))
@@ -275,6 +281,9 @@ namespace PortalAPI.Services
                     JObject inputCriteria = JObject.Parse(JsonConvert.SerializeObject(obj.Document.Criteria));
                     string scopeStr = JsonConvert.SerializeObject(obj.Document.Scope).ToString().Replace("\"", string.Empty);
                     JObject scopeObject = JObject.Parse(scopeStr);
+                    // The parent and read access of each document are read too, for the filter below.
+                    scopeObject["Fields"]["ParentKey"] = scopeObject["Fields"]["ParentKey"] ?? 1;
+                    scopeObject["Fields"]["SecAccess"] = new JObject(new JProperty("Read", new JObject(new JProperty("DisplayValue", 1))));
                     JObject fullObject = new JObject(
                     new JProperty("Document", new JObject(
                             new JProperty("Criteria", inputCriteria),
@@ -283,6 +292,16 @@ namespace PortalAPI.Services
                             new JProperty("Drivers", new JObject(
                                 new JProperty("Model.Access.IDocumentSearcher", "Valraria.Model.Access.Sql.DocumentSearcher"))))));
                     JObject documentReadResult = webDataClient.DocumentRead(fullObject.ToString());
+                    if ((int)documentReadResult["Code"] == 0)
+                    {
+                        // As above, only Public documents of parents the partner may see; a Custom
+                        // record (a column set-up's parent) is open to every partner, as in CustomRead.
+                        JArray relatedAbEntryKeys = VisibilityRulesHelper.GetRelatedAndValidatedAbEntriesKey(abEntryKey, null, webDataClient);
+                        documentReadResult["Document"]["Data"] = new JArray(documentReadResult["Document"]["Data"].Where(document =>
+                            document["SecAccess"]["Read"]["DisplayValue"].ToString().Equals("Public")
+                            && (EncryptionHelper.Base64Decode(AbEntryKeysEqualityChecker.KeyText(document["ParentKey"])).StartsWith("Custom\t")
+                                || VisibilityRulesHelper.IsParentAccessible(relatedAbEntryKeys, AbEntryKeysEqualityChecker.KeyText(document["ParentKey"]), webDataClient))));
+                    }
                     res = new Response
                     {
                         Code = 0,

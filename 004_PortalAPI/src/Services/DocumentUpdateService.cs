@@ -72,9 +72,11 @@ namespace PortalAPI.Services
 
                 if (abEntryParentResponse.Value<int>("Code") == 0)
                 {
-                    // The portal user must be able to see the parent AbEntry before the document's
-                    // own rules are checked.
-                    if (VisibilityRulesHelper.IsAbEntryAccessible(portalUserAbEntryKey, parentKey, dlib))
+                    // The portal user must be able to see the parent AbEntry, and the new parent when
+                    // the update names one, before the document's own rules are checked.
+                    string newParentKey = AbEntryKeysEqualityChecker.KeyText(documentUpdateRequest["Data"]?["ParentKey"]);
+                    if (VisibilityRulesHelper.IsAbEntryAccessible(portalUserAbEntryKey, parentKey, dlib)
+                        && (string.IsNullOrEmpty(newParentKey) || VisibilityRulesHelper.IsAbEntryAccessible(portalUserAbEntryKey, newParentKey, dlib)))
                     {
                         //7) Check if the document was created by the configured user or is readable by Public
                         var creator = documentGetResponse["Document"]["Data"][0]["Creator"]["DisplayName"].ToString();

@@ -89,9 +89,9 @@ namespace PortalAPI.Services
                     NoteCriteria.Add("Top", r.Note.Top);
                 }
 
-                //If the parent conditon is specified and user at partner level is using $EQ operator, then the single
-                //parent key query will be used.
-                if (NoteCriteria["SearchQuery"]["$AND"] != null)
+                //If the parent conditon is specified as the first $AND entry and user at partner level is using $EQ operator,
+                //then the single parent key query will be used.
+                if (NoteCriteria["SearchQuery"]["$AND"] != null && NoteCriteria["SearchQuery"]["$AND"][0]["Parent"] != null)
                 {
                     // This works on a copy, so adding and removing entries does not change the
                     // array still being read through NoteCriteria.
@@ -115,7 +115,7 @@ namespace PortalAPI.Services
                     }
                     // This drops the Parent entries that the ParentKey condition above now stands
                     // in for.
-                    for (int i = 0; i < and.Count; i++)
+                    for (int i = and.Count - 1; i >= 0; i--)
                     {
                         if (and[i]["Parent"] != null)
                         {
@@ -123,12 +123,10 @@ namespace PortalAPI.Services
                         }
 
                     }
-                    // NoteCriteria is rebuilt with only the $AND list, so other SearchQuery keys
-                    // and the Top added earlier are not carried into the query.
-                    NoteCriteria = new JObject {
-                        {"SearchQuery", new JObject(){
-                            { "$AND", and }
-                        }}
+                    // SearchQuery is rebuilt with only the $AND list, so other SearchQuery keys are
+                    // not carried into the query; the Top added earlier stays in the criteria.
+                    NoteCriteria["SearchQuery"] = new JObject(){
+                        { "$AND", and }
                     };
                 }
 

@@ -206,11 +206,11 @@ namespace PortalAPI.Utilities
         }
 
         /// <summary>
-        /// A note's parent is visible when it is a visible AbEntry; an opportunity or case whose
-        /// AbEntry or ContactKey is visible (or, for an opportunity, whose PartnerKeys hold a
-        /// related entry); or a lead whose PartnerKey is a related entry.
+        /// A note's or document's parent is visible when it is a visible AbEntry; an opportunity or
+        /// case whose AbEntry or ContactKey is visible (or, for an opportunity, whose PartnerKeys
+        /// hold a related entry); or a lead whose PartnerKey is a related entry.
         /// </summary>
-        private static bool IsParentAccessible(JArray related, string parentKey, MaxWebDataClient client)
+        public static bool IsParentAccessible(JArray related, string parentKey, MaxWebDataClient client)
         {
             string type;
             try
