@@ -44,8 +44,7 @@ namespace PortalAPI.Services
           return JsonHelper.ErrorResponse(existingCase["Msg"][0]["Message"].ToString());
         }
         if (existingCase == null
-          || (!VisibilityRulesHelper.IsAbEntryAccessible(portalUserKey, AbEntryKeysEqualityChecker.KeyText(existingCase["Case"]["Data"][0]["AbEntry"]), client)
-            && !VisibilityRulesHelper.IsAbEntryAccessible(portalUserKey, AbEntryKeysEqualityChecker.KeyText(existingCase["Case"]["Data"][0]["ContactKey"]), client)))
+          || !VisibilityRulesHelper.IsRecordAccessible(VisibilityRulesHelper.GetRelatedAndValidatedAbEntriesKey(portalUserKey, null, client), existingCase["Case"]["Data"][0], client))
         {
           return JsonHelper.ErrorResponse("Access denied");
         }

@@ -3,7 +3,6 @@ using Newtonsoft.Json.Linq;
 using PortalAPI.Utilities;
 using System;
 using System.Configuration;
-using System.Linq;
 using PortalAPI.Models.API;
 using ObviLix;
 
@@ -55,10 +54,7 @@ namespace PortalAPI.Services
                 if (opportunity != null && (int)opportunity["Code"] < 0) return JsonHelper.ErrorResponse(opportunity["Msg"][0]["Message"].ToString());
                 JToken stored = opportunity?["Opportunity"]["Data"][0];
                 if (stored == null
-                    || !(VisibilityRulesHelper.IsAbEntryAccessible(t_key, AbEntryKeysEqualityChecker.KeyText(stored["AbEntry"]), client)
-                        || VisibilityRulesHelper.IsAbEntryAccessible(t_key, AbEntryKeysEqualityChecker.KeyText(stored["ContactKey"]), client)
-                        || VisibilityRulesHelper.GetRelatedAndValidatedAbEntriesKey(t_key, null, client)
-                            .Any(r => (stored["PartnerKeys"] as JArray ?? new JArray()).Any(p => AbEntryKeysEqualityChecker.EqualAbEntryKeys(p, r)))))
+                    || !VisibilityRulesHelper.IsRecordAccessible(VisibilityRulesHelper.GetRelatedAndValidatedAbEntriesKey(t_key, null, client), stored, client))
                     return JsonHelper.ErrorResponse("Access denied");
 
 

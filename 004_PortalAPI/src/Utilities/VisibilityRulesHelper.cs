@@ -237,18 +237,7 @@ namespace PortalAPI.Utilities
                     {
                         return false;
                     }
-                    JToken data = record[type]["Data"][0];
-                    if (IsAbEntryAccessible(related, AbEntryKeysEqualityChecker.KeyText(data["AbEntry"]), client)
-                        || IsAbEntryAccessible(related, AbEntryKeysEqualityChecker.KeyText(data["ContactKey"]), client))
-                    {
-                        return true;
-                    }
-                    JArray partnerKeys = data["PartnerKeys"] as JArray;
-                    if (partnerKeys == null || partnerKeys.Count == 0)
-                    {
-                        return false;
-                    }
-                    return partnerKeys.Any(p => related.Any(r => AbEntryKeysEqualityChecker.EqualAbEntryKeys(p, r)));
+                    return IsRecordAccessible(related, record[type]["Data"][0], client);
 
                 case "Lead":
                     return related.Count > 0 && Read("Lead", parentKey,
@@ -258,6 +247,25 @@ namespace PortalAPI.Utilities
                 default:
                     return false;
             }
+        }
+
+        /// <summary>
+        /// An opportunity or case record is visible when its AbEntry or ContactKey is visible or
+        /// its PartnerKeys hold a related entry.
+        /// </summary>
+        public static bool IsRecordAccessible(JArray related, JToken data, MaxWebDataClient client)
+        {
+            if (IsAbEntryAccessible(related, AbEntryKeysEqualityChecker.KeyText(data["AbEntry"]), client)
+                || IsAbEntryAccessible(related, AbEntryKeysEqualityChecker.KeyText(data["ContactKey"]), client))
+            {
+                return true;
+            }
+            JArray partnerKeys = data["PartnerKeys"] as JArray;
+            if (partnerKeys == null || partnerKeys.Count == 0)
+            {
+                return false;
+            }
+            return partnerKeys.Any(p => related.Any(r => AbEntryKeysEqualityChecker.EqualAbEntryKeys(p, r)));
         }
 
         /// <summary>
