@@ -113,7 +113,7 @@ namespace Tests
             return Convert.FromBase64String((string)reply["Data"]["DownloadFile"]);
         }
 
-        byte[] Resource(string path) => File.ReadAllBytes(Path.Combine(portal.Root, "004_PortalAPI", "App_Data", "Uploads", path));
+        byte[] Resource(string path) => File.ReadAllBytes(Path.Combine(portal.Root, "PortalAPI", "App_Data", "Uploads", path));
 
         // ---- one test per job
 
@@ -182,7 +182,7 @@ namespace Tests
             Assert.Equal(Resource(Path.Combine("Document", "Today Task.txt")), Download(key));
 
             // FilePath names the file in the uploads folder that becomes the content.
-            string other = Path.Combine(portal.Root, "004_PortalAPI", "App_Data", "Uploads", "Document", "Other task.txt");
+            string other = Path.Combine(portal.Root, "PortalAPI", "App_Data", "Uploads", "Document", "Other task.txt");
             File.WriteAllText(other, "Call the supplier.");
             try { Assert.Equal(File.ReadAllBytes(other), Download(NewDocument(AdventureWorks, "Other task", null, "Other task.txt"))); }
             finally { File.Delete(other); }

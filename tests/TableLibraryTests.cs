@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests
 {
-    // Jobs of the table library (001), called in-process as its callers do, against the stand-in
+    // Jobs of the table library, called in-process as its callers do, against the stand-in
     // that the Portal fixture starts (tests/App.config points WebDataURL at it).
     [Collection("Portal")]
     public class TableLibraryTests
