@@ -49,8 +49,7 @@ namespace Valraria.Integrator.Config
 
         public Dictionary<string, string> ReadConfigurationSection(string section)
         {
-            var cd = Directory.GetCurrentDirectory();
-            dynamic d = new Dictionary<string, string>();
+            Dictionary<string, string> d = new Dictionary<string, string>();
             var sections = this.GetSectionList();
 
             // Names compare case-sensitively, and the first match is used.
@@ -123,8 +122,8 @@ namespace Valraria.Integrator.Config
             {
                 // A missing Databases section makes this null, and the conversion then throws
                 // NullReferenceException.
-                var ltsStuff = (MultipleValuesSection)System.Configuration.ConfigurationManager.GetSection("Databases");
-                return this.ConvertMVSToSections(ltsStuff);
+                var databases = (MultipleValuesSection)ConfigurationManager.GetSection("Databases");
+                return this.ConvertMVSToSections(databases);
             }
             catch (Exception ex)
             {
@@ -139,7 +138,7 @@ namespace Valraria.Integrator.Config
         public List<Section> ConvertMVSToSections(MultipleValuesSection ao_mvs)
         {
             var sections = new List<Section>();
-            var values = ao_mvs.Values.Cast<object>().Select(value => (ValueElement)value).ToList();
+            var values = ao_mvs.Values.Cast<ValueElement>().ToList();
             if (values.Count > 0)
             {
                 foreach (var item in values)
