@@ -1,6 +1,3 @@
-using System;
-using System.Web;
-
 namespace ValrariaTableLibrary.Models
 {
     public class Column

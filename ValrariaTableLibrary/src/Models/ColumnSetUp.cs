@@ -2,12 +2,7 @@ using ObviLix.Custom;
 using ObviLix.Custom.Create;
 using ObviLix.Custom.Read;
 using ObviLix.Custom.Update;
-using ObviLix.Document.Create;
-using ObviLix.Document.Read;
-using ObviLix.Document.Update;
 using ObviLix.Fields;
-using ObviLix.Json;
-using ObviLix.Json.Request;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -65,11 +60,7 @@ namespace ValrariaTableLibrary.Models
 
             try
             {
-                string Text1 = "";
-                string Text2 = "";
-                string Text3 = "";
-
-                Custom custom = new Custom
+                custom_res = new Custom
                 {
                     Key = new Key
                     {
@@ -78,17 +69,14 @@ namespace ValrariaTableLibrary.Models
                     ApplicationId = ao_columnsetup.ApplicationId,
                     Name = ao_columnsetup.Name,
                     Description = ao_columnsetup.Description,
-                    Text1 = Text1,
-                    Text2 = Text2,
-                    Text3 = Text3,
+                    Text1 = "",
+                    Text2 = "",
+                    Text3 = "",
                     Text4 = ao_columnsetup.User
                 };
-
-                custom_res = custom;
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                string message = e.Message;
             }
             return custom_res;
         }
@@ -102,7 +90,7 @@ namespace ValrariaTableLibrary.Models
             
             ColumnSetUp columnSetUp = new ColumnSetUp
             {
-                Key = ((MaxEntity)ao_custom).Key.Value,
+                Key = ao_custom.Key.Value,
                 ApplicationId = ao_custom.ApplicationId,
                 Name = ao_custom.Name,
                 Description = ao_custom.Description,
@@ -124,7 +112,7 @@ namespace ValrariaTableLibrary.Models
 
                 ColumnSetUp columnSetUp = new ColumnSetUp
                 {
-                    Key = ((MaxEntity)ao_custom).Key.Value,
+                    Key = ao_custom.Key.Value,
                     ApplicationId = ao_custom.ApplicationId,
                     Name = ao_custom.Name,
                     Description = ao_custom.Description,
@@ -190,8 +178,8 @@ namespace ValrariaTableLibrary.Models
                         break;
                     }
 
-                    string test = Content.Substring(parseIndex + 1, Content.IndexOf(']', parseIndex) - 1 - parseIndex);
-                    arrContentInfo.Add(test);
+                    string field = Content.Substring(parseIndex + 1, Content.IndexOf(']', parseIndex) - 1 - parseIndex);
+                    arrContentInfo.Add(field);
                     parseIndex++;
                 }
 

@@ -1,6 +1,5 @@
 using ObviLix;
 using System;
-using System.Web;
 
 namespace ValrariaTableLibrary.Services
 {
@@ -12,19 +11,16 @@ namespace ValrariaTableLibrary.Services
 
         public MaxWebDataClient setAuthentication(string database, string id, string password)
         {
-            MaxWebDataClient resMaxWebDataClient = null;
             try
             {
                 client = new MaxWebDataClient(database, id, password);
-                resMaxWebDataClient = client;
             }
             catch (Exception e)
             {
-                string message = e.Message;
                 throw e;
             }
 
-            return resMaxWebDataClient;
+            return client;
         }
 
         public MaxWebDataClient getAuthentication()

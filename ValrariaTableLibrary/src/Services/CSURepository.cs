@@ -57,16 +57,16 @@ namespace ValrariaTableLibrary.Services
                     cri = new Criteria(
                             new SearchQuery(
                                 "$AND",
-                                new SearchQuery("$EQ", "ParentKey", ((ObviLix.Json.MaxEntity)customs[0]).Key.Value)));
+                                new SearchQuery("$EQ", "ParentKey", customs[0].Key.Value)));
                     ReadingDocument rd = client.DocumentReadFirst(cri);
                     if (rd != null)
                     {
-                        byte[] contents = client.GetFile(((ObviLix.Json.MaxEntity)rd).Key.Value);
+                        byte[] contents = client.GetFile(rd.Key.Value);
                         string jsonData = System.Text.Encoding.UTF8.GetString(contents);
                         ReadingCustom cus = customs[0];
                         if (cus != null && !string.IsNullOrEmpty(jsonData))
                         {
-                            columnSetUp.Key = ((ObviLix.Json.MaxEntity)cus).Key.Value;
+                            columnSetUp.Key = cus.Key.Value;
                             columnSetUp.ApplicationId = cus.ApplicationId;
                             columnSetUp.Name = cus.Name;
                             columnSetUp.Description = cus.Description;
@@ -112,7 +112,6 @@ namespace ValrariaTableLibrary.Services
             }
             catch (Exception e)
             {
-                string message = e.Message;
                 throw e;
             }
 
@@ -143,7 +142,7 @@ namespace ValrariaTableLibrary.Services
                     {
                         Key = new ObviLix.Fields.Key()
                         {
-                            Value = ((ObviLix.Json.MaxEntity)rd).Key.Value
+                            Value = rd.Key.Value
                         },
                         Name = columnSetUp.Name,
                         ParentKey = resultCustom.Key.Value
@@ -153,7 +152,6 @@ namespace ValrariaTableLibrary.Services
             }
             catch (Exception e)
             {
-                string message = e.Message;
                 throw e;
             }
 
@@ -178,7 +176,6 @@ namespace ValrariaTableLibrary.Services
             }
             catch (Exception e)
             {
-                string message = e.Message;
                 throw e;
             }
 
@@ -200,7 +197,7 @@ namespace ValrariaTableLibrary.Services
                                 "$AND",
                                 new SearchQuery("$EQ", "Name", table)));
 
-                JObject param_customRead = new JObject();
+                JObject param_request = new JObject();
                 JObject customCriteriaScope = new JObject();
                 JObject param_customScope = new JObject();
                 JObject param_documentRead = new JObject();
@@ -213,18 +210,18 @@ namespace ValrariaTableLibrary.Services
                 };
                 JObject scopeCustom = JsonConvert.DeserializeObject<JObject>(JsonConvert.SerializeObject(customScope));
                 customCriteriaScope.Add("Scope", scopeCustom);
-                param_customRead.Add("Custom", customCriteriaScope);
-                param_customRead.Add("Token", token);
-                param_customRead.Add("CustomerAlias", customerAlias);
+                param_request.Add("Custom", customCriteriaScope);
+                param_request.Add("Token", token);
+                param_request.Add("CustomerAlias", customerAlias);
                 CustomReadService cservice = new CustomReadService();
-                JObject jsonCustomObj = cservice.Post(param_customRead);
+                JObject jsonCustomObj = cservice.Post(param_request);
 
                 jsonCustomObj = (JObject)jsonCustomObj["Data"]["CustomRead"]["Custom"];
                 if (jsonCustomObj["Data"].Count() > 0)
                 {
                     JObject documentCriteriaScope = new JObject();
                     scopeCustom.RemoveAll();
-                    param_customRead.RemoveAll();
+                    param_request.RemoveAll();
 
                     cri = new Criteria(
                             new SearchQuery(
@@ -235,26 +232,26 @@ namespace ValrariaTableLibrary.Services
                     ObviLix.Document.Read.Scope documentScope = new ObviLix.Document.Read.Scope(ObviLix.Document.Read.Fields.DefaultFields());
                     JObject scopeDocument = JsonConvert.DeserializeObject<JObject>(JsonConvert.SerializeObject(documentScope));
                     documentCriteriaScope.Add("Scope", scopeDocument);
-                    param_customRead.Add("Document", documentCriteriaScope);
-                    param_customRead.Add("Token", token);
-                    param_customRead.Add("CustomerAlias", customerAlias);
+                    param_request.Add("Document", documentCriteriaScope);
+                    param_request.Add("Token", token);
+                    param_request.Add("CustomerAlias", customerAlias);
                     DocumentReadService dservice = new DocumentReadService();
-                    JObject jsonDocumentObj = dservice.Post(param_customRead);
+                    JObject jsonDocumentObj = dservice.Post(param_request);
 
                     jsonDocumentObj = (JObject)jsonDocumentObj["Data"]["DocumentRead"]["Document"];
                     if (jsonDocumentObj != null)
                     {
                         scopeDocument.RemoveAll();
                         documentCriteriaScope.RemoveAll();
-                        param_customRead.RemoveAll();
+                        param_request.RemoveAll();
                         JObject docDataObj = new JObject();
                         docDataObj.Add("Key", jsonDocumentObj["Data"][0]["Key"]["Value"]);
                         documentCriteriaScope.Add("Data", docDataObj);
-                        param_customRead.Add("Document", documentCriteriaScope);
-                        param_customRead.Add("Token", token);
-                        param_customRead.Add("CustomerAlias", customerAlias);
+                        param_request.Add("Document", documentCriteriaScope);
+                        param_request.Add("Token", token);
+                        param_request.Add("CustomerAlias", customerAlias);
                         DownloadFileService downService = new DownloadFileService();
-                        JObject jsonDownloadObj = downService.Post(param_customRead);
+                        JObject jsonDownloadObj = downService.Post(param_request);
 
                         string decodedString = System.Text.Encoding.UTF8.GetString((byte[])jsonDownloadObj["Data"]["DownloadFile"]);
                         columnSetUp = columnSetUp.parseColumnSetUp((JObject)jsonCustomObj["Data"][0], decodedString, jsonDocumentObj["Data"][0]["DateTime"].ToString());

@@ -1,15 +1,8 @@
 using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
-using System.Runtime;
-using System.Runtime.Remoting.Messaging;
-using System.Web;
 using ObviLix;
 using ValrariaTableLibrary.Models;
-using ObviLix.Json.Request;
-using ValrariaTableLibrary.Services;
-using ObviLix.Custom.Read;
-using ObviLix.Document.Read;
 
 namespace ValrariaTableLibrary.Services
 {
@@ -44,11 +37,8 @@ namespace ValrariaTableLibrary.Services
             ColumnSetUp cs = crep.getColumnSetUp(table, user, client);
             if (cs != null)
             {
-                    if (cs != null)
-                    {
-                        List<string> allCols = columnSetUpToStrList(cs.Columns);
-                        jarrRes = new JArray(allCols);
-                }
+                List<string> allCols = columnSetUpToStrList(cs.Columns);
+                jarrRes = new JArray(allCols);
             }
             return jarrRes;
         }
@@ -69,8 +59,8 @@ namespace ValrariaTableLibrary.Services
                         break;
                     }
 
-                    string test = content.Substring(parseIndex + 1, content.IndexOf(']', parseIndex) - 1 - parseIndex);
-                    strRes.Add(test);
+                    string field = content.Substring(parseIndex + 1, content.IndexOf(']', parseIndex) - 1 - parseIndex);
+                    strRes.Add(field);
                     parseIndex++;
                 }
             }
@@ -89,11 +79,8 @@ namespace ValrariaTableLibrary.Services
                 ColumnSetUp cs = crep.getColumnSetUp(table, user, client);
                 if (cs != null)
                 {
-                        if (cs != null)
-                        {
-                            List<string> allCols = columnSetUpToStrList(cs.Columns);
-                            jarrRes = new JArray(allCols);
-                    }
+                    List<string> allCols = columnSetUpToStrList(cs.Columns);
+                    jarrRes = new JArray(allCols);
                 }
                 return jarrRes;
             }

@@ -1,6 +1,5 @@
 using ValrariaTableLibrary.Models;
 using ObviLix;
-using ObviLix.Json.Request;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Web;
@@ -51,21 +50,21 @@ namespace ValrariaTableLibrary.Services
                     client = this.client;
                 }
 
-                JObject jobj_csu = Newtonsoft.Json.JsonConvert.DeserializeObject<JObject>(jsonData);
+                JObject jobj_data = Newtonsoft.Json.JsonConvert.DeserializeObject<JObject>(jsonData);
                 CSURepository crep = new CSURepository();
                 // csuName for FIND SETUP COLUMNS
                 ColumnSetUp cs_csuName = crep.getColumnSetUp(csuName, user, client);
 
                 if (cs_csuName == null) return resTable;
                 
-                ColumnInfo[] jarrColumns = cs_csuName.Columns;
+                ColumnInfo[] arrColumns = cs_csuName.Columns;
                 // content name
-                JArray jarr_csu = (JArray)jobj_csu["Data"];
+                JArray jarr_data = (JArray)jobj_data["Data"];
 
                 resTable = resTable + "<table id='" + HttpUtility.HtmlAttributeEncode(table) + "' datetime='" + HttpUtility.HtmlAttributeEncode(cs_csuName.LastModifyTime.ToString()) + "'>";
                 resTable += "<thead><tr>";
 
-                foreach (ColumnInfo ci in jarrColumns)
+                foreach (ColumnInfo ci in arrColumns)
                 {
                     try
                     {
@@ -81,21 +80,20 @@ namespace ValrariaTableLibrary.Services
 
                 resTable = resTable + "</tr></thead><tbody>";
 
-                foreach (JObject jobj in jarr_csu)
+                foreach (JObject jobj in jarr_data)
                 {
-                    JEnumerable<JToken> jobjKeys = jobj.Children();
                     resTable = resTable + "<tr>";
-                    for (int i = 0; i < jarrColumns.Length; i++)
+                    for (int i = 0; i < arrColumns.Length; i++)
                     {
                         string cssName = "";
-                        if (jarrColumns[i].Alignment.Equals("Left"))
+                        if (arrColumns[i].Alignment.Equals("Left"))
                             cssName = " class='alignLeft'";
-                        else if (jarrColumns[i].Alignment.Equals("Right"))
+                        else if (arrColumns[i].Alignment.Equals("Right"))
                             cssName = " class='alignRight'";
-                        else if (jarrColumns[i].Alignment.Equals("Center"))
+                        else if (arrColumns[i].Alignment.Equals("Center"))
                             cssName = " class='alignCenter'";
 
-                        resTable = resTable + "<td" + cssName + ">" + jarrColumns[i].fetchContentsByJObject(jobj) + "</td>";
+                        resTable = resTable + "<td" + cssName + ">" + arrColumns[i].fetchContentsByJObject(jobj) + "</td>";
                     }
                     resTable = resTable + "</tr>";
                 }
