@@ -1,8 +1,5 @@
 using System.Linq;
-using System.Web;
 using ObviLix.Fields;
-using ObviLix.Case;
-using ObviLix.Json;
 using ObviLix.WebDataAPI;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

@@ -1,8 +1,6 @@
 using ObviLix.Custom.Create;
 using ObviLix.Custom.Read;
 using ObviLix.Custom.Update;
-using ObviLix.Fields;
-using ObviLix.Json;
 using ObviLix.Json.Request;
 using ObviLix.WebDataAPI;
 using Newtonsoft.Json.Linq;

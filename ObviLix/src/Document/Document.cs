@@ -1,7 +1,6 @@
 namespace ObviLix.Document
 {
     using ObviLix.Fields;
-    using Newtonsoft.Json;
     using Newtonsoft.Json.Linq;
 
     /// <summary>

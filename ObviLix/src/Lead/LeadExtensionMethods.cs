@@ -6,7 +6,6 @@ using ObviLix.Lead.Read;
 using ObviLix.Lead.Update;
 using ObviLix.WebDataAPI;
 using Newtonsoft.Json.Linq;
-using System;
 using System.Linq;
 
 namespace ObviLix.Lead

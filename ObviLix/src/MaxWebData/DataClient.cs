@@ -1,9 +1,5 @@
 namespace ObviLix.MaxWebData {
-    using System.Diagnostics;
-    using System.ServiceModel;
-    using System.Threading.Tasks;
     using System.ComponentModel;
-    using System.IO;
     
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]

@@ -1,12 +1,5 @@
 namespace ObviLix.MaxWebData {
-    using System;
-    using System.CodeDom.Compiler;
     using System.ServiceModel;
-    using System.ServiceModel.Channels;
-    using System.Threading.Tasks;
-    using System.IO;
-    using Newtonsoft.Json;
-    using ObviLix;
     
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]

@@ -1,11 +1,6 @@
 using ObviLix.Json;
-using ObviLix.Json.Request;
 using ObviLix.Note.Read;
-using ObviLix.Note.Create;
 using ObviLix.WebDataAPI;
-using ObviLix.Note.Update;
-using Newtonsoft.Json.Linq;
-using System;
 using System.Linq;
 
 

@@ -1,10 +1,7 @@
 using System.Linq;
-using System.Web;
-using ObviLix.Opportunity;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using ObviLix.Fields;
-using ObviLix.Json;
 using ObviLix.WebDataAPI;
 
 namespace ObviLix.Opportunity

@@ -1,6 +1,3 @@
-using Newtonsoft.Json;
-
-
 namespace ObviLix.Case.Create
 {
     /// <summary>

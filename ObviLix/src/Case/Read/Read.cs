@@ -1,11 +1,5 @@
-using ObviLix.Fields;
-using ObviLix.Json;
 using ObviLix.Json.Request;
-using ObviLix.User.Read;
-using Newtonsoft.Json;
 using System;
-using System.Collections.Generic;
-using System.Web;
 
 namespace ObviLix.Case.Read
 {

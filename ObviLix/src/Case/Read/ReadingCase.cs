@@ -1,8 +1,6 @@
 using ObviLix.Fields;
-using ObviLix.User.Read;
 using ObviLix.Json;
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using Newtonsoft.Json;
 

@@ -1,4 +1,3 @@
-using System.Web;
 using ObviLix.WebDataAPI;
 using Newtonsoft.Json;
 

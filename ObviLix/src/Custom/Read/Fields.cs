@@ -1,6 +1,4 @@
 using ObviLix.Json.Request;
-using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
 
 namespace ObviLix.Custom.Read
 {

@@ -1,4 +1,3 @@
-using ObviLix.Enum;
 using Newtonsoft.Json;
 
 namespace ObviLix.Document.Create

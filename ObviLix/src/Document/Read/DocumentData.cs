@@ -1,4 +1,3 @@
-using ObviLix.Json;
 using Newtonsoft.Json;
 
 namespace ObviLix.Document.Read

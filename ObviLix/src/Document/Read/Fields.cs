@@ -1,7 +1,6 @@
 using ObviLix.Json.Request;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using System;
 using System.Collections.Generic;
 
 namespace ObviLix.Document.Read

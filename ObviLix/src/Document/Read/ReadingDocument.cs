@@ -1,6 +1,5 @@
 using ObviLix.Fields;
 using ObviLix.Json;
-using Newtonsoft.Json;
 using System;
 
 namespace ObviLix.Document.Read

@@ -1,5 +1,3 @@
-using Newtonsoft.Json;
-
 namespace ObviLix.Json.Request
 {
     /// <summary>

@@ -1,5 +1,4 @@
 using ObviLix.Json;
-using ObviLix.Json.Request;
 
 namespace ObviLix.Lead.Read
 {

@@ -1,5 +1,4 @@
 using ObviLix.Json.Request;
-using System;
 
 namespace ObviLix.Lead.Read
 {

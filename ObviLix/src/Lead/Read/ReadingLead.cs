@@ -1,6 +1,5 @@
 using ObviLix.Fields;
 using ObviLix.Json;
-using ObviLix.User.Read;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,4 @@
-using ObviLix.Enum;
 using Newtonsoft.Json;
-using ObviLix.WebDataAPI;
 
 namespace ObviLix.Note.Create
 {

@@ -1,7 +1,4 @@
-using Newtonsoft.Json;
-using System;
 using ObviLix.Json;
-using ObviLix.Fields;
 
 namespace ObviLix.Note.Read
 {

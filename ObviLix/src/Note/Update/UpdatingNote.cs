@@ -1,6 +1,3 @@
-using ObviLix.Enum;
-using Newtonsoft.Json;
-
 namespace ObviLix.Note.Update
 {
     /// <summary>

@@ -1,4 +1,3 @@
-using System.Web;
 using ObviLix.WebDataAPI;
 
 namespace ObviLix.Opportunity.Create
