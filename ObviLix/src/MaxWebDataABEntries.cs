@@ -52,7 +52,7 @@ namespace ObviLix
                     )));
                 JObject abEntry = new JObject(new JProperty("AbEntry", new JObject(new JProperty("Criteria", new JObject(new JProperty("SearchQuery", searchQuery))),
                     new JProperty("Scope", new JObject(new JProperty("Fields", fields))))));
-                o = CRUD(abEntry, "AbEntry", "Read"); ;
+                o = CRUD(abEntry, "AbEntry", "Read");
                 return o;
             }
             catch (Exception ex)
@@ -75,11 +75,10 @@ namespace ObviLix
                     criteria.Add("MaxRecords", maxRecords);
                 JObject abEntry = new JObject(new JProperty("AbEntry", new JObject(new JProperty("Criteria", criteria),
                     new JProperty("Scope", new JObject(new JProperty("Fields", fields))))));
-                o = CRUD(abEntry, "AbEntry", "Read"); ;
+                o = CRUD(abEntry, "AbEntry", "Read");
                 if (o["Data"] != null)
                 {
-                    JArray templates = (o["Data"] as JArray);
-                    return templates;
+                    return o["Data"] as JArray;
                 }
                 return null;
             }
@@ -115,8 +114,7 @@ namespace ObviLix
                 {
                     // If Data is present but not an array, the cast yields null and Count throws,
                     // which surfaces as a plain Exception.
-                    JArray templates = (o["Data"] as JArray);
-                    return templates.Count();
+                    return (o["Data"] as JArray).Count();
                 }
                 return 0;
             }
@@ -210,11 +208,10 @@ namespace ObviLix
                 JObject abEntry = new JObject(new JProperty("AbEntry", new JObject(new JProperty("Criteria", new JObject(new JProperty("SearchQuery",
                     new JObject(new JProperty("$EQ", new JObject(new JProperty("Key", key)))))))
                     , new JProperty("Scope", new JObject(new JProperty("Fields", fields))))));
-                o = CRUD(abEntry, "AbEntry", "Read"); ;
+                o = CRUD(abEntry, "AbEntry", "Read");
                 if (o["Data"] != null)
                 {
-                    JArray templates = (o["Data"] as JArray);
-                    return templates.FirstOrDefault() as JObject;
+                    return (o["Data"] as JArray).FirstOrDefault() as JObject;
                 }
                 return null;
             }

@@ -194,7 +194,6 @@ namespace ObviLix
             }
             catch (Exception e)
             {
-                string ex = e.Message;
             }
 
             return customeFields;
@@ -307,10 +306,9 @@ namespace ObviLix
         private byte[] readByteFromFile(Stream str)
         {
             Int32 length = Convert.ToInt32(str.Length);
-            int reIndex;
             Byte[] buffer = new Byte[length];
 
-            reIndex = str.Read(buffer, 0, length);
+            str.Read(buffer, 0, length);
             return buffer;
         }
         /// <summary>
@@ -343,8 +341,7 @@ namespace ObviLix
 
                     )))));
 
-                JObject result = CRUD(request, "Document", "Update", null);
-                return result;
+                return CRUD(request, "Document", "Update", null);
 
             }
             catch (Exception ex)
@@ -359,8 +356,6 @@ namespace ObviLix
         /// </summary>
         public String CreateDocument(String ParentKey, String name, String Ext, String BinaryDataId)
         {
-
-            Boolean logOption = true;
 
             try
             {
@@ -397,7 +392,6 @@ namespace ObviLix
             }
             catch (Exception ex)
             {
-                logOption = false;
                 throw ex;
             }
 
@@ -445,8 +439,7 @@ namespace ObviLix
                     // successful bodies reach this parse.
                     var responseStream = reader.ReadToEnd();
 
-                    JObject jrsz = JObject.Parse(responseStream);
-                    return jrsz;
+                    return JObject.Parse(responseStream);
                 }
 
             }
@@ -463,9 +456,8 @@ namespace ObviLix
             {
                 Stream responseStream = client.AttachmentCreate(ms);
                 string readStream = new StreamReader(responseStream).ReadToEnd();
-                JObject jrsz = JObject.Parse(readStream);
 
-                return jrsz;
+                return JObject.Parse(readStream);
 
             }
             catch (Exception ex)
@@ -1058,8 +1050,7 @@ namespace ObviLix
         {
             Stream BinResponseResult = BinaryUploadFunction(WebDataToken, fileContents);
             string responseStream = new StreamReader(BinResponseResult).ReadToEnd();
-            JObject jrsz = JObject.Parse(responseStream);
-            return jrsz;
+            return JObject.Parse(responseStream);
         }
 
         /// <summary>
@@ -1160,9 +1151,8 @@ namespace ObviLix
             request.Add("Document", document);
 
             JObject result = CRUD(request, "Document", "Read", UTCGlobalization());
-            JArray jsonArray = result["Data"] as JArray;
 
-            return jsonArray;
+            return result["Data"] as JArray;
         }
 
         /* Document */
@@ -1175,9 +1165,7 @@ namespace ObviLix
                                          new JObject(new JProperty("ParentKey",
                                              parentKey))))));
 
-                JArray ja = DocumentRead(criteria, Utility.MaxWebDataClientUtil.DocumentReadScope());
-
-                return ja;
+                return DocumentRead(criteria, Utility.MaxWebDataClientUtil.DocumentReadScope());
             }
             catch (Exception ex)
             {
@@ -1744,8 +1732,6 @@ namespace ObviLix
         {
             try
             {
-                JObject requestData = new JObject();
-
                 return JObject.Parse(CRUDResponseText(leadConvertRequest, "Lead", "Convert"));
 
             }
@@ -2159,8 +2145,7 @@ namespace ObviLix
                     responseStream = client.OpportunityRead(new MemoryStream(Encoding.UTF8.GetBytes(requestText)));
 
                     String response = new StreamReader(responseStream).ReadToEnd();
-                    JObject jresponse = JObject.Parse(response);
-                    return jresponse;
+                    return JObject.Parse(response);
                 }
                 else
                 {
@@ -2434,8 +2419,7 @@ namespace ObviLix
                     responseStream = client.CaseRead(new MemoryStream(Encoding.UTF8.GetBytes(requestText)));
 
                     String response = new StreamReader(responseStream).ReadToEnd();
-                    JObject jresponse = JObject.Parse(response);
-                    return jresponse;
+                    return JObject.Parse(response);
                 }
                 else
                 {

@@ -67,8 +67,7 @@ namespace ObviLix.Document
         {
             try
             {
-                var success = client.UploadFile(key, filename, GetMemoryStream(fileContent));
-                return success;
+                return client.UploadFile(key, filename, GetMemoryStream(fileContent));
             }
             catch (Exception exc)
             {
@@ -84,9 +83,8 @@ namespace ObviLix.Document
         {
             try
             {
-                var success = maxWebDataClient.UploadFile(authenticatedToken, key, filename,
+                return maxWebDataClient.UploadFile(authenticatedToken, key, filename,
                                                                 GetMemoryStream(fileContent));
-                return success;
             }
             catch (Exception exc)
             {

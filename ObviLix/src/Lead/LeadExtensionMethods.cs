@@ -148,8 +148,7 @@ namespace ObviLix.Lead
             var leadGetFieldInfoResponse = Response.DeserializeObject<LeadFieldOptions>(response);
             // Only Category and DoNotSolicitBy are mapped; any other option the server returns is
             // dropped during deserialization.
-            var results = leadGetFieldInfoResponse.Lead.Data;
-            return results;
+            return leadGetFieldInfoResponse.Lead.Data;
         }
 
     }
