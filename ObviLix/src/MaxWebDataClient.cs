@@ -495,25 +495,8 @@ namespace ObviLix
                     requestData.Add("Token", resultString);
 
                 
-                // Every branch of this test adds the same UTC globalization, so every entry type
-                // ends up with Culture en-US and TimeZone UTC.
-                if (!entryType.Equals("Note") && !entryType.Equals("AbEntry")
-                    && !entryType.Equals("Opportunity") && !entryType.Equals("Case")
-                     && !entryType.Equals("Lead"))
-                {
-                    requestData.Add("Globalization", UTCTimeGlobalization());
-                }
-                else
-                {
-                    if(!entryType.Equals("Opportunity") && !entryType.Equals("Case") && !entryType.Equals("Lead"))
-                          requestData.Add("Globalization", UTCTimeGlobalization());
-                    else
-                    {
-                        requestData.Add("Globalization", UTCTimeGlobalization());
-                    }
-
-
-                }
+                // Every entry type gets the same UTC globalization: Culture en-US and TimeZone UTC.
+                requestData.Add("Globalization", UTCTimeGlobalization());
 
 
                 string textMessage = requestData.ToString();
