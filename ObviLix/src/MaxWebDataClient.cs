@@ -128,31 +128,31 @@ namespace ObviLix
             else
             {
                 JObject data = null;
-                JToken jrsz = null;
-                string forAuthenticUse = "";
+                JToken jsonResponse = null;
+                string requestText = "";
 
 				try
                 {
 
 					// The body sent is of the form {"Database":...,"UID":...,"Password":...}.
-					forAuthenticUse = new JObject(
+					requestText = new JObject(
                         new JProperty("Database", addressBook),
                         new JProperty("UID", username),
                         new JProperty("Password", password)
                     ).ToString();
 
-                    Stream responseStream = client.Authenticate(new MemoryStream(Encoding.UTF8.GetBytes(forAuthenticUse)));
-                    jrsz = JToken.Parse(new StreamReader(responseStream).ReadToEnd());
+                    Stream responseStream = client.Authenticate(new MemoryStream(Encoding.UTF8.GetBytes(requestText)));
+                    jsonResponse = JToken.Parse(new StreamReader(responseStream).ReadToEnd());
 
                     // The service reports success as Code 0. On any other code, the first element
                     // of the Msg array becomes the error text and is kept in responseJSONMsg.
-                    if (jrsz.Value<int>("Code") != 0)
+                    if (jsonResponse.Value<int>("Code") != 0)
                     {
-                        responseJSONMsg = String.Format("{0}", jrsz["Msg"][0]);
+                        responseJSONMsg = String.Format("{0}", jsonResponse["Msg"][0]);
                         throw new MaxWebDataException(responseJSONMsg);
                     }
 
-                    data = (JObject)jrsz["Data"];
+                    data = (JObject)jsonResponse["Data"];
                 }
                 catch (Exception ex)
                 {
@@ -177,7 +177,7 @@ namespace ObviLix
         /// </summary>
         public JObject getCustomFieldOption()
         {
-            JObject customeFields = new JObject();
+            JObject customFields = new JObject();
             try
             {
                 JObject getOption = new JObject(new JProperty("Custom",
@@ -190,13 +190,13 @@ namespace ObviLix
                                         new JProperty("UID", 1))),
                                         new JProperty("DisplayName", 1))))))));
 
-                customeFields = CRUD(getOption, "Custom", "");
+                customFields = CRUD(getOption, "Custom", "");
             }
             catch (Exception e)
             {
             }
 
-            return customeFields;
+            return customFields;
         }
         /// <summary>
         /// Adopts an existing token. A non-empty token is first checked by calling
@@ -206,7 +206,7 @@ namespace ObviLix
         public string Authenticate(String token)
         {
             JObject dataType = null;
-            JToken jrsz = null;
+            JToken jsonResponse = null;
             JObject requestData;
             string requestText;
             Stream responseStream;
@@ -235,15 +235,15 @@ namespace ObviLix
                     responseStream = null;
                     responseStream = client.AbEntryGetFieldInfo(new MemoryStream(Encoding.UTF8.GetBytes(requestText)));
 
-                    jrsz = JToken.Parse(new StreamReader(responseStream).ReadToEnd());
+                    jsonResponse = JToken.Parse(new StreamReader(responseStream).ReadToEnd());
 
-                    if (jrsz.Value<int>("Code") != 0)
+                    if (jsonResponse.Value<int>("Code") != 0)
                     {
-                        responseJSONMsg = String.Format("{0}", jrsz["Msg"][0]);
+                        responseJSONMsg = String.Format("{0}", jsonResponse["Msg"][0]);
                         throw new MaxWebDataException(responseJSONMsg);
                     }
 
-                    dataType = (JObject)jrsz["AbEntry"]["Data"];
+                    dataType = (JObject)jsonResponse["AbEntry"]["Data"];
 
                 }
             } catch (Exception e)
@@ -487,12 +487,12 @@ namespace ObviLix
         /// </summary>
         public String CRUDResponseText(JObject requestData, String entryType, String methodType, JObject globalization = null)
         {
-            String resultString = Authenticate();
+            String authResult = Authenticate();
 
-            if (!String.IsNullOrEmpty(resultString))
+            if (!String.IsNullOrEmpty(authResult))
             {
                 if (requestData["Token"] == null)
-                    requestData.Add("Token", resultString);
+                    requestData.Add("Token", authResult);
 
                 
                 // Every entry type gets the same UTC globalization: Culture en-US and TimeZone UTC.
@@ -709,16 +709,16 @@ namespace ObviLix
 
 
                 String response = new StreamReader(responseStream).ReadToEnd();
-                JObject jrsz = JObject.Parse(response);
+                JObject jsonResponse = JObject.Parse(response);
                 // Only Custom errors come back as text, with the sent JSON attached under
                 // RequestString to help diagnosis. Every other type returns the raw response even
                 // when Code is non-zero, so callers must check Code themselves.
                 if (entryType.Equals("Custom"))
                 {
-                    if ((int)jrsz["Code"] != 0)
+                    if ((int)jsonResponse["Code"] != 0)
                     {
-                        jrsz.Add("RequestString", textMessage);
-                        return jrsz.ToString();
+                        jsonResponse.Add("RequestString", textMessage);
+                        return jsonResponse.ToString();
                     }
                 }
 
@@ -912,13 +912,13 @@ namespace ObviLix
                 }
 
                 String response = new StreamReader(responseStream).ReadToEnd();
-                JObject jrsz = JObject.Parse(response);
+                JObject jsonResponse = JObject.Parse(response);
                 if (entryType.Equals("Custom"))
                 {
-                    if ((int)jrsz["Code"] != 0)
+                    if ((int)jsonResponse["Code"] != 0)
                     {
-                        jrsz.Add("RequestString", resultString);
-                        return jrsz.ToString();
+                        jsonResponse.Add("RequestString", resultString);
+                        return jsonResponse.ToString();
                     }
                 }
 
