@@ -1547,13 +1547,13 @@ namespace ObviLix
         /// <summary>
         /// The request is wrapped under FieldOption and sent through the LeadRead operation.
         /// </summary>
-        public JObject LeadGetFieldOptions(JObject abEntryRequest, JObject globalization = null)
+        public JObject LeadGetFieldOptions(JObject leadRequest, JObject globalization = null)
         {
             try
             {
                 JObject requestData = new JObject();
 
-                requestData.Add("FieldOption", abEntryRequest);
+                requestData.Add("FieldOption", leadRequest);
                 String result = Authenticate();
 
                 if (!string.IsNullOrEmpty(result))
@@ -1580,11 +1580,11 @@ namespace ObviLix
             }
         }
 
-        public JObject LeadRead(JObject abEntryReadRequest, JObject globalization = null)
+        public JObject LeadRead(JObject leadReadRequest, JObject globalization = null)
         {
             try
             {
-                return JObject.Parse(CRUDResponseText(abEntryReadRequest, "Lead", "Read",globalization));
+                return JObject.Parse(CRUDResponseText(leadReadRequest, "Lead", "Read",globalization));
 
             }
             catch (Exception e)
@@ -1599,13 +1599,13 @@ namespace ObviLix
         /// Reads leads with the same Scope field nulling as the AbEntry partner read. When no
         /// globalization is given, the lead searcher driver is added.
         /// </summary>
-        public JObject LeadReadPartner(JObject abEntryReadPartnerRequest, JObject globalization = null)
+        public JObject LeadReadPartner(JObject leadReadPartnerRequest, JObject globalization = null)
         {
             try
             {
                 // The caller's object is changed in place, and reusing it makes the Token Add
                 // throw on the duplicate.
-                JObject requestData = abEntryReadPartnerRequest;
+                JObject requestData = leadReadPartnerRequest;
 
                 String result = Authenticate();
 
@@ -1671,13 +1671,13 @@ namespace ObviLix
         /// Wraps the caller's data under Lead in a fresh object before sending, so the caller's
         /// object is left alone.
         /// </summary>
-        public JObject LeadCreate(JObject abEntryCreateRequest, JObject globalization = null)
+        public JObject LeadCreate(JObject leadCreateRequest, JObject globalization = null)
         {
             try
             {
                 JObject requestData = new JObject();
 
-                requestData.Add("Lead", abEntryCreateRequest);
+                requestData.Add("Lead", leadCreateRequest);
 
                 return JObject.Parse(CRUDResponseText(requestData, "Lead", "Create"));
 
@@ -1688,13 +1688,13 @@ namespace ObviLix
             }
         }
 
-        public JObject LeadUpdate(JObject abEntryUpdateRequest, JObject globalization = null)
+        public JObject LeadUpdate(JObject leadUpdateRequest, JObject globalization = null)
         {
             try
             {
                 JObject requestData = new JObject();
 
-                requestData.Add("Lead", abEntryUpdateRequest);
+                requestData.Add("Lead", leadUpdateRequest);
 
 
 

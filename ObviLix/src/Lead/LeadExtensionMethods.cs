@@ -24,13 +24,13 @@ namespace ObviLix.Lead
         /// Creates a new lead in the database
         /// </summary>
         /// <param name="client">Client proxy to use</param>
-        /// <param name="abEntry">Lead fields to be created</param>
+        /// <param name="lead">Lead fields to be created</param>
         /// <returns>Returns the created lead</returns>
-        public static Lead LeadCreate(this MaxWebDataClient client, CreatingLead abEntry)
+        public static Lead LeadCreate(this MaxWebDataClient client, CreatingLead lead)
         {
             // The entry type name "Lead" becomes the top-level JSON key of the request, so it must
             // match the server's entity name exactly.
-            JObject response = client.Create(ENTRYTYPE, abEntry);
+            JObject response = client.Create(ENTRYTYPE, lead);
             return Lead.FromJObject(response);
         }
 
@@ -50,11 +50,11 @@ namespace ObviLix.Lead
             string response = client.Read(ENTRYTYPE, criteria, scope);
             // DeserializeObject throws MaxWebDataException when the reply Code is nonzero, so a
             // failed read never reaches the Data access below.
-            var AbEntryResponse = Response.DeserializeObject<LeadResponse>(response);
+            var leadResponse = Response.DeserializeObject<LeadResponse>(response);
             // A reply with Code 0 but no Lead object would make this throw a
             // NullReferenceException; an empty result comes back as whatever array the server
             // sends.
-            return AbEntryResponse.Lead.Data;
+            return leadResponse.Lead.Data;
         }
 
         /// <summary>
@@ -81,12 +81,12 @@ namespace ObviLix.Lead
         /// This method return a setup with all the default properties of an `LeadScope`
         /// </param>
         /// <returns>Single lead that matches the criteria and scope or null if nothing is found.</returns>
-        public static ReadingLead AbEntryReadFirst(this MaxWebDataClient client, Criteria criteria, Scope scope)
+        public static ReadingLead LeadReadFirst(this MaxWebDataClient client, Criteria criteria, Scope scope)
         {
-            var AbEntryRead = client.LeadRead(criteria, scope);
+            var leads = client.LeadRead(criteria, scope);
             // The null-conditional covers a null Data array; an empty array also yields null
             // through FirstOrDefault.
-            return AbEntryRead?.FirstOrDefault();
+            return leads?.FirstOrDefault();
         }
 
         /// <summary>
@@ -95,23 +95,23 @@ namespace ObviLix.Lead
         /// <param name="client">Client proxy to use</param>
         /// <param name="criteria">Search Criteria (Query), to know which leads to fetch.</param>
         /// <returns>Single lead that matches the criteria and scope or null if nothing is found.</returns>
-        public static ReadingLead AbEntryReadFirst(this MaxWebDataClient client, Criteria criteria)
+        public static ReadingLead LeadReadFirst(this MaxWebDataClient client, Criteria criteria)
         {
-            var AbEntryRead = client.LeadRead(criteria);
-            return AbEntryRead?.FirstOrDefault();
+            var leads = client.LeadRead(criteria);
+            return leads?.FirstOrDefault();
         }
 
         /// <summary>
         /// Update lead that matches the the given lead key, in the database. 
         /// </summary>
         /// <param name="client">Client proxy to use</param>
-        /// <param name="abEntry">lead key, and the fields to be updated.</param>
+        /// <param name="lead">lead key, and the fields to be updated.</param>
         /// <returns>Returns lead key and DisplayName of the update lead</returns>
-        public static JObject AbEntryUpdate (this MaxWebDataClient client, UpdatingLead abEntry)
+        public static JObject LeadUpdate (this MaxWebDataClient client, UpdatingLead lead)
         {
             // The raw JObject reply is returned unchecked, so a nonzero Code here is not turned
             // into an exception as it is for reads.
-            return client.Update(ENTRYTYPE, abEntry);
+            return client.Update(ENTRYTYPE, lead);
         }
 
         /// <summary>
@@ -119,7 +119,7 @@ namespace ObviLix.Lead
         /// </summary>
         /// <param name="client">Client proxy to use</param>
         /// <param name="key">lead key</param>
-        public static JObject AbEntryDelete (this MaxWebDataClient client, string key)
+        public static JObject LeadDelete (this MaxWebDataClient client, string key)
         {
             // As with update, the reply is returned as is and the caller must inspect Code and Msg
             // itself.
@@ -131,7 +131,7 @@ namespace ObviLix.Lead
         /// </summary>
         /// <param name="client">Client proxy to use</param>
         /// <returns>Category and DoNotSolicitBy options of a lead</returns>
-        public static FieldOptions.Options AbEntryGetFieldOptions(this MaxWebDataClient client)
+        public static FieldOptions.Options LeadGetFieldOptions(this MaxWebDataClient client)
         {
             // The request body is built from the AbEntry option types but sent under the "Lead"
             // entry type; Category and DoNotSolicitBy are the only options asked for.
