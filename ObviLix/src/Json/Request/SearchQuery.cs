@@ -86,16 +86,16 @@ namespace ObviLix.Json.Request
 
         public SearchQuery(string fieldName, string syntaxIN, List<String> abEntryKeyList)
         {
-            JArray JabEntryKeyListArray = new JArray();
+            JArray abEntryKeyArray = new JArray();
             foreach (string key in abEntryKeyList)
             {
                 // Keys are added as strings, in list order, duplicates kept.
-                JabEntryKeyListArray.Add(key);
+                abEntryKeyArray.Add(key);
             }
 
             this.SearchQueryJson = new JObject(
                         new JProperty(fieldName,
-                            new JObject( new JProperty(syntaxIN, JabEntryKeyListArray)
+                            new JObject( new JProperty(syntaxIN, abEntryKeyArray)
                                 )
                             )
                     );

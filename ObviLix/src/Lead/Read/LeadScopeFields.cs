@@ -179,7 +179,7 @@ namespace ObviLix.Lead.Read
             {
                 Value = 1
             };
-            var Creator = new KeyCreator()
+            var creatorKey = new KeyCreator()
             {
                 Value = 1
             };
@@ -211,7 +211,7 @@ namespace ObviLix.Lead.Read
             var uidFieldCreator = new UidObjectCreator()
             {
                 DisplayName = 1,
-                Key = Creator
+                Key = creatorKey
             };
 
             var addressField = new AddressField()
