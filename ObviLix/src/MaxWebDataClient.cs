@@ -761,7 +761,7 @@ namespace ObviLix
 
 
 
-                resultString = requestData.ToString();
+                resultString = requestData;
 
                 Stream responseStream = null;
                 switch (methodType)
