@@ -1,11 +1,6 @@
 using System;
-using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
-using System.Linq;
-using System.Net;
-using System.Net.Security;
-using System.Security.Cryptography.X509Certificates;
 using System.ServiceModel;
 using System.Text;
 
@@ -13,7 +8,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
 using ObviLix.MaxWebData;
-using ObviLix.Utility;
 
 
 
@@ -134,31 +128,31 @@ namespace ObviLix
             else
             {
                 JObject data = null;
-                JToken jrsz = null;
-                string forAuthenticUse = "";
+                JToken jsonResponse = null;
+                string requestText = "";
 
 				try
                 {
 
 					// The body sent is of the form {"Database":...,"UID":...,"Password":...}.
-					forAuthenticUse = new JObject(
+					requestText = new JObject(
                         new JProperty("Database", addressBook),
                         new JProperty("UID", username),
                         new JProperty("Password", password)
                     ).ToString();
 
-                    Stream responseStream = client.Authenticate(new MemoryStream(Encoding.UTF8.GetBytes(forAuthenticUse)));
-                    jrsz = JToken.Parse(new StreamReader(responseStream).ReadToEnd());
+                    Stream responseStream = client.Authenticate(new MemoryStream(Encoding.UTF8.GetBytes(requestText)));
+                    jsonResponse = JToken.Parse(new StreamReader(responseStream).ReadToEnd());
 
                     // The service reports success as Code 0. On any other code, the first element
                     // of the Msg array becomes the error text and is kept in responseJSONMsg.
-                    if (jrsz.Value<int>("Code") != 0)
+                    if (jsonResponse.Value<int>("Code") != 0)
                     {
-                        responseJSONMsg = String.Format("{0}", jrsz["Msg"][0]);
+                        responseJSONMsg = String.Format("{0}", jsonResponse["Msg"][0]);
                         throw new MaxWebDataException(responseJSONMsg);
                     }
 
-                    data = (JObject)jrsz["Data"];
+                    data = (JObject)jsonResponse["Data"];
                 }
                 catch (Exception ex)
                 {
@@ -183,7 +177,7 @@ namespace ObviLix
         /// </summary>
         public JObject getCustomFieldOption()
         {
-            JObject customeFields = new JObject();
+            JObject customFields = new JObject();
             try
             {
                 JObject getOption = new JObject(new JProperty("Custom",
@@ -196,14 +190,13 @@ namespace ObviLix
                                         new JProperty("UID", 1))),
                                         new JProperty("DisplayName", 1))))))));
 
-                customeFields = CRUD(getOption, "Custom", "");
+                customFields = CRUD(getOption, "Custom", "");
             }
             catch (Exception e)
             {
-                string ex = e.Message;
             }
 
-            return customeFields;
+            return customFields;
         }
         /// <summary>
         /// Adopts an existing token. A non-empty token is first checked by calling
@@ -213,7 +206,7 @@ namespace ObviLix
         public string Authenticate(String token)
         {
             JObject dataType = null;
-            JToken jrsz = null;
+            JToken jsonResponse = null;
             JObject requestData;
             string requestText;
             Stream responseStream;
@@ -242,15 +235,15 @@ namespace ObviLix
                     responseStream = null;
                     responseStream = client.AbEntryGetFieldInfo(new MemoryStream(Encoding.UTF8.GetBytes(requestText)));
 
-                    jrsz = JToken.Parse(new StreamReader(responseStream).ReadToEnd());
+                    jsonResponse = JToken.Parse(new StreamReader(responseStream).ReadToEnd());
 
-                    if (jrsz.Value<int>("Code") != 0)
+                    if (jsonResponse.Value<int>("Code") != 0)
                     {
-                        responseJSONMsg = String.Format("{0}", jrsz["Msg"][0]);
+                        responseJSONMsg = String.Format("{0}", jsonResponse["Msg"][0]);
                         throw new MaxWebDataException(responseJSONMsg);
                     }
 
-                    dataType = (JObject)jrsz["AbEntry"]["Data"];
+                    dataType = (JObject)jsonResponse["AbEntry"]["Data"];
 
                 }
             } catch (Exception e)
@@ -313,10 +306,9 @@ namespace ObviLix
         private byte[] readByteFromFile(Stream str)
         {
             Int32 length = Convert.ToInt32(str.Length);
-            int reIndex;
             Byte[] buffer = new Byte[length];
 
-            reIndex = str.Read(buffer, 0, length);
+            str.Read(buffer, 0, length);
             return buffer;
         }
         /// <summary>
@@ -349,8 +341,7 @@ namespace ObviLix
 
                     )))));
 
-                JObject result = CRUD(request, "Document", "Update", null);
-                return result;
+                return CRUD(request, "Document", "Update", null);
 
             }
             catch (Exception ex)
@@ -365,8 +356,6 @@ namespace ObviLix
         /// </summary>
         public String CreateDocument(String ParentKey, String name, String Ext, String BinaryDataId)
         {
-
-            Boolean logOption = true;
 
             try
             {
@@ -403,7 +392,6 @@ namespace ObviLix
             }
             catch (Exception ex)
             {
-                logOption = false;
                 throw ex;
             }
 
@@ -451,8 +439,7 @@ namespace ObviLix
                     // successful bodies reach this parse.
                     var responseStream = reader.ReadToEnd();
 
-                    JObject jrsz = JObject.Parse(responseStream);
-                    return jrsz;
+                    return JObject.Parse(responseStream);
                 }
 
             }
@@ -469,9 +456,8 @@ namespace ObviLix
             {
                 Stream responseStream = client.AttachmentCreate(ms);
                 string readStream = new StreamReader(responseStream).ReadToEnd();
-                JObject jrsz = JObject.Parse(readStream);
 
-                return jrsz;
+                return JObject.Parse(readStream);
 
             }
             catch (Exception ex)
@@ -501,33 +487,16 @@ namespace ObviLix
         /// </summary>
         public String CRUDResponseText(JObject requestData, String entryType, String methodType, JObject globalization = null)
         {
-            String resultString = Authenticate();
+            String authResult = Authenticate();
 
-            if (!String.IsNullOrEmpty(resultString))
+            if (!String.IsNullOrEmpty(authResult))
             {
                 if (requestData["Token"] == null)
-                    requestData.Add("Token", resultString);
+                    requestData.Add("Token", authResult);
 
                 
-                // Every branch of this test adds the same UTC globalization, so every entry type
-                // ends up with Culture en-US and TimeZone UTC.
-                if (!entryType.Equals("Note") && !entryType.Equals("AbEntry")
-                    && !entryType.Equals("Opportunity") && !entryType.Equals("Case")
-                     && !entryType.Equals("Lead"))
-                {
-                    requestData.Add("Globalization", UTCTimeGlobalization());
-                }
-                else
-                {
-                    if(!entryType.Equals("Opportunity") && !entryType.Equals("Case") && !entryType.Equals("Lead"))
-                          requestData.Add("Globalization", UTCTimeGlobalization());
-                    else
-                    {
-                        requestData.Add("Globalization", UTCTimeGlobalization());
-                    }
-
-
-                }
+                // Every entry type gets the same UTC globalization: Culture en-US and TimeZone UTC.
+                requestData.Add("Globalization", UTCTimeGlobalization());
 
 
                 string textMessage = requestData.ToString();
@@ -740,16 +709,16 @@ namespace ObviLix
 
 
                 String response = new StreamReader(responseStream).ReadToEnd();
-                JObject jrsz = JObject.Parse(response);
+                JObject jsonResponse = JObject.Parse(response);
                 // Only Custom errors come back as text, with the sent JSON attached under
                 // RequestString to help diagnosis. Every other type returns the raw response even
                 // when Code is non-zero, so callers must check Code themselves.
                 if (entryType.Equals("Custom"))
                 {
-                    if ((int)jrsz["Code"] != 0)
+                    if ((int)jsonResponse["Code"] != 0)
                     {
-                        jrsz.Add("RequestString", textMessage);
-                        return jrsz.ToString();
+                        jsonResponse.Add("RequestString", textMessage);
+                        return jsonResponse.ToString();
                     }
                 }
 
@@ -792,7 +761,7 @@ namespace ObviLix
 
 
 
-                resultString = requestData.ToString();
+                resultString = requestData;
 
                 Stream responseStream = null;
                 switch (methodType)
@@ -943,13 +912,13 @@ namespace ObviLix
                 }
 
                 String response = new StreamReader(responseStream).ReadToEnd();
-                JObject jrsz = JObject.Parse(response);
+                JObject jsonResponse = JObject.Parse(response);
                 if (entryType.Equals("Custom"))
                 {
-                    if ((int)jrsz["Code"] != 0)
+                    if ((int)jsonResponse["Code"] != 0)
                     {
-                        jrsz.Add("RequestString", resultString);
-                        return jrsz.ToString();
+                        jsonResponse.Add("RequestString", resultString);
+                        return jsonResponse.ToString();
                     }
                 }
 
@@ -1064,8 +1033,7 @@ namespace ObviLix
         {
             Stream BinResponseResult = BinaryUploadFunction(WebDataToken, fileContents);
             string responseStream = new StreamReader(BinResponseResult).ReadToEnd();
-            JObject jrsz = JObject.Parse(responseStream);
-            return jrsz;
+            return JObject.Parse(responseStream);
         }
 
         /// <summary>
@@ -1166,9 +1134,8 @@ namespace ObviLix
             request.Add("Document", document);
 
             JObject result = CRUD(request, "Document", "Read", UTCGlobalization());
-            JArray jsonArray = result["Data"] as JArray;
 
-            return jsonArray;
+            return result["Data"] as JArray;
         }
 
         /* Document */
@@ -1181,9 +1148,7 @@ namespace ObviLix
                                          new JObject(new JProperty("ParentKey",
                                              parentKey))))));
 
-                JArray ja = DocumentRead(criteria, Utility.MaxWebDataClientUtil.DocumentReadScope());
-
-                return ja;
+                return DocumentRead(criteria, Utility.MaxWebDataClientUtil.DocumentReadScope());
             }
             catch (Exception ex)
             {
@@ -1582,13 +1547,13 @@ namespace ObviLix
         /// <summary>
         /// The request is wrapped under FieldOption and sent through the LeadRead operation.
         /// </summary>
-        public JObject LeadGetFieldOptions(JObject abEntryRequest, JObject globalization = null)
+        public JObject LeadGetFieldOptions(JObject leadRequest, JObject globalization = null)
         {
             try
             {
                 JObject requestData = new JObject();
 
-                requestData.Add("FieldOption", abEntryRequest);
+                requestData.Add("FieldOption", leadRequest);
                 String result = Authenticate();
 
                 if (!string.IsNullOrEmpty(result))
@@ -1615,11 +1580,11 @@ namespace ObviLix
             }
         }
 
-        public JObject LeadRead(JObject abEntryReadRequest, JObject globalization = null)
+        public JObject LeadRead(JObject leadReadRequest, JObject globalization = null)
         {
             try
             {
-                return JObject.Parse(CRUDResponseText(abEntryReadRequest, "Lead", "Read",globalization));
+                return JObject.Parse(CRUDResponseText(leadReadRequest, "Lead", "Read",globalization));
 
             }
             catch (Exception e)
@@ -1634,13 +1599,13 @@ namespace ObviLix
         /// Reads leads with the same Scope field nulling as the AbEntry partner read. When no
         /// globalization is given, the lead searcher driver is added.
         /// </summary>
-        public JObject LeadReadPartner(JObject abEntryReadPartnerRequest, JObject globalization = null)
+        public JObject LeadReadPartner(JObject leadReadPartnerRequest, JObject globalization = null)
         {
             try
             {
                 // The caller's object is changed in place, and reusing it makes the Token Add
                 // throw on the duplicate.
-                JObject requestData = abEntryReadPartnerRequest;
+                JObject requestData = leadReadPartnerRequest;
 
                 String result = Authenticate();
 
@@ -1706,13 +1671,13 @@ namespace ObviLix
         /// Wraps the caller's data under Lead in a fresh object before sending, so the caller's
         /// object is left alone.
         /// </summary>
-        public JObject LeadCreate(JObject abEntryCreateRequest, JObject globalization = null)
+        public JObject LeadCreate(JObject leadCreateRequest, JObject globalization = null)
         {
             try
             {
                 JObject requestData = new JObject();
 
-                requestData.Add("Lead", abEntryCreateRequest);
+                requestData.Add("Lead", leadCreateRequest);
 
                 return JObject.Parse(CRUDResponseText(requestData, "Lead", "Create"));
 
@@ -1723,13 +1688,13 @@ namespace ObviLix
             }
         }
 
-        public JObject LeadUpdate(JObject abEntryUpdateRequest, JObject globalization = null)
+        public JObject LeadUpdate(JObject leadUpdateRequest, JObject globalization = null)
         {
             try
             {
                 JObject requestData = new JObject();
 
-                requestData.Add("Lead", abEntryUpdateRequest);
+                requestData.Add("Lead", leadUpdateRequest);
 
 
 
@@ -1750,8 +1715,6 @@ namespace ObviLix
         {
             try
             {
-                JObject requestData = new JObject();
-
                 return JObject.Parse(CRUDResponseText(leadConvertRequest, "Lead", "Convert"));
 
             }
@@ -2165,8 +2128,7 @@ namespace ObviLix
                     responseStream = client.OpportunityRead(new MemoryStream(Encoding.UTF8.GetBytes(requestText)));
 
                     String response = new StreamReader(responseStream).ReadToEnd();
-                    JObject jresponse = JObject.Parse(response);
-                    return jresponse;
+                    return JObject.Parse(response);
                 }
                 else
                 {
@@ -2440,8 +2402,7 @@ namespace ObviLix
                     responseStream = client.CaseRead(new MemoryStream(Encoding.UTF8.GetBytes(requestText)));
 
                     String response = new StreamReader(responseStream).ReadToEnd();
-                    JObject jresponse = JObject.Parse(response);
-                    return jresponse;
+                    return JObject.Parse(response);
                 }
                 else
                 {

@@ -1,5 +1,4 @@
 using ObviLix.Json.Request;
-using System;
 
 namespace ObviLix.Lead.Read
 {
@@ -180,7 +179,7 @@ namespace ObviLix.Lead.Read
             {
                 Value = 1
             };
-            var Creator = new KeyCreator()
+            var creatorKey = new KeyCreator()
             {
                 Value = 1
             };
@@ -212,7 +211,7 @@ namespace ObviLix.Lead.Read
             var uidFieldCreator = new UidObjectCreator()
             {
                 DisplayName = 1,
-                Key = Creator
+                Key = creatorKey
             };
 
             var addressField = new AddressField()
