@@ -3,7 +3,7 @@ using ObviLix.WebDataAPI;
 namespace ObviLix.Opportunity.Create
 {
     /// <summary>
-    /// Create payload. Its namespace is Opportunity.Create even though it sits in the Case folder.
+    /// Create payload.
     /// </summary>
     public class CreatingOpportunity: Entry
     {
