@@ -57,7 +57,7 @@ namespace PortalAPI.Services
                                 new JProperty("Key", 1),
                                 new JProperty("Description", 1))))))));
 
-                JObject readCustomChildResponse = cli.CustomChildRead(readObject) as JObject;
+                JObject readCustomChildResponse = cli.CustomChildRead(readObject);
                 if (readCustomChildResponse["CustomChild"]["Data"].HasValues)
                 {
                     string key = readCustomChildResponse["CustomChild"]["Data"].FirstOrDefault()["Key"].ToString();
@@ -69,7 +69,7 @@ namespace PortalAPI.Services
                                     new JProperty("Key", key),
                                     new JProperty("Description", requestObject.CustomChild.Data.Description))))));
 
-                    JObject updateCustomChildResponse = cli.CustomChildUpdate(updateObject) as JObject;
+                    JObject updateCustomChildResponse = cli.CustomChildUpdate(updateObject);
                     if (updateCustomChildResponse.Value<int>("Code") != 0)
                     {
                         return JsonHelper.ErrorResponse(updateCustomChildResponse["Msg"][0].ToString());
@@ -97,7 +97,7 @@ namespace PortalAPI.Services
                                     new JProperty("Name", $"Partner.Session.{moduleId}"),
                                     new JProperty("Description", requestObject.CustomChild.Data.Description))))));
 
-                    JObject creationResponse = cli.CustomChildCreate(createCustomChild) as JObject;
+                    JObject creationResponse = cli.CustomChildCreate(createCustomChild);
                     if (creationResponse.Value<int>("Code") != 0)
                     {
                         return JsonHelper.ErrorResponse(creationResponse["Msg"][0].ToString());

@@ -80,9 +80,8 @@ namespace PortalAPI.Services
 									new JProperty("Key", childProperty.Value[0]["Key"].ToObject<int>()),
 									new JProperty("Value", childProperty.Value[0]["Value"].ToObject<int>()),
 									new JProperty("DisplayValue", childProperty.Value[0]["DisplayValue"].ToObject<int>())));
-						var childPropertyObject = (JArray)singleChildPropertyArray;
 
-						sortedObject.Add(childProperty.Name, childPropertyObject);
+						sortedObject.Add(childProperty.Name, singleChildPropertyArray);
 					}
 
 					if (fieldDataObject["Options"] != null)
@@ -105,7 +104,7 @@ namespace PortalAPI.Services
 								new JProperty("Search", isSearch)
 								)));
 					leadCreateResult = max_client.LeadGetFieldOptions(jsonProfileOptions, globalization: null);
-					int leadCreateResultCode = ((JToken)leadCreateResult).Value<int>("Code");
+					int leadCreateResultCode = leadCreateResult.Value<int>("Code");
 					if (leadCreateResultCode != 0)
 					{
 						return JsonHelper.ErrorResponse(leadCreateResult["Msg"][0].ToString());
@@ -119,7 +118,7 @@ namespace PortalAPI.Services
 					var jsonLeadCreate = new JObject(new JProperty("Data", leadCreateData));
 
 					leadCreateResult = max_client.LeadCreate(jsonLeadCreate, globalization: null);
-					int leadCreateResultCode = ((JToken)leadCreateResult).Value<int>("Code");
+					int leadCreateResultCode = leadCreateResult.Value<int>("Code");
 					if (leadCreateResultCode != 0)
 					{
 						return JsonHelper.ErrorResponse(leadCreateResult["Msg"][0].ToString());
