@@ -19,8 +19,6 @@ namespace PortalAPI.Services
         /// </summary>
         public JObject Post(JObject request)
         {
-            JObject response = null;
-
             dynamic requestFromPartnerPortal = JsonConvert.DeserializeObject<dynamic>(request.ToString());
             string encryptedToken = requestFromPartnerPortal.Token;
             string customerAlias = requestFromPartnerPortal.CustomerAlias;
@@ -210,8 +208,7 @@ namespace PortalAPI.Services
             }
             catch (Exception ex)
             {
-                string exception = ex.Message;
-                return JsonHelper.ErrorResponse(exception + response);
+                return JsonHelper.ErrorResponse(ex.Message);
             }
 
             return JsonHelper.ResponseJson(finalResponse);

@@ -14,8 +14,6 @@ namespace PortalAPI.Services
         {
             //Initialize WebDataHelper
             MaxWebDataClient maxClient = null;
-            //Store the current addressBook collection
-            string accessingCollection = addressBook;
 
             try
             {

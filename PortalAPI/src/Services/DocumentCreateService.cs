@@ -68,14 +68,13 @@ namespace PortalAPI.Services
                             return JsonHelper.ErrorResponse("Document Create unsuccessful, Incorrect Create request format");
                         }
 
-                        string token = MaxToken;
                         string documentKey = documentCreateResponse["Document"]["Data"]["Key"].ToString();
                         string sourceFilePath = request["Document"]["FilePath"].ToString();
                         // FilePath names a file in the uploads folder; only its file name is used, so the
                         // file read stays inside that folder.
                         string destinationFilePath = System.IO.Path.Combine(System.Web.Hosting.HostingEnvironment.MapPath("~/App_Data/Uploads/Document"), System.IO.Path.GetFileName(sourceFilePath));
                         byte[] fileByteArray = System.IO.File.ReadAllBytes(destinationFilePath);
-                        bool fileUpload = DocumentExtensionMethods.UploadFile(MaxClient, token, documentKey, destinationFilePath, fileByteArray);
+                        bool fileUpload = DocumentExtensionMethods.UploadFile(MaxClient, MaxToken, documentKey, destinationFilePath, fileByteArray);
 
                         if (!fileUpload)
                         {

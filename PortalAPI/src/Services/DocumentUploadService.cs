@@ -108,16 +108,11 @@ namespace PortalAPI.Services
         /// </summary>
         public JObject PostNew(string token, string addressBook, string Key)
         {
-
-            string _token = token;
-            string _addressBook = addressBook;
-
             Response response = null;
             MaxWebDataClient wc = null;
             try
             {
-                string rtoken = _token;
-                string decrypted = EncryptionHelper.Decrypt(rtoken, EncryptionHelper.PassPhrase);
+                string decrypted = EncryptionHelper.Decrypt(token, EncryptionHelper.PassPhrase);
                 dynamic jsonDecrypted = JObject.Parse(decrypted);
                 string webDataToken = jsonDecrypted.WebDataToken;
                 string abEntryKey = jsonDecrypted.PortalUserAbEntryKey;

@@ -48,9 +48,7 @@ namespace PortalAPI.Services
                 // Throws if Note.Data has no ParentKey; the catch below turns that into an error
                 // response.
                 string portalParentRecordKey = note["Note"]["Data"]["ParentKey"].ToString();
-
-                string pkType = portalParentRecordKey;
-                return VisibilityRulesHelper.NoteServices(request, webDataClient, note, pkType, "Create", null);
+                return VisibilityRulesHelper.NoteServices(request, webDataClient, note, portalParentRecordKey, "Create", null);
             }
             catch (Exception e)
             {

@@ -16,12 +16,10 @@ namespace PortalAPI.Services
 
         public JObject Post(JObject request)
         {
-            JObject rOut = null;
             dynamic incomingData = JsonConvert.DeserializeObject(request.ToString());
             string token = incomingData.Token;
             string customerAlias = incomingData.CustomerAlias;
             Response response = null;
-            JObject RetObject = new JObject();
             JObject returnOpprotunity = new JObject();
             ObviLix.MaxWebDataClient client = null;
             try
@@ -199,7 +197,7 @@ namespace PortalAPI.Services
             }
             catch (Exception ex)
             {
-                return JsonHelper.ErrorResponse(ex.Message + rOut?.ToString());
+                return JsonHelper.ErrorResponse(ex.Message);
             }
 
             return JsonHelper.ResponseJson(response);

@@ -55,9 +55,7 @@ namespace PortalAPI.Services.Lead
             FieldMapping.Add("Scope", Scope);
             param.Add("FieldMapping", FieldMapping);
             // Whatever the client returns, including null, is passed back unchanged.
-            JObject response = client.FieldMapping(param);
-
-            return response;
+            return client.FieldMapping(param);
         }
     }
 }
