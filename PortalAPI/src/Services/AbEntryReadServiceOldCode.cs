@@ -20,7 +20,7 @@ namespace PortalAPI.Services
     {
            
             dynamic dynamicRequest = JsonConvert.DeserializeObject(request.ToString());
-            string rek = dynamicRequest.Token;
+            string encryptedToken = dynamicRequest.Token;
             string customerAlias = dynamicRequest.CustomerAlias;
 
 
@@ -30,7 +30,7 @@ namespace PortalAPI.Services
             try
             {
 
-                string decrtoken = EncryptionHelper.Decrypt(rek, EncryptionHelper.PassPhrase);
+                string decrtoken = EncryptionHelper.Decrypt(encryptedToken, EncryptionHelper.PassPhrase);
 
                 dynamic dynamicToken = JObject.Parse(decrtoken);
                 string token = dynamicToken.WebDataToken;
@@ -44,8 +44,8 @@ namespace PortalAPI.Services
                 }
 
 
-                string arEntryWebDataURL = ConfigurationManager.AppSettings["WebDataURL"];
-                client = new ObviLix.MaxWebDataClient(arEntryWebDataURL);
+                string webDataURL = ConfigurationManager.AppSettings["WebDataURL"];
+                client = new ObviLix.MaxWebDataClient(webDataURL);
                 client.token = token;
 
 

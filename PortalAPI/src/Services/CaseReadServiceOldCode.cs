@@ -16,7 +16,7 @@ namespace PortalAPI.Services
         public JObject Post(JObject request)
         {
             dynamic r = JsonConvert.DeserializeObject(request.ToString());
-            string obToken = r.Token;
+            string encryptedToken = r.Token;
             string customerAlias = r.CustomerAlias;
 
             Response response = null;
@@ -26,8 +26,8 @@ namespace PortalAPI.Services
                 // The Token is an encrypted JSON session carrying the web-data token, the portal
                 // user's address-book key and the portal category; a decrypt or parse failure
                 // falls through to the catch and comes back as an error response.
-                string maxToken = EncryptionHelper.Decrypt(obToken, EncryptionHelper.PassPhrase);
-                dynamic token = JObject.Parse(maxToken);
+                string decryptedToken = EncryptionHelper.Decrypt(encryptedToken, EncryptionHelper.PassPhrase);
+                dynamic token = JObject.Parse(decryptedToken);
                 string webToken = token.WebDataToken;
                 string userKey = token.PortalUserAbEntryKey;
                 int portalCat = token.PortalCategoryKey;

@@ -17,8 +17,8 @@ namespace PortalAPI.Services
             dynamic requestObject = JsonConvert.DeserializeObject(request.ToString());
 
             //Retreiving the necessary Id's from the request
-            string tweentityToken = requestObject.Token;
-            string tweentityCustomerAlias = requestObject.CustomerAlias;
+            string encryptedToken = requestObject.Token;
+            string customerAlias = requestObject.CustomerAlias;
 
             //Extracting necessary items from the request
             JObject _Custom = JObject.Parse(Newtonsoft.Json.JsonConvert.SerializeObject(requestObject.Custom));
@@ -28,33 +28,33 @@ namespace PortalAPI.Services
             JObject _CustomData = JObject.Parse(Newtonsoft.Json.JsonConvert.SerializeObject(requestObject.Custom.Data));
             // This parsing runs outside the try. A request without Custom.Data.Key throws out of
             // Post instead of returning an error response.
-            string _required = _CustomData.GetValue("Key").ToString();
+            string _Key = _CustomData.GetValue("Key").ToString();
             JToken _NewApplicationId = _CustomData["ApplicationId"];
             JToken _NewName = _CustomData["Name"];
 
             //Defining variables for future use
             Response mResponse = null;
-            MaxWebDataClient c = null;
-            int y;
+            MaxWebDataClient client = null;
+            int portalCategoryKey;
             try
             {
-                string decryptedToken = EncryptionHelper.Decrypt(tweentityToken, EncryptionHelper.PassPhrase);
+                string decryptedToken = EncryptionHelper.Decrypt(encryptedToken, EncryptionHelper.PassPhrase);
                 dynamic decrytpedObject = JObject.Parse(decryptedToken);
                 string MaxToken = decrytpedObject.WebDataToken;
-                string PortalUserAbEntryKeyClearCache = decrytpedObject.PortalUserAbEntryKey;
+                string PortalUserAbEntryKey = decrytpedObject.PortalUserAbEntryKey;
                 // The category key comes from the decrypted token, not the request. Any value
                 // other than 11 is rejected before the CRM client is created.
-                y = decrytpedObject.PortalCategoryKey;
-                if (y != 11)
+                portalCategoryKey = decrytpedObject.PortalCategoryKey;
+                if (portalCategoryKey != 11)
                 {
                     return JsonHelper.ErrorResponse("Access Denied.  This method can only be accessed by Partners");
                 }
                 string WebDataURL = ConfigurationManager.AppSettings["WebDataURL"];
-                c = new MaxWebDataClient(WebDataURL);
-                c.token = MaxToken;
+                client = new MaxWebDataClient(WebDataURL);
+                client.token = MaxToken;
                
 
-                JObject _Find = VisibilityRulesHelper.GetCustom(_required,c);
+                JObject _Find = VisibilityRulesHelper.GetCustom(_Key,client);
 
                 // A null result means the lookup found no record; a non-zero Code means the lookup
                 // itself failed.
@@ -77,10 +77,10 @@ namespace PortalAPI.Services
                     if (_Find["Custom"]["Data"][0]["Name"].ToString().Contains("Partner.")
                         && (_NewName == null || _NewName.ToString().Contains("Partner.")))
                     {
-                        var _CustomEntityList = c.CustomUpdate(_CustomUpdateRequest, null);
-                        if ((_CustomEntityList.Value<int>("Code")) != 0)
+                        var _CustomUpdateResponse = client.CustomUpdate(_CustomUpdateRequest, null);
+                        if ((_CustomUpdateResponse.Value<int>("Code")) != 0)
                         {
-                            return JsonHelper.ErrorResponse(_CustomEntityList["Msg"][0].ToString());
+                            return JsonHelper.ErrorResponse(_CustomUpdateResponse["Msg"][0].ToString());
                         }
                         mResponse = new Response()
                         {
@@ -88,7 +88,7 @@ namespace PortalAPI.Services
                             Msg = new string[] { "Update Successful" },
                             Data = new Data()
                             {
-                                CustomUpdate = _CustomEntityList
+                                CustomUpdate = _CustomUpdateResponse
                             }
                         };
                         return JsonHelper.ResponseJson(mResponse);

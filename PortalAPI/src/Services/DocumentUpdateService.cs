@@ -12,15 +12,15 @@ namespace PortalAPI.Services
     {
         public JObject Post(JObject request)
         {
-            var encryptedRequest = JsonConvert.DeserializeObject<dynamic>(request.ToString());
-            string authenticationToken = encryptedRequest.Token;
-            string customerAlias = encryptedRequest.CustomerAlias;
+            var requestObject = JsonConvert.DeserializeObject<dynamic>(request.ToString());
+            string authenticationToken = requestObject.Token;
+            string customerAlias = requestObject.CustomerAlias;
             // The client's Document object is re-serialized into a JObject and later forwarded to
             // the update call unchanged, so whatever fields the caller sends reach the update.
-            JObject documentUpdateRequest = JObject.Parse(JsonConvert.SerializeObject(encryptedRequest.Document));
+            JObject documentUpdateRequest = JObject.Parse(JsonConvert.SerializeObject(requestObject.Document));
 
             Response response = null;
-            MaxWebDataClient dlib = null;
+            MaxWebDataClient webDataClient = null;
             try
             {
                 string decryptedToken = EncryptionHelper.Decrypt(authenticationToken, EncryptionHelper.PassPhrase);
@@ -38,15 +38,15 @@ namespace PortalAPI.Services
                 }
 
                 string webDataURL = ConfigurationManager.AppSettings["WebDataURL"];
-                dlib = new MaxWebDataClient(webDataURL);
-                dlib.token = webDataToken;
+                webDataClient = new MaxWebDataClient(webDataURL);
+                webDataClient.token = webDataToken;
 
                 //Main Request Parent Key corresponding to which the document is to be updated
                 JObject documentUpdateServiceRequest = new JObject(new JProperty("Document", documentUpdateRequest));
                 // The stored document is fetched by the key the caller supplied, so the parent and
                 // access checks below apply to that same key.
                 var requestKey = request["Document"]["Data"]["Key"].ToString();
-                var documentGetResponse = VisibilityRulesHelper.GetDocument(requestKey, dlib);
+                var documentGetResponse = VisibilityRulesHelper.GetDocument(requestKey, webDataClient);
                 if (documentGetResponse == null)
                 {
                     return JsonHelper.ErrorResponse("Document requested for update does not exist");
@@ -60,7 +60,7 @@ namespace PortalAPI.Services
 
                 //5) Get Parent AbEntry Key of the document
                 string parentKey = documentGetResponse["Document"]["Data"][0]["ParentKey"].ToString();
-                var abEntryParentResponse = VisibilityRulesHelper.GetAbEntry(parentKey, dlib);
+                var abEntryParentResponse = VisibilityRulesHelper.GetAbEntry(parentKey, webDataClient);
                 if (abEntryParentResponse == null)
                 {
                     return JsonHelper.ErrorResponse("The parent AbEntry of Note in Update request doesnot exist");
@@ -75,8 +75,8 @@ namespace PortalAPI.Services
                     // The portal user must be able to see the parent AbEntry, and the new parent when
                     // the update names one, before the document's own rules are checked.
                     string newParentKey = AbEntryKeysEqualityChecker.KeyText(documentUpdateRequest["Data"]?["ParentKey"]);
-                    if (VisibilityRulesHelper.IsAbEntryAccessible(portalUserAbEntryKey, parentKey, dlib)
-                        && (string.IsNullOrEmpty(newParentKey) || VisibilityRulesHelper.IsAbEntryAccessible(portalUserAbEntryKey, newParentKey, dlib)))
+                    if (VisibilityRulesHelper.IsAbEntryAccessible(portalUserAbEntryKey, parentKey, webDataClient)
+                        && (string.IsNullOrEmpty(newParentKey) || VisibilityRulesHelper.IsAbEntryAccessible(portalUserAbEntryKey, newParentKey, webDataClient)))
                     {
                         //7) Check if the document was created by the configured user or is readable by Public
                         var creator = documentGetResponse["Document"]["Data"][0]["Creator"]["DisplayName"].ToString();
@@ -87,7 +87,7 @@ namespace PortalAPI.Services
                         if (creator.Equals(ConfigurationManager.AppSettings["UID"]) || readDisplayValue.Equals("Public"))
                         {
                             //8) Update the request
-                            JObject updateResponse = dlib.DocumentUpdate(documentUpdateServiceRequest, null);
+                            JObject updateResponse = webDataClient.DocumentUpdate(documentUpdateServiceRequest, null);
                             //Accounting for incorrect Update Request
                             if (updateResponse.Value<int>("Code") != 0)
                             {

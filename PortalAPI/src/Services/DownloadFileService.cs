@@ -15,20 +15,20 @@ namespace PortalAPI.Services
         public JObject Post(JObject request)
         {
             dynamic obj = JsonConvert.DeserializeObject(request.ToString());
-            string sPparameters = obj.Token;
-            string sPdata = obj.Document.Data.Key;
-            string ConactID = obj.CustomerAlias;
+            string encryptedToken = obj.Token;
+            string docKey = obj.Document.Data.Key;
+            string customerAlias = obj.CustomerAlias;
 
             Response response = null;
             MaxWebDataClient client = null;
 
             try
             {
-                string parameters = EncryptionHelper.Decrypt(sPparameters, EncryptionHelper.PassPhrase);
+                string decryptedToken = EncryptionHelper.Decrypt(encryptedToken, EncryptionHelper.PassPhrase);
 
-                dynamic jsonParameters = JObject.Parse(parameters);
+                dynamic jsonParameters = JObject.Parse(decryptedToken);
                 string token = jsonParameters.WebDataToken;
-                string webDataKey = jsonParameters.PortalUserAbEntryKey;
+                string portalUserAbEntryKey = jsonParameters.PortalUserAbEntryKey;
                 int portalCategoryKey = jsonParameters.PortalCategoryKey;
 
                 if (portalCategoryKey != 11)
@@ -41,9 +41,7 @@ namespace PortalAPI.Services
                 client = new MaxWebDataClient(webDataURL);
                 client.token = token;
 
-                string docKey = sPdata;
-                string sscToken = token;
-                string uriString = Regex.Replace(webDataURL, @"data\.svc", "", RegexOptions.IgnoreCase) + "download.aspx?DocKey=" + Uri.EscapeDataString(docKey ?? string.Empty) + "&token=" + Uri.EscapeDataString(sscToken ?? string.Empty);
+                string uriString = Regex.Replace(webDataURL, @"data\.svc", "", RegexOptions.IgnoreCase) + "download.aspx?DocKey=" + Uri.EscapeDataString(docKey ?? string.Empty) + "&token=" + Uri.EscapeDataString(token ?? string.Empty);
 
                 var fileData = Util.GetMemoryStream(uriString);
                 response = new Response

@@ -31,7 +31,7 @@ namespace PortalAPI.Services
                 dynamic gatewayToken = JObject.Parse(decryptGatewayToken);
                 // The gateway token comes from inside the decrypted portal token, so a token that
                 // fails to decrypt or parse ends up in the catch below with Code -1.
-                string oldValidWebDataToken = gatewayToken.WebDataToken;
+                string webDataToken = gatewayToken.WebDataToken;
                 string PortalUserAbEntryKey = gatewayToken.PortalUserAbEntryKey;
                 int PortalCategoryKey = gatewayToken.PortalCategoryKey;
                 // Only tokens carrying portal category 11 may convert leads. Every other category
@@ -42,13 +42,13 @@ namespace PortalAPI.Services
                 }
                 string endpointURL = System.Configuration.ConfigurationManager.AppSettings["WebDataURL"];
                 maxGateway = new MaxWebDataClient(endpointURL);
-                maxGateway.token = oldValidWebDataToken;
+                maxGateway.token = webDataToken;
 
                 // Notes and documents are always carried over from the lead, whatever the target
                 // is.
-                var options2 = new JObject();
-                options2.Add("CopyNotes", true);
-                options2.Add("CopyDocuments", true);
+                var options = new JObject();
+                options.Add("CopyNotes", true);
+                options.Add("CopyDocuments", true);
                 // Payload->Data->Target
                 JObject target = getTarget(Target, CreateNewContact, TargetParentKey, TargetKey, PartnerKey);
                 if (target["Code"] != null) return JsonHelper.ErrorResponse((string)target["Msg"]);
@@ -182,7 +182,7 @@ namespace PortalAPI.Services
 
                 // Payload
                 payload.Add("Data", value);
-                payload.Add("Options", options2);
+                payload.Add("Options", options);
 
                 // Root
                 request.Add("Payload", payload);

@@ -49,7 +49,7 @@ namespace PortalAPI.Services
                 string wds = EncryptionHelper.Decrypt(partnerWebSession, EncryptionHelper.PassPhrase);
                 dynamic wd = JObject.Parse(wds);
                 webDatatoken = wd.WebDataToken;
-                string lApiFK = wd.PortalUserAbEntryKey;
+                string portalUserAbEntryKey = wd.PortalUserAbEntryKey;
                 int category = wd.PortalCategoryKey;
 
                 // make sure category is Partner
@@ -123,7 +123,7 @@ namespace PortalAPI.Services
                 }
 
                 //combine the search query with a separate partnerkey filter to show records associated with logged in partner only
-                JObject partnerFilter = new JObject(new JProperty("PartnerKey", new JObject(new JProperty("$EQ", new JObject(new JProperty("Body", lApiFK), new JProperty("OrRelated", true))))));
+                JObject partnerFilter = new JObject(new JProperty("PartnerKey", new JObject(new JProperty("$EQ", new JObject(new JProperty("Body", portalUserAbEntryKey), new JProperty("OrRelated", true))))));
                 JArray andClauses = new JArray();
                 // An empty client query is left out, so $AND then holds only the partner filter.
                 if (jSearchQuery.HasValues)

@@ -36,7 +36,7 @@ namespace PortalAPI.Services
                 //parse token to see if it's legitimate
                 dynamic tokenObject = JObject.Parse(unencryptedToken);
                 string webDataToken = tokenObject.WebDataToken;
-                string myakey = tokenObject.PortalUserAbEntryKey;  //partner aekey from token
+                string partnerKey = tokenObject.PortalUserAbEntryKey;  //partner aekey from token
                 // A missing or non-numeric key throws on conversion and ends up in the catch
                 // below.
                 int categoryKey = tokenObject.PortalCategoryKey; //partner category key

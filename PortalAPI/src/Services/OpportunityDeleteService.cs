@@ -16,7 +16,7 @@ namespace PortalAPI.Services
             dynamic data = JsonConvert.DeserializeObject(request.ToString());
 
             string token = data.Token;
-            string token_abEntryKey = data.CustomerAlias;
+            string customerAlias = data.CustomerAlias;
 
             Response response = null;
 
@@ -28,8 +28,8 @@ namespace PortalAPI.Services
 
                 dynamic decryptedToken = JObject.Parse(decrypted_token);
 
-                string t = decryptedToken.WebDataToken;
-                string t_key = decryptedToken.PortalUserAbEntryKey;
+                string webDataToken = decryptedToken.WebDataToken;
+                string portalUserAbEntryKey = decryptedToken.PortalUserAbEntryKey;
                 int partnerType = decryptedToken.PortalCategoryKey;
 
                 if (partnerType != 11) //if not Partner Portal
@@ -42,7 +42,7 @@ namespace PortalAPI.Services
 
                 client = new MaxWebDataClient(webdataurl);
 
-                client.token = t;
+                client.token = webDataToken;
 
 
 
@@ -54,7 +54,7 @@ namespace PortalAPI.Services
                 if (opportunity != null && (int)opportunity["Code"] < 0) return JsonHelper.ErrorResponse(opportunity["Msg"][0]["Message"].ToString());
                 JToken stored = opportunity?["Opportunity"]["Data"][0];
                 if (stored == null
-                    || !VisibilityRulesHelper.IsRecordAccessible(VisibilityRulesHelper.GetRelatedAndValidatedAbEntriesKey(t_key, null, client), stored, client))
+                    || !VisibilityRulesHelper.IsRecordAccessible(VisibilityRulesHelper.GetRelatedAndValidatedAbEntriesKey(portalUserAbEntryKey, null, client), stored, client))
                     return JsonHelper.ErrorResponse("Access denied");
 
 
