@@ -14,7 +14,7 @@ namespace PortalAPI.Services
         {
             dynamic jsonRequest = JsonConvert.DeserializeObject(request.ToString());
             string encryptedToken = jsonRequest.Token;
-            string encryptedCustomerAlias = jsonRequest.CustomerAlias;
+            string customerAlias = jsonRequest.CustomerAlias;
             Response response = null;
             MaxWebDataClient client = null;
             try

@@ -19,9 +19,9 @@ namespace PortalAPI.Services
             ObviLix.MaxWebDataClient client = null;
             try
             {
-                string encrypted = PortalAPI.Utilities.EncryptionHelper.Decrypt(token, PortalAPI.Utilities.EncryptionHelper.PassPhrase);
-                dynamic tokenObj = JObject.Parse(encrypted);
-                string portalToken = tokenObj.WebDataToken;
+                string decrypted = PortalAPI.Utilities.EncryptionHelper.Decrypt(token, PortalAPI.Utilities.EncryptionHelper.PassPhrase);
+                dynamic tokenObj = JObject.Parse(decrypted);
+                string webDataToken = tokenObj.WebDataToken;
                 string portalUserAbEntryKey = tokenObj.PortalUserAbEntryKey;
                 int portalCategoryKey = tokenObj.PortalCategoryKey;
 
@@ -32,7 +32,7 @@ namespace PortalAPI.Services
 
                 string WebDataURL = ConfigurationManager.AppSettings["WebDataURL"];
                 client = new ObviLix.MaxWebDataClient(WebDataURL);
-                client.token = portalToken;
+                client.token = webDataToken;
 
                 JObject resp = client.AbEntryGetFieldOptions(prop, null);
                 if (resp.Value<int>("Code") != 0)

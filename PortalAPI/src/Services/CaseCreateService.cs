@@ -30,8 +30,8 @@ namespace PortalAPI.Services
                 dynamic decryptedTokenObject = JObject.Parse(decryptedToken);
                 string webDataToken = decryptedTokenObject.WebDataToken;
                 string PortalUserAbEntryKey = decryptedTokenObject.PortalUserAbEntryKey;
-                int portalUserId = decryptedTokenObject.PortalCategoryKey;
-                if (portalUserId != 11)
+                int portalCategoryKey = decryptedTokenObject.PortalCategoryKey;
+                if (portalCategoryKey != 11)
                 {
                     return JsonHelper.ErrorResponse("Access Denied.  This method can only be accessed by Partners");
                 }

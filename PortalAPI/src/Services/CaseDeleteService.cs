@@ -15,7 +15,7 @@ namespace PortalAPI.Services
     {
       dynamic data = JsonConvert.DeserializeObject(request.ToString());
       string tokenEncrypted = data.Token;
-      string caseAliasEncrypted = data.CustomerAlias;
+      string customerAlias = data.CustomerAlias;
 
       Response res = null;
       MaxWebDataClient client = null;
@@ -36,9 +36,9 @@ namespace PortalAPI.Services
         client = new MaxWebDataClient(url);
         client.token = webDataToken;
 
-        string caseAlias = data.Case.Data.Key;
+        string caseKey = data.Case.Data.Key;
         // As for an update, only a case whose account or contact the partner may see can be deleted.
-        JObject existingCase = VisibilityRulesHelper.GetCase(caseAlias, client);
+        JObject existingCase = VisibilityRulesHelper.GetCase(caseKey, client);
         if (existingCase != null && (int)existingCase["Code"] < 0)
         {
           return JsonHelper.ErrorResponse(existingCase["Msg"][0]["Message"].ToString());

@@ -26,7 +26,7 @@ namespace PortalAPI.Services
             Response finalResponse = null;
 
             JObject jsonFromValraria = new JObject();
-            JObject RelatedAbEntryData = new JObject();
+            JObject caseScope = new JObject();
 
             MaxWebDataClient client = null;
 
@@ -47,8 +47,8 @@ namespace PortalAPI.Services
 
                 }
 
-                var integrationManager = ConfigurationManager.AppSettings["WebDataURL"];
-                client = new MaxWebDataClient(integrationManager);
+                var webDataURL = ConfigurationManager.AppSettings["WebDataURL"];
+                client = new MaxWebDataClient(webDataURL);
                 client.token = wdToken;
 
                 if (requestFromPartnerPortal.Case.Scope != null)
@@ -66,22 +66,22 @@ namespace PortalAPI.Services
                     }
                     JObject caseFields = JObject.Parse(JsonConvert.SerializeObject(requestScope).ToString());
                     JToken fields = JObject.Parse(caseFields.ToString());
-                    RelatedAbEntryData = new JObject(
+                    caseScope = new JObject(
                             new JProperty("Fields", fields)
                     );
                 }
                 else
                 {
                     var defaultFields = JObject.Parse(JsonConvert.SerializeObject(CaseScopeFields.DefaultFields()));
-                    RelatedAbEntryData = new JObject();
-                    RelatedAbEntryData.Add("Fields", defaultFields);
+                    caseScope = new JObject();
+                    caseScope.Add("Fields", defaultFields);
                 }
 
                 //PRIMARY TICKET BASED ON THE SEARCH CRITERIA WHICH MUST BE A RECORD LINKED TO THIS PARTNER
                 SearchQuery searchQuery1 = new SearchQuery(requestFromPartnerPortal.Case.Criteria.SearchQuery);
 
                 //DEFAULT ORDER
-                JObject contactPerson = new JObject(
+                JObject defaultOrder = new JObject(
                         new JProperty("Fields", new JArray {
                         new JObject(
                             new JProperty("LastModifyDate", "DESC")
@@ -140,7 +140,7 @@ namespace PortalAPI.Services
                     JObject customerCaseReadJson = new JObject(
                         new JProperty("Case", new JObject(
                             new JProperty("Criteria", JObject.FromObject(new Criteria(new SearchQuery("$AND", new[] { customerKeyQuery, linkedToPartner })))),
-                            new JProperty("Scope", RelatedAbEntryData)))
+                            new JProperty("Scope", caseScope)))
                     );
                     jsonFromValraria = client.CaseReadPartner(customerCaseReadJson, null);
                     if ((int)jsonFromValraria["Code"] != 0)
@@ -168,7 +168,7 @@ namespace PortalAPI.Services
                         JObject keyCaseReadJson = new JObject(
                             new JProperty("Case", new JObject(
                                 new JProperty("Criteria", JObject.FromObject(new Criteria(new SearchQuery("$AND", new[] { caseKeyQuery, linkedToPartner })))),
-                                new JProperty("Scope", RelatedAbEntryData)))
+                                new JProperty("Scope", caseScope)))
                         );
                         jsonFromValraria = client.CaseReadPartner(keyCaseReadJson, null);
                         if ((int)jsonFromValraria["Code"] != 0)
@@ -190,8 +190,8 @@ namespace PortalAPI.Services
                         JObject caseReadJson = new JObject(
                             new JProperty("Case", new JObject(
                                 new JProperty("Criteria", criteriaSearchQueries),
-                                new JProperty("Scope", RelatedAbEntryData),
-                                new JProperty("Order", contactPerson))));
+                                new JProperty("Scope", caseScope),
+                                new JProperty("Order", defaultOrder))));
 
                         jsonFromValraria = client.CaseReadPartner(caseReadJson, null);
                         if ((int)jsonFromValraria["Code"] != 0)

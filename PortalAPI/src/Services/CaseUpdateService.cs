@@ -101,8 +101,8 @@ namespace PortalAPI.Services
                         updateCaseData["Data"]["Contact"] = null;    //if the contact was left empty, then set it to null in the data.
                     }
                     // The update call expects the case data wrapped in a "Case" property.
-                    var createCaseData = new JObject(new JProperty("Case", updateCaseData));
-                    var resp = webdataApi.CaseUpdate(createCaseData, null);
+                    var updateCaseRequest = new JObject(new JProperty("Case", updateCaseData));
+                    var resp = webdataApi.CaseUpdate(updateCaseRequest, null);
                     // Any nonzero code from the update counts as a failure, not just negative
                     // codes.
                     if (resp.Value<int>("Code") != 0)

@@ -23,7 +23,7 @@ namespace PortalAPI.Services
 
             // retrieve provided details in request
             string encryptedMessage = requestObject.Token;
-            string companyAlias = requestObject.CustomerAlias;
+            string customerAlias = requestObject.CustomerAlias;
             string documentKey = requestObject.Key;
 
             Response response;

@@ -27,7 +27,7 @@ namespace PortalAPI.Services
                 dynamic decryptedAccessTokenObj = JObject.Parse(decryptedAccessToken);
                 string webDataToken = decryptedAccessTokenObj.WebDataToken;
                 string abEntryKey = decryptedAccessTokenObj.PortalUserAbEntryKey;
-                int serviceUserType = decryptedAccessTokenObj.PortalCategoryKey;
+                int portalCategoryKey = decryptedAccessTokenObj.PortalCategoryKey;
                 string databaseKey = decryptedAccessTokenObj.PortalDatabase;
 
                 PortalConfig.PortalConfigHelper portalConfigHelper = new PortalConfig.PortalConfigHelper();
@@ -36,7 +36,7 @@ namespace PortalAPI.Services
                 {
                     serviceUser = databases.FirstOrDefault().Key;
                 }
-                if (serviceUserType != 11)
+                if (portalCategoryKey != 11)
                     return JsonHelper.ErrorResponse("Access Denied.  This method can only be accessed by Partners");
 
                 String webDataUrl = ConfigurationManager.AppSettings["WebDataURL"];

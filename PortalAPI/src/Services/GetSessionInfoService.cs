@@ -58,8 +58,8 @@ namespace PortalAPI.Services
                 {
                     return JsonHelper.ErrorResponse(response["Msg"][0].ToString());
                 }
-                String AbentryData = response["AbEntry"]["Data"][0]["FullName"].ToString();
-                String PortCategory = response["AbEntry"]["Data"][0]["Category"][0]["Value"].ToString();
+                String fullName = response["AbEntry"]["Data"][0]["FullName"].ToString();
+                String portalCategoryName = response["AbEntry"]["Data"][0]["Category"][0]["Value"].ToString();
 
                 r = new PortalAPI.Models.API.Response()
                 {
@@ -69,12 +69,12 @@ namespace PortalAPI.Services
                         User = new User
                         {
                             Key = abEntryKey,
-                            DisplayName = AbentryData
+                            DisplayName = fullName
                         },
                         PortalCategory = new PortalCategory
                         {
                             Key = portalCategoryKey,
-                            DisplayName = PortCategory
+                            DisplayName = portalCategoryName
                         },
                         AddressBook = new AddressBook
                         {

@@ -16,7 +16,7 @@ namespace PortalAPI.Services
         {
             dynamic requestObj = JsonConvert.DeserializeObject<dynamic>(request.ToString());
             string token = requestObj.Token;
-            string leadAlias = requestObj.CustomerAlias;
+            string customerAlias = requestObj.CustomerAlias;
             PortalAPI.Models.API.Response response = null;
             MaxWebDataClient maxClient = null;
 
@@ -47,7 +47,7 @@ namespace PortalAPI.Services
                     { "Lead",  innerLeadObj }
                 };
 
-                if (!new LeadUpdateService().IsLeadAccessible(token, leadAlias, leadKey, portalUserAbEntryKey))
+                if (!new LeadUpdateService().IsLeadAccessible(token, customerAlias, leadKey, portalUserAbEntryKey))
                 {
                     return JsonHelper.ErrorResponse("Visibility Rules for Lead Delete violated");
                 }

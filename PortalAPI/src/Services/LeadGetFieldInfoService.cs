@@ -13,7 +13,7 @@ namespace PortalAPI.Services
         public JObject Post(API.AbEntryGetFieldInfoRequest request)
         {
             string token = request.Token;
-            string leadAlias = request.CustomerAlias;
+            string customerAlias = request.CustomerAlias;
             API.Response response = null;
             MaxWebDataClient maxClient = null;
 

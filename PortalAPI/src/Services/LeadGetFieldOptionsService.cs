@@ -14,7 +14,7 @@ namespace PortalAPI.Services
         {
             dynamic dynReq = JsonConvert.DeserializeObject<dynamic>(request.ToString());
             string token = dynReq.Token;
-            string customer = dynReq.CustomerAlias;
+            string customerAlias = dynReq.CustomerAlias;
             JObject lead = JObject.Parse(JsonConvert.SerializeObject(dynReq.Lead));
 
             Response resp = null;

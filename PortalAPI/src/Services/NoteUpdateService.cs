@@ -13,7 +13,7 @@ namespace PortalAPI.Services
         {
             var bodyObject = JsonConvert.DeserializeObject<dynamic>(request.ToString());
             string encryptedToken = bodyObject.Token;
-            string encryptedCustomerAlias = bodyObject.CustomerAlias;
+            string customerAlias = bodyObject.CustomerAlias;
             JObject note = JObject.Parse(JsonConvert.SerializeObject(bodyObject.Note));
             MaxWebDataClient maxApi = null;
 
@@ -40,8 +40,8 @@ namespace PortalAPI.Services
                 JObject Update = new JObject(
                     new JProperty("Note", note));
 
-                string AbEntryKey = request["Note"]["Data"]["Key"].ToString();
-                JObject checkNote = VisibilityRulesHelper.GetNote(AbEntryKey, maxApi);
+                string noteKey = request["Note"]["Data"]["Key"].ToString();
+                JObject checkNote = VisibilityRulesHelper.GetNote(noteKey, maxApi);
                 
                 //return error 
                 if(checkNote == null)

@@ -18,7 +18,7 @@ namespace PortalAPI.Services
             dynamic requestObj = JsonConvert.DeserializeObject(request.ToString());
 
             string encryptedToken = requestObj.Token;
-            string passPhrase = requestObj.CustomerAlias;
+            string customerAlias = requestObj.CustomerAlias;
 
             JObject backendResultJson = null;
             Models.API.Response response = null;
@@ -45,16 +45,16 @@ namespace PortalAPI.Services
                 client = new MaxWebDataClient(url);
                 client.token = webDataToken;
 
-                string partnerKeys = requestObj.Data.Opportunity.ParentKey;
+                string parentKey = requestObj.Data.Opportunity.ParentKey;
                 string contactKey = requestObj.Data.Opportunity.ContactKey;
 
-                if (String.IsNullOrEmpty(partnerKeys))
+                if (String.IsNullOrEmpty(parentKey))
                 {
                     return Utilities.JsonHelper.ErrorResponse("Empty AbEntry. Please complete the mandatory fields");
                 }
 
                 //verify if the parent entry is accessible for that partner
-                if (Utilities.VisibilityRulesHelper.IsAbEntryAccessible(abEntryKey, partnerKeys, client))
+                if (Utilities.VisibilityRulesHelper.IsAbEntryAccessible(abEntryKey, parentKey, client))
                 {
 
                     if (!String.IsNullOrEmpty(contactKey))

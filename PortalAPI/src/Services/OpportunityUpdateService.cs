@@ -35,9 +35,9 @@ namespace PortalAPI.Services {
                 }
 
 
-                var connectionString =  ConfigurationManager.AppSettings["WebDataURL"];
+                var webDataURL =  ConfigurationManager.AppSettings["WebDataURL"];
 
-                client = new MaxWebDataClient(connectionString) { token = currentUserWebDataToken };           
+                client = new MaxWebDataClient(webDataURL) { token = currentUserWebDataToken };           
 
                 string opportunityKey = request["Opportunity"]["Data"]["Key"].ToString();
 
