@@ -20,7 +20,7 @@ namespace PortalAPI.Services
             MWD.MaxWebDataClient client = null;
             JObject resultAbEntryRead = null;
             JObject partnerAbEntryData = null;
-            string partnerAbEntryKey = null;
+            string portalCategoryKey = null;
             string partnerAbEntryKeyValue = null;
             string portalDatabase = request["Database"]?.ToString();
 
@@ -100,10 +100,10 @@ namespace PortalAPI.Services
                     {
                         foreach (JObject categories in odata["Category"])
                         {
-                            // If the category matches the request receive for partner/customer , get the ab entry key for this user
+                            // If the category matches the request receive for partner/customer , get the category key for this user
                             if (categories["Value"].ToString().Equals(request["Category"].ToString()))
                             {
-                                partnerAbEntryKey = categories["Key"].ToString();
+                                portalCategoryKey = categories["Key"].ToString();
                                 partnerData.Add(odata);
                             }
                         }
@@ -140,10 +140,10 @@ namespace PortalAPI.Services
                     if (registeredPartner["Udf/$TAG(PORTALS_PARTNER_PASSWORD)"] != null)
                     {
                         string storedPasswordWithSalt = (string)registeredPartner["Udf/$TAG(PORTALS_PARTNER_PASSWORD)"];
-                        int LENGTH_OF_PARTNER_LIST = 64;
-                        string salt = storedPasswordWithSalt.Substring(0, LENGTH_OF_PARTNER_LIST);
+                        int LENGTH_OF_SALT = 64;
+                        string salt = storedPasswordWithSalt.Substring(0, LENGTH_OF_SALT);
                         string requestPasswordWithSalt = PasswordHelper.PasswordHashedWithSalt(request["Password"].ToString(), salt);
-                        if (requestPasswordWithSalt.Equals(storedPasswordWithSalt.Substring(LENGTH_OF_PARTNER_LIST)))
+                        if (requestPasswordWithSalt.Equals(storedPasswordWithSalt.Substring(LENGTH_OF_SALT)))
                         {
                             partnerAbEntryData = registeredPartner;
                         }
@@ -158,7 +158,7 @@ namespace PortalAPI.Services
 
                 // Store JObject  to a string to hold PortalCategoryKey , PortalUserAbEntryKey
                 JObject tokenInfo = new JObject();
-                tokenInfo.Add("PortalCategoryKey", partnerAbEntryKey);
+                tokenInfo.Add("PortalCategoryKey", portalCategoryKey);
                 tokenInfo.Add("PortalUserAbEntryKey", partnerAbEntryKeyValue);
                 tokenInfo.Add("WebDataToken", token);
                 tokenInfo.Add("PortalDatabase", portalDatabase);
