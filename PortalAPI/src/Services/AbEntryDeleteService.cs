@@ -1,8 +1,6 @@
 using System;
-using System.Web;
 using ObviLix;
 using PortalAPI.Utilities;
-using PortalAPI.Models.API;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 

@@ -1,6 +1,4 @@
 using System;
-using System.Web;
-using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using ObviLix;
 using PortalAPI.Models.API;

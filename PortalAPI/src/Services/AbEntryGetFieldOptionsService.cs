@@ -2,7 +2,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Configuration;
-using System.Web;
 
 namespace PortalAPI.Services
 {

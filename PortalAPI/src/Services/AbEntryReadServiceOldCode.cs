@@ -1,11 +1,9 @@
 using PortalAPI.Models.API;
-using ObviLix;
 using ObviLix.AbEntry.Read;
 using Newtonsoft.Json.Linq;
 using System;
 using PortalAPI.Utilities;
 using System.Collections.Generic;
-using System.Linq;
 using Newtonsoft.Json;
 using ObviLix.Json.Request;
 using System.Configuration;

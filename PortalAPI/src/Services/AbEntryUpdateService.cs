@@ -1,13 +1,9 @@
 using System;
-using System.Configuration;
-using System.Web;
 using Newtonsoft.Json.Linq;
 using PortalAPI.Models.API;
 using PortalAPI.Utilities;
 using ObviLix;
 using Newtonsoft.Json;
-using System.Web.UI.WebControls;
-using System.Linq;
 namespace PortalAPI.Services
 {
     public class AbEntryUpdateService

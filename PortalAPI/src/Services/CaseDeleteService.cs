@@ -3,7 +3,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using PortalAPI.Utilities;
 using PortalAPI.Models.API;
-using static PortalAPI.Utilities.JsonHelper;
 using System.Configuration;
 using ObviLix;
 

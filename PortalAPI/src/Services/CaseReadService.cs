@@ -6,8 +6,6 @@ using PortalAPI.Models.API;
 using PortalAPI.Utilities;
 using System;
 using System.Configuration;
-using System.Web.Script.Serialization;
-using System.Collections.Generic;
 using Newtonsoft.Json.Linq;
 
 namespace PortalAPI.Services

@@ -1,16 +1,11 @@
 using System;
-using System.Web;
 using System.Configuration;
-using System.Security.Cryptography;
-
-using PortalAPI;
 using PortalAPI.Models.API;
 
 using PortalAPI.Utilities;
 
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using ObviLix;
 using ValrariaWebDataClient = ObviLix.MaxWebDataClient;
 
 

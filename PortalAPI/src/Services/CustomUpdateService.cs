@@ -1,7 +1,5 @@
 using System;
 using System.Configuration;
-using System.Linq;
-using System.Web;
 using ObviLix;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

@@ -7,11 +7,6 @@ using PortalAPI.Utilities;
 using ObviLix;
 using ObviLix.Document;
 
-using PortalAPI;
-using System.Web;
-using ObviLix.AbEntry;
-using ObviLix.Utility;
-
 namespace PortalAPI.Services
 {
     public class DocumentCreateService

@@ -1,15 +1,10 @@
 using System;
-using System.Linq;
 using System.Configuration;
-using System.Web;
-using System.Web.Script.Serialization;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using PortalAPI.Models.API;
 using PortalAPI.Utilities;
 using ObviLix;
-using System.Xml.Serialization;
-
 
 namespace PortalAPI.Services
 {

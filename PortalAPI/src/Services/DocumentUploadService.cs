@@ -3,7 +3,6 @@ namespace PortalAPI.Services
     using System;
     using Newtonsoft.Json;
     using Newtonsoft.Json.Linq;
-    using PortalAPI.Models;
     using PortalAPI.Models.API;
     using PortalAPI.Utilities;
     using ObviLix;

@@ -6,7 +6,6 @@ using PortalAPI.Utilities;
 using System;
 using System.Configuration;
 using System.Text.RegularExpressions;
-using System.Web;
 
 namespace PortalAPI.Services
 {

@@ -1,11 +1,8 @@
 using ObviLix;
 using ObviLix.Json;
 using System;
-using System.Web;
-using PortalAPI.Models.API;
 using Newtonsoft.Json;
 using System.Configuration;
-using PortalConfig;
 using Data = PortalAPI.Models.API.Data;
 using PortalAPI.Utilities;
 using Newtonsoft.Json.Linq;

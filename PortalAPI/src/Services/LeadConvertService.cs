@@ -1,8 +1,6 @@
-using Microsoft.CSharp.RuntimeBinder;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Linq;
-using System.Configuration;
 
 using ObviLix;
 using PortalAPI.Utilities;

@@ -4,8 +4,6 @@ using Newtonsoft.Json.Linq;
 using PortalAPI.Models.API;
 using PortalAPI.Utilities;
 using System;
-using System.Collections.Generic;
-using System.Configuration;
 
 namespace PortalAPI.Services
 {

@@ -1,8 +1,6 @@
 using System;
 using System.Configuration;
-using System.Web;
 using PortalAPI.Utilities;
-using PortalAPI.Models;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using ObviLix;

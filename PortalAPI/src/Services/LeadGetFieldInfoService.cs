@@ -1,7 +1,6 @@
 using ObviLix;
 using API = PortalAPI.Models.API;
 using PortalAPI.Utilities;
-using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Configuration;

@@ -3,10 +3,8 @@ using Newtonsoft.Json.Linq;
 using PortalAPI.Models.API;
 using PortalAPI.Utilities;
 using System;
-using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Configuration;
-using System.Linq;
 
 namespace PortalAPI.Services
 {

@@ -1,5 +1,4 @@
 using ObviLix;
-using Microsoft.CSharp.RuntimeBinder;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using PortalAPI.Utilities;

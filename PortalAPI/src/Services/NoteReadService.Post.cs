@@ -3,7 +3,6 @@ using Newtonsoft.Json.Linq;
 using System;
 using PortalAPI.Utilities;
 using System.Linq;
-using System.Web;
 using PortalConfig;
 
 namespace PortalAPI.Services

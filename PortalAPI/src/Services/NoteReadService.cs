@@ -1,5 +1,4 @@
 using System.Configuration;
-using System.Web;
 
 namespace PortalAPI.Services
 {

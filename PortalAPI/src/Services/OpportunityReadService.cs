@@ -1,7 +1,5 @@
 using System;
-using System.Collections.Generic;
 using System.Configuration;
-using System.Web;
 using ObviLix;
 using ObviLix.Json.Request;
 using Newtonsoft.Json;

@@ -5,7 +5,6 @@ using ObviLix;
 using System;
 using System.Configuration;
 using System.Collections.Generic;
-using ObviLix.AbEntry.Read;
 using PortalAPI.Models.API;
 using PortalAPI.Utilities;
 using ObviLix.Opportunity.Read;

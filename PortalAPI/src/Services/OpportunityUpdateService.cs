@@ -5,9 +5,6 @@ using PortalAPI.Models.API;
 using PortalAPI.Utilities;
 using System;
 using System.Configuration;
-using System.Net.Http;
-using System.Web;
-
 
 namespace PortalAPI.Services {
     public class OpportunityUpdateService {

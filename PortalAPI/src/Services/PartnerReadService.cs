@@ -4,7 +4,6 @@ using Newtonsoft.Json.Linq;
 using PortalAPI.Utilities;
 using ObviLix.Json.Request;
 using ObviLix;
-using PortalAPI.Models;
 using ObviLix.AbEntry.Read;
 using System.Configuration;
 using PortalAPI.Models.API;

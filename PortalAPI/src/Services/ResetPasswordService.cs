@@ -1,9 +1,7 @@
 using System;
 using PortalAPI.Models.API;
-using Newtonsoft.Json;
 using ObviLix;
 using System.Configuration;
-using PortalConfig;
 using Data = PortalAPI.Models.API.Data;
 using PortalAPI.Utilities;
 using Newtonsoft.Json.Linq;

@@ -5,9 +5,6 @@ using Newtonsoft.Json.Linq;
 using PortalAPI.Models.API;
 using PortalAPI.Utilities;
 using ObviLix;
-using ObviLix.AbEntry;
-
-using PortalAPI;
 
 namespace PortalAPI.Services
 {

@@ -1,8 +1,3 @@
-using ObviLix;
-using ObviLix.Json;
-using PortalConfig;
-using System.Web;
-using PortalAPI.Models.API;
 using Newtonsoft.Json.Linq;
 
 namespace PortalAPI.Services.Lead

@@ -1,11 +1,4 @@
-using System.Web;
-using ObviLix;
-using ObviLix.Json;
 using Newtonsoft.Json.Linq;
-
-using PortalConfig;
-using PortalAPI.Models.API;
-using Newtonsoft.Json;
 
 namespace PortalAPI.Services.UDFDefinitions
 {
