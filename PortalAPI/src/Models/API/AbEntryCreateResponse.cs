@@ -1,5 +1,3 @@
-using PortalAPI.Models.API.AbEntry;
-
 namespace PortalAPI.Models.API
 {
     /// <summary>

@@ -1,8 +1,3 @@
-using ObviLix.AbEntry.Read;
-using Newtonsoft.Json.Linq;
-using PortalAPI.Models.API.AbEntry;
-
-
 namespace PortalAPI.Models.API
 {
     /// <summary>

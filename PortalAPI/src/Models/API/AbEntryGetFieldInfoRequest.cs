@@ -1,4 +1,3 @@
-using PortalAPI.Models.API.AbEntry.GetFieldOptions;
 namespace PortalAPI.Models.API
 {
     /// <summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using ObviLix.AbEntry.Read;
 using ObviLix.Json;
 using Newtonsoft.Json.Linq;
-using PortalAPI.Models.API.AbEntry;
 
 namespace PortalAPI.Models.API
 {

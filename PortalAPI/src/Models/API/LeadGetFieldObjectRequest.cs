@@ -1,6 +1,3 @@
-using PortalAPI.Models.API.Lead.GetFieldOptions;
-
-
 namespace PortalAPI.Models.API
 {
     /// <summary>

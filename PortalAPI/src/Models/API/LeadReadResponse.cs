@@ -1,5 +1,3 @@
-using PortalAPI.Models.API.Lead;
-
 namespace PortalAPI.Models.API
 {
     /// <summary>

@@ -1,5 +1,4 @@
 using System;
-using ObviLix.Json;
 
 namespace PortalAPI.Models.API.AbEntry.GetFieldOptions
 {
