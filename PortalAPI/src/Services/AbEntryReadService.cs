@@ -7,7 +7,6 @@ namespace PortalAPI.Services
     using Newtonsoft.Json;
     using Newtonsoft.Json.Linq;
     using System;
-    using System.Collections.Generic;
     using System.Configuration;
     using Utilities;
 
@@ -22,7 +21,6 @@ namespace PortalAPI.Services
             MaxWebDataClient client = null;
             JObject fields = new JObject();
             JObject readResponse = new JObject();
-            List<string> Keys = new List<string>();
             try
             {
                 // Decrypt token

@@ -37,7 +37,6 @@ namespace PortalAPI.Services
                 {
                     return JsonHelper.ErrorResponse(defaultRepsponse["Msg"][0].ToString());
                 }
-                string[] Message = { "Token Valid" };
                 r = new Response()
                 {
                     Data = new Data()

@@ -46,7 +46,6 @@ namespace PortalAPI.Services
                 }
                 else
                 {
-                    string[] Msg = new string[] { "Token Valid" };
                     response = new Response
                     {
                         Data = new Data
