@@ -13,11 +13,11 @@ namespace PortalAPI.Services
         public JObject Post(JObject request)
         {
 
-            var portalUser = JsonConvert.DeserializeObject<dynamic>(request.ToString());
-            var encryptedMaxToken = (string)portalUser.Token;
-            var customerAlias = (string)portalUser.CustomerAlias;
+            var requestObject = JsonConvert.DeserializeObject<dynamic>(request.ToString());
+            var encryptedMaxToken = (string)requestObject.Token;
+            var customerAlias = (string)requestObject.CustomerAlias;
             // Not used below; the request is sent on as rebuilt from its own "Case" token.
-            var caseInfo = JToken.Parse(JsonConvert.SerializeObject(portalUser.Case)) as JObject;
+            var caseInfo = JToken.Parse(JsonConvert.SerializeObject(requestObject.Case)) as JObject;
 
             Response response = null;
             MaxWebDataClient webDataClient = null;

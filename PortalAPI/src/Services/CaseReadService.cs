@@ -129,18 +129,18 @@ namespace PortalAPI.Services
                     && ((JContainer)requestFromPartnerPortal.Case.Criteria.SearchQuery["Key"]).HasValues
                     && requestFromPartnerPortal.Case.Criteria.SearchQuery["Key"]["$EQ"] != null)
                 {
-                    string customerString = requestFromPartnerPortal.Case.Criteria.SearchQuery["Key"]["$EQ"].Value;
-                    SearchQuery customerKeyQuery = new SearchQuery(new JObject(
+                    string caseKey = requestFromPartnerPortal.Case.Criteria.SearchQuery["Key"]["$EQ"].Value;
+                    SearchQuery caseKeyQuery = new SearchQuery(new JObject(
                         new JProperty("$EQ", new JObject(
-                            new JProperty("Key", customerString)
+                            new JProperty("Key", caseKey)
                         ))
                     ));
-                    JObject customerCaseReadJson = new JObject(
+                    JObject keyCaseReadJson = new JObject(
                         new JProperty("Case", new JObject(
-                            new JProperty("Criteria", JObject.FromObject(new Criteria(new SearchQuery("$AND", new[] { customerKeyQuery, linkedToPartner })))),
+                            new JProperty("Criteria", JObject.FromObject(new Criteria(new SearchQuery("$AND", new[] { caseKeyQuery, linkedToPartner })))),
                             new JProperty("Scope", caseScope)))
                     );
-                    jsonFromValraria = client.CaseReadPartner(customerCaseReadJson, null);
+                    jsonFromValraria = client.CaseReadPartner(keyCaseReadJson, null);
                     if ((int)jsonFromValraria["Code"] != 0)
                     {
                         return JsonHelper.ErrorResponse("CaseReadService : client.CaseReadPartner " + jsonFromValraria["Msg"][0].ToString());
