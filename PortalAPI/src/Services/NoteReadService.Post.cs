@@ -61,19 +61,19 @@ namespace PortalAPI.Services
                 JObject NoteCriteria = JObject.Parse(Newtonsoft.Json.JsonConvert.SerializeObject(r.Note.Criteria));
 
                 //fields to return in response
-                JObject Note;
+                JObject NoteScope;
                 if (r.Note.Scope != null)
                 {
                     // Scope is round-tripped through JSON text, with every double quote removed,
                     // to turn the dynamic value into a JObject.
-                    Note = JObject.Parse(Newtonsoft.Json.JsonConvert.SerializeObject(r.Note.Scope).ToString().Replace("\"", string.Empty));
+                    NoteScope = JObject.Parse(Newtonsoft.Json.JsonConvert.SerializeObject(r.Note.Scope).ToString().Replace("\"", string.Empty));
                 }
                 else
                 {
                     // With no Scope given, the library's default note fields are returned.
-                    JObject tmp = JObject.Parse(Newtonsoft.Json.JsonConvert.SerializeObject(ObviLix.Note.Read.Fields.DefaultFields()));
-                    Note = new JObject();
-                    Note.Add("Fields", tmp);
+                    JObject defaultFields = JObject.Parse(Newtonsoft.Json.JsonConvert.SerializeObject(ObviLix.Note.Read.Fields.DefaultFields()));
+                    NoteScope = new JObject();
+                    NoteScope.Add("Fields", defaultFields);
                 }
                 
                 // DateTime descending puts the newest notes first.
@@ -133,7 +133,7 @@ namespace PortalAPI.Services
                 JObject query = new JObject() {
                     {"Note", new JObject(){
                         {"Criteria", NoteCriteria}, 
-                        {"Scope", Note},
+                        {"Scope", NoteScope},
                         {"Order", order}
                     }}
                 };
