@@ -42,15 +42,15 @@ namespace PortalAPI.Services
                                 new JProperty("Custom", new JObject(
                                   new JProperty("Criteria",JObject.FromObject(criteria)),
                                   new JProperty("Scope",scope))));
-                JObject response1 = maxClient.CustomRead(myCustom, null);
-                if (response1.Value<int>("Code") != 0)
+                JObject customReadResult = maxClient.CustomRead(myCustom, null);
+                if (customReadResult.Value<int>("Code") != 0)
                 {
-                    return JsonHelper.ErrorResponse(response1["Msg"][0].ToString());
+                    return JsonHelper.ErrorResponse(customReadResult["Msg"][0].ToString());
                 }
                 response = new Response()
                 {
                     Code = 0,
-                    Data = new Data { CustomRead = response1 }
+                    Data = new Data { CustomRead = customReadResult }
                 };
                 return JsonHelper.ResponseJson(response);
             }

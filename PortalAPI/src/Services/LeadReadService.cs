@@ -63,7 +63,7 @@ namespace PortalAPI.Services
                 if (jsonObj.Lead.Scope != null)
                 {
                     JObject scope = (JObject)jsonObj.Lead.Scope.Fields;
-                    JObject js;
+                    JObject fields;
                     try
                     {
                         // set default envelope; a scope without Key is left as it is
@@ -99,25 +99,25 @@ namespace PortalAPI.Services
                     {
                         // Any Status request is replaced with the full DisplayValue, Key and Value
                         // envelope.
-                        JObject js1 = new JObject(new JProperty("DisplayValue", 1), new JProperty("Key", 1), new JProperty("Value", 1));
+                        JObject statusEnvelope = new JObject(new JProperty("DisplayValue", 1), new JProperty("Key", 1), new JProperty("Value", 1));
                         scope.Remove("Status");
-                        scope.Add("Status", js1); //add envelopes for statusEnvelop
+                        scope.Add("Status", statusEnvelope); //add envelopes for statusEnvelop
                     }
 
                     JObject jsonResult;
                     // The serialize and parse round trip gives a fresh object to place under
                     // Fields.
                     jsonResult = JObject.Parse(JsonConvert.SerializeObject(scope).ToString());
-                    js = JObject.Parse(jsonResult.ToString());
+                    fields = JObject.Parse(jsonResult.ToString());
 
-                    scopeFields = new JObject(new JProperty("Fields", js));
+                    scopeFields = new JObject(new JProperty("Fields", fields));
                 }
                 else
                 {
                     //Set Scope field Fields default envelopes
-                    JObject js1 = (JObject.Parse(JsonConvert.SerializeObject(ObviLix.Lead.Read.LeadScopeFields.DefaultFields())));
+                    JObject defaultFields = (JObject.Parse(JsonConvert.SerializeObject(ObviLix.Lead.Read.LeadScopeFields.DefaultFields())));
                     scopeFields = new JObject();
-                    scopeFields.Add("Fields", js1);
+                    scopeFields.Add("Fields", defaultFields);
                 }
 
                 //combine the search query with a separate partnerkey filter to show records associated with logged in partner only
@@ -130,22 +130,22 @@ namespace PortalAPI.Services
                 }
                 andClauses.Add(partnerFilter);
 
-                JObject js2 = new JObject();
+                JObject leadReadRequest = new JObject();
 
-                JObject syn = new JObject(new JProperty("SearchQuery", new JObject(new JProperty("$AND", andClauses))));
+                JObject criteria = new JObject(new JProperty("SearchQuery", new JObject(new JProperty("$AND", andClauses))));
 
                 // build searchQuery string
                 if (jsonObj.Lead.Criteria.Top != null)
                 {
-                    syn.Add("Top", jsonObj.Lead.Criteria.Top);
+                    criteria.Add("Top", jsonObj.Lead.Criteria.Top);
                 }
                 if (jSearchQuery != null)
                 {
-                    js2 = new JObject(new JProperty("Lead", new JObject(new JProperty("Criteria", syn), new JProperty("Scope", scopeFields))));
+                    leadReadRequest = new JObject(new JProperty("Lead", new JObject(new JProperty("Criteria", criteria), new JProperty("Scope", scopeFields))));
                 }
                 else
                 {
-                    js2 = new JObject(new JProperty("Lead", new JObject(new JProperty("Criteria", syn), new JProperty("Scope", scopeFields))));
+                    leadReadRequest = new JObject(new JProperty("Lead", new JObject(new JProperty("Criteria", criteria), new JProperty("Scope", scopeFields))));
                 }
 
                 //Call processing functions TimeZone offset and DayLight Savings
@@ -155,11 +155,11 @@ namespace PortalAPI.Services
                     // A Code -1 result skips the CRM call and is returned as the error response.
                     if ((o_globalization["Code"] != null) && ((int)o_globalization["Code"] == -1)) return o_globalization;
                     else
-                        returnJson = client.LeadRead(js2, o_globalization);
+                        returnJson = client.LeadRead(leadReadRequest, o_globalization);
                 }
                 else
                 {
-                    returnJson = client.LeadRead(js2, null);
+                    returnJson = client.LeadRead(leadReadRequest, null);
                 }
             }
             catch (Exception ex)

@@ -56,12 +56,12 @@ namespace PortalAPI.Services
 
                 string responseString = webClient.CRUDResponseText(requestString, "Opportunity", "GetFieldOptions",MaxWebDataClient.CurrentUserGlobalization());
 
-                JObject json2 = JsonConvert.DeserializeObject<JObject>(responseString);
+                JObject jsonResult = JsonConvert.DeserializeObject<JObject>(responseString);
                 // A nonzero Code means the service rejected the call, and only the first entry of
                 // Msg is returned to the caller.
-                if (json2.Value<int>("Code") != 0)
+                if (jsonResult.Value<int>("Code") != 0)
                 {
-                    return JsonHelper.ErrorResponse(json2["Msg"][0].ToString());
+                    return JsonHelper.ErrorResponse(jsonResult["Msg"][0].ToString());
                 }
 
                 jsonResponse = new Response()
@@ -69,7 +69,7 @@ namespace PortalAPI.Services
                     Code = 0,
                     Data = new Data()
                     {
-                        AbEntryGetFieldOptions = json2
+                        AbEntryGetFieldOptions = jsonResult
                     }
                 };
             }
