@@ -1,11 +1,9 @@
 using PortalAPI.Models.API;
-using ObviLix;
 using ObviLix.AbEntry.Read;
 using Newtonsoft.Json.Linq;
 using System;
 using PortalAPI.Utilities;
 using System.Collections.Generic;
-using System.Linq;
 using Newtonsoft.Json;
 using ObviLix.Json.Request;
 using System.Configuration;
@@ -20,7 +18,7 @@ namespace PortalAPI.Services
     {
            
             dynamic dynamicRequest = JsonConvert.DeserializeObject(request.ToString());
-            string rek = dynamicRequest.Token;
+            string encryptedToken = dynamicRequest.Token;
             string customerAlias = dynamicRequest.CustomerAlias;
 
 
@@ -30,7 +28,7 @@ namespace PortalAPI.Services
             try
             {
 
-                string decrtoken = EncryptionHelper.Decrypt(rek, EncryptionHelper.PassPhrase);
+                string decrtoken = EncryptionHelper.Decrypt(encryptedToken, EncryptionHelper.PassPhrase);
 
                 dynamic dynamicToken = JObject.Parse(decrtoken);
                 string token = dynamicToken.WebDataToken;
@@ -44,8 +42,8 @@ namespace PortalAPI.Services
                 }
 
 
-                string arEntryWebDataURL = ConfigurationManager.AppSettings["WebDataURL"];
-                client = new ObviLix.MaxWebDataClient(arEntryWebDataURL);
+                string webDataURL = ConfigurationManager.AppSettings["WebDataURL"];
+                client = new ObviLix.MaxWebDataClient(webDataURL);
                 client.token = token;
 
 

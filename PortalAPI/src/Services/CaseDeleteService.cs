@@ -3,7 +3,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using PortalAPI.Utilities;
 using PortalAPI.Models.API;
-using static PortalAPI.Utilities.JsonHelper;
 using System.Configuration;
 using ObviLix;
 
@@ -15,7 +14,7 @@ namespace PortalAPI.Services
     {
       dynamic data = JsonConvert.DeserializeObject(request.ToString());
       string tokenEncrypted = data.Token;
-      string caseAliasEncrypted = data.CustomerAlias;
+      string customerAlias = data.CustomerAlias;
 
       Response res = null;
       MaxWebDataClient client = null;
@@ -36,9 +35,9 @@ namespace PortalAPI.Services
         client = new MaxWebDataClient(url);
         client.token = webDataToken;
 
-        string caseAlias = data.Case.Data.Key;
+        string caseKey = data.Case.Data.Key;
         // As for an update, only a case whose account or contact the partner may see can be deleted.
-        JObject existingCase = VisibilityRulesHelper.GetCase(caseAlias, client);
+        JObject existingCase = VisibilityRulesHelper.GetCase(caseKey, client);
         if (existingCase != null && (int)existingCase["Code"] < 0)
         {
           return JsonHelper.ErrorResponse(existingCase["Msg"][0]["Message"].ToString());

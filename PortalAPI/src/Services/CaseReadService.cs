@@ -6,8 +6,6 @@ using PortalAPI.Models.API;
 using PortalAPI.Utilities;
 using System;
 using System.Configuration;
-using System.Web.Script.Serialization;
-using System.Collections.Generic;
 using Newtonsoft.Json.Linq;
 
 namespace PortalAPI.Services
@@ -19,8 +17,6 @@ namespace PortalAPI.Services
         /// </summary>
         public JObject Post(JObject request)
         {
-            JObject response = null;
-
             dynamic requestFromPartnerPortal = JsonConvert.DeserializeObject<dynamic>(request.ToString());
             string encryptedToken = requestFromPartnerPortal.Token;
             string customerAlias = requestFromPartnerPortal.CustomerAlias;
@@ -28,7 +24,7 @@ namespace PortalAPI.Services
             Response finalResponse = null;
 
             JObject jsonFromValraria = new JObject();
-            JObject RelatedAbEntryData = new JObject();
+            JObject caseScope = new JObject();
 
             MaxWebDataClient client = null;
 
@@ -49,8 +45,8 @@ namespace PortalAPI.Services
 
                 }
 
-                var integrationManager = ConfigurationManager.AppSettings["WebDataURL"];
-                client = new MaxWebDataClient(integrationManager);
+                var webDataURL = ConfigurationManager.AppSettings["WebDataURL"];
+                client = new MaxWebDataClient(webDataURL);
                 client.token = wdToken;
 
                 if (requestFromPartnerPortal.Case.Scope != null)
@@ -68,22 +64,22 @@ namespace PortalAPI.Services
                     }
                     JObject caseFields = JObject.Parse(JsonConvert.SerializeObject(requestScope).ToString());
                     JToken fields = JObject.Parse(caseFields.ToString());
-                    RelatedAbEntryData = new JObject(
+                    caseScope = new JObject(
                             new JProperty("Fields", fields)
                     );
                 }
                 else
                 {
                     var defaultFields = JObject.Parse(JsonConvert.SerializeObject(CaseScopeFields.DefaultFields()));
-                    RelatedAbEntryData = new JObject();
-                    RelatedAbEntryData.Add("Fields", defaultFields);
+                    caseScope = new JObject();
+                    caseScope.Add("Fields", defaultFields);
                 }
 
                 //PRIMARY TICKET BASED ON THE SEARCH CRITERIA WHICH MUST BE A RECORD LINKED TO THIS PARTNER
                 SearchQuery searchQuery1 = new SearchQuery(requestFromPartnerPortal.Case.Criteria.SearchQuery);
 
                 //DEFAULT ORDER
-                JObject contactPerson = new JObject(
+                JObject defaultOrder = new JObject(
                         new JProperty("Fields", new JArray {
                         new JObject(
                             new JProperty("LastModifyDate", "DESC")
@@ -133,18 +129,18 @@ namespace PortalAPI.Services
                     && ((JContainer)requestFromPartnerPortal.Case.Criteria.SearchQuery["Key"]).HasValues
                     && requestFromPartnerPortal.Case.Criteria.SearchQuery["Key"]["$EQ"] != null)
                 {
-                    string customerString = requestFromPartnerPortal.Case.Criteria.SearchQuery["Key"]["$EQ"].Value;
-                    SearchQuery customerKeyQuery = new SearchQuery(new JObject(
+                    string caseKey = requestFromPartnerPortal.Case.Criteria.SearchQuery["Key"]["$EQ"].Value;
+                    SearchQuery caseKeyQuery = new SearchQuery(new JObject(
                         new JProperty("$EQ", new JObject(
-                            new JProperty("Key", customerString)
+                            new JProperty("Key", caseKey)
                         ))
                     ));
-                    JObject customerCaseReadJson = new JObject(
+                    JObject keyCaseReadJson = new JObject(
                         new JProperty("Case", new JObject(
-                            new JProperty("Criteria", JObject.FromObject(new Criteria(new SearchQuery("$AND", new[] { customerKeyQuery, linkedToPartner })))),
-                            new JProperty("Scope", RelatedAbEntryData)))
+                            new JProperty("Criteria", JObject.FromObject(new Criteria(new SearchQuery("$AND", new[] { caseKeyQuery, linkedToPartner })))),
+                            new JProperty("Scope", caseScope)))
                     );
-                    jsonFromValraria = client.CaseReadPartner(customerCaseReadJson, null);
+                    jsonFromValraria = client.CaseReadPartner(keyCaseReadJson, null);
                     if ((int)jsonFromValraria["Code"] != 0)
                     {
                         return JsonHelper.ErrorResponse("CaseReadService : client.CaseReadPartner " + jsonFromValraria["Msg"][0].ToString());
@@ -170,7 +166,7 @@ namespace PortalAPI.Services
                         JObject keyCaseReadJson = new JObject(
                             new JProperty("Case", new JObject(
                                 new JProperty("Criteria", JObject.FromObject(new Criteria(new SearchQuery("$AND", new[] { caseKeyQuery, linkedToPartner })))),
-                                new JProperty("Scope", RelatedAbEntryData)))
+                                new JProperty("Scope", caseScope)))
                         );
                         jsonFromValraria = client.CaseReadPartner(keyCaseReadJson, null);
                         if ((int)jsonFromValraria["Code"] != 0)
@@ -192,8 +188,8 @@ namespace PortalAPI.Services
                         JObject caseReadJson = new JObject(
                             new JProperty("Case", new JObject(
                                 new JProperty("Criteria", criteriaSearchQueries),
-                                new JProperty("Scope", RelatedAbEntryData),
-                                new JProperty("Order", contactPerson))));
+                                new JProperty("Scope", caseScope),
+                                new JProperty("Order", defaultOrder))));
 
                         jsonFromValraria = client.CaseReadPartner(caseReadJson, null);
                         if ((int)jsonFromValraria["Code"] != 0)
@@ -210,8 +206,7 @@ namespace PortalAPI.Services
             }
             catch (Exception ex)
             {
-                string exception = ex.Message;
-                return JsonHelper.ErrorResponse(exception + response);
+                return JsonHelper.ErrorResponse(ex.Message);
             }
 
             return JsonHelper.ResponseJson(finalResponse);

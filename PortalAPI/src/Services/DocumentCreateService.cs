@@ -7,11 +7,6 @@ using PortalAPI.Utilities;
 using ObviLix;
 using ObviLix.Document;
 
-using PortalAPI;
-using System.Web;
-using ObviLix.AbEntry;
-using ObviLix.Utility;
-
 namespace PortalAPI.Services
 {
     public class DocumentCreateService
@@ -68,14 +63,13 @@ namespace PortalAPI.Services
                             return JsonHelper.ErrorResponse("Document Create unsuccessful, Incorrect Create request format");
                         }
 
-                        string token = MaxToken;
                         string documentKey = documentCreateResponse["Document"]["Data"]["Key"].ToString();
                         string sourceFilePath = request["Document"]["FilePath"].ToString();
                         // FilePath names a file in the uploads folder; only its file name is used, so the
                         // file read stays inside that folder.
                         string destinationFilePath = System.IO.Path.Combine(System.Web.Hosting.HostingEnvironment.MapPath("~/App_Data/Uploads/Document"), System.IO.Path.GetFileName(sourceFilePath));
                         byte[] fileByteArray = System.IO.File.ReadAllBytes(destinationFilePath);
-                        bool fileUpload = DocumentExtensionMethods.UploadFile(MaxClient, token, documentKey, destinationFilePath, fileByteArray);
+                        bool fileUpload = DocumentExtensionMethods.UploadFile(MaxClient, MaxToken, documentKey, destinationFilePath, fileByteArray);
 
                         if (!fileUpload)
                         {

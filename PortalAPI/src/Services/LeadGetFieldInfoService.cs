@@ -1,7 +1,6 @@
 using ObviLix;
 using API = PortalAPI.Models.API;
 using PortalAPI.Utilities;
-using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Configuration;
@@ -13,7 +12,7 @@ namespace PortalAPI.Services
         public JObject Post(API.AbEntryGetFieldInfoRequest request)
         {
             string token = request.Token;
-            string leadAlias = request.CustomerAlias;
+            string customerAlias = request.CustomerAlias;
             API.Response response = null;
             MaxWebDataClient maxClient = null;
 

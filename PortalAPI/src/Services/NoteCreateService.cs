@@ -1,5 +1,4 @@
 using ObviLix;
-using Microsoft.CSharp.RuntimeBinder;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using PortalAPI.Utilities;
@@ -48,9 +47,7 @@ namespace PortalAPI.Services
                 // Throws if Note.Data has no ParentKey; the catch below turns that into an error
                 // response.
                 string portalParentRecordKey = note["Note"]["Data"]["ParentKey"].ToString();
-
-                string pkType = portalParentRecordKey;
-                return VisibilityRulesHelper.NoteServices(request, webDataClient, note, pkType, "Create", null);
+                return VisibilityRulesHelper.NoteServices(request, webDataClient, note, portalParentRecordKey, "Create", null);
             }
             catch (Exception e)
             {

@@ -1,7 +1,5 @@
 using System;
-using System.Collections.Generic;
 using System.Configuration;
-using System.Web;
 using ObviLix;
 using ObviLix.Json.Request;
 using Newtonsoft.Json;
@@ -16,12 +14,10 @@ namespace PortalAPI.Services
 
         public JObject Post(JObject request)
         {
-            JObject rOut = null;
             dynamic incomingData = JsonConvert.DeserializeObject(request.ToString());
             string token = incomingData.Token;
             string customerAlias = incomingData.CustomerAlias;
             Response response = null;
-            JObject RetObject = new JObject();
             JObject returnOpprotunity = new JObject();
             ObviLix.MaxWebDataClient client = null;
             try
@@ -199,7 +195,7 @@ namespace PortalAPI.Services
             }
             catch (Exception ex)
             {
-                return JsonHelper.ErrorResponse(ex.Message + rOut?.ToString());
+                return JsonHelper.ErrorResponse(ex.Message);
             }
 
             return JsonHelper.ResponseJson(response);

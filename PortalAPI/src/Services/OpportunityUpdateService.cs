@@ -5,9 +5,6 @@ using PortalAPI.Models.API;
 using PortalAPI.Utilities;
 using System;
 using System.Configuration;
-using System.Net.Http;
-using System.Web;
-
 
 namespace PortalAPI.Services {
     public class OpportunityUpdateService {
@@ -35,9 +32,9 @@ namespace PortalAPI.Services {
                 }
 
 
-                var connectionString =  ConfigurationManager.AppSettings["WebDataURL"];
+                var webDataURL =  ConfigurationManager.AppSettings["WebDataURL"];
 
-                client = new MaxWebDataClient(connectionString) { token = currentUserWebDataToken };           
+                client = new MaxWebDataClient(webDataURL) { token = currentUserWebDataToken };           
 
                 string opportunityKey = request["Opportunity"]["Data"]["Key"].ToString();
 

@@ -1,9 +1,7 @@
 using System;
 using PortalAPI.Models.API;
-using Newtonsoft.Json;
 using ObviLix;
 using System.Configuration;
-using PortalConfig;
 using Data = PortalAPI.Models.API.Data;
 using PortalAPI.Utilities;
 using Newtonsoft.Json.Linq;
@@ -39,7 +37,6 @@ namespace PortalAPI.Services
                 {
                     return JsonHelper.ErrorResponse(defaultRepsponse["Msg"][0].ToString());
                 }
-                string[] Message = { "Token Valid" };
                 r = new Response()
                 {
                     Data = new Data()

@@ -5,9 +5,6 @@ using Newtonsoft.Json.Linq;
 using PortalAPI.Models.API;
 using PortalAPI.Utilities;
 using ObviLix;
-using ObviLix.AbEntry;
-
-using PortalAPI;
 
 namespace PortalAPI.Services
 {
@@ -49,7 +46,6 @@ namespace PortalAPI.Services
                 }
                 else
                 {
-                    string[] Msg = new string[] { "Token Valid" };
                     response = new Response
                     {
                         Data = new Data

@@ -1,8 +1,3 @@
-using ObviLix;
-using ObviLix.Json;
-using PortalConfig;
-using System.Web;
-using PortalAPI.Models.API;
 using Newtonsoft.Json.Linq;
 
 namespace PortalAPI.Services.Lead
@@ -55,9 +50,7 @@ namespace PortalAPI.Services.Lead
             FieldMapping.Add("Scope", Scope);
             param.Add("FieldMapping", FieldMapping);
             // Whatever the client returns, including null, is passed back unchanged.
-            JObject response = client.FieldMapping(param);
-
-            return response;
+            return client.FieldMapping(param);
         }
     }
 }
