@@ -110,7 +110,7 @@ namespace PortalAPI.Services
                     return PortalAPI.Utilities.JsonHelper.ErrorResponse("Access denied");
                 }
                 var tempResponseString = new string[] { "Update Successful" };
-                responseModel = new CaseUpdateResponse { Code = 0, Msg = tempResponseString }; ;
+                responseModel = new CaseUpdateResponse { Code = 0, Msg = tempResponseString };
             }
             catch (Exception ex)
             {

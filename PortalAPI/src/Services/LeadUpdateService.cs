@@ -95,7 +95,7 @@ namespace PortalAPI.Services
                 // Status Value is forced to an integer before sending; a non-numeric Value throws
                 // and comes back as an error response.
                 if (request2["Data"]["Status"] != null) {
-                    request2["Data"]["Status"]["Value"] = int.Parse(request2["Data"]["Status"]["Value"].ToString()); ;
+                    request2["Data"]["Status"]["Value"] = int.Parse(request2["Data"]["Status"]["Value"].ToString());
                 }
 
                 JObject update = MWDClient.LeadUpdate(request2);
